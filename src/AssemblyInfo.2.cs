@@ -1,0 +1,8 @@
+using System.Reflection;
+using System.Resources;
+using System.Runtime.CompilerServices;
+using System.Security;
+using System.Security.Permissions;
+
+[assembly: System.Reflection.AssemblyConfiguration("")]
+[assembly: System.Resources.NeutralResourcesLanguage("en")]

@@ -1,0 +1,11 @@
+using System.Windows.Forms;
+
+namespace LORDETRA
+{
+    internal class VRSplitContainer : SplitContainer
+    {
+        public VRSplitContainer()
+        {
+        }
+    }
+}
