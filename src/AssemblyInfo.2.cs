@@ -6,3 +6,4 @@ using System.Security.Permissions;
 
 [assembly: System.Reflection.AssemblyConfiguration("")]
 [assembly: System.Resources.NeutralResourcesLanguage("en")]
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("LORDETRA.Tests")]

@@ -10,7 +10,7 @@ using LORDETRA.IO;
 namespace LORDETRA;
 
 [OptionText]
-public class CExtrasList
+public partial class CExtrasList
 {
 	public struct THeader
 	{

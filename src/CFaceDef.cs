@@ -40,7 +40,7 @@ namespace LORDETRA
             }
             else
             {
-                var argfr = modMain.Def.get_SrFaces(DoorStyleIndex);
+                var argfr = modMain.Def.SrFaces(DoorStyleIndex);
                 // Scans line by line for the face name; the next line holds the item count and the
                 // items' lines follow it.
                 while (argfr.Peek() != -1)

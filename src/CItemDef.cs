@@ -1296,7 +1296,7 @@ namespace LORDETRA
 			{
 				if (!flag5)
 				{
-					StringReader srFaces = modMain.Def.get_SrFaces(this.mDoorStyleIndex);
+					StringReader srFaces = modMain.Def.SrFaces(this.mDoorStyleIndex);
 					short num = 0;
 					while (srFaces.Peek() != -1)
 					{

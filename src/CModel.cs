@@ -935,9 +935,9 @@ namespace LORDETRA
         private void CreateMask()
         {
             // Colour writes are turned off so the mask geometry only writes depth, then restored.
-            Tao.OpenGl.Gl.glColorMask(0, 0, 0, 0);
+            Tao.OpenGl.Gl.glColorMask(false, false, false, false);
             Load3DFile(File3D() + ".msk", false, false, false);
-            Tao.OpenGl.Gl.glColorMask(1, 1, 1, 1);
+            Tao.OpenGl.Gl.glColorMask(true, true, true, true);
         }
 
         private void CreateExtras()

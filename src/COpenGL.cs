@@ -277,7 +277,7 @@ namespace LORDETRA {
 				return;
 
 			foreach (CPolygon pgon in Faces) {
-				Gl.glDepthMask(Gl.GL_FALSE);
+				Gl.glDepthMask(false);
 				if (Operators.CompareString(pgon.Texture, "", true) != 0 & mDetail > 2) {
 					Gl.glEnable(Gl.GL_TEXTURE_2D);
 					TM.BindTexture(pgon.Texture, CTextureManager.TextureType.ttNORMAL, -1, pgon.BrickTile);
@@ -304,11 +304,11 @@ namespace LORDETRA {
 					Gl.glDisable(Gl.GL_TEXTURE_2D);
 					Gl.glEnable(Gl.GL_LIGHTING);
 				}
-				Gl.glDepthMask(Gl.GL_TRUE);
-				Gl.glColorMask((byte)Gl.GL_FALSE, Gl.GL_FALSE, Gl.GL_FALSE, Gl.GL_FALSE);
+				Gl.glDepthMask(true);
+				Gl.glColorMask(false, false, false, false);
 				ToggleColor(vbWHITE);
 				pgon.DrawFace();
-				Gl.glColorMask((byte)Gl.GL_TRUE, Gl.GL_TRUE, Gl.GL_TRUE, Gl.GL_TRUE);
+				Gl.glColorMask(true, true, true, true);
 			}
 		}
 
@@ -318,14 +318,14 @@ namespace LORDETRA {
 				return;
 
 			foreach (CPolygon pgon in Faces) {
-				Gl.glDepthMask(Gl.GL_FALSE);
+				Gl.glDepthMask(false);
 				ToggleColor(pgon.Color);
 				TM.BindTexture(pgon.Texture, CTextureManager.TextureType.ttNORMAL, -1, pgon.BrickTile);
 				pgon.DrawTexture();
 				Gl.glEnable(Gl.GL_BLEND);
 				Gl.glBlendFunc(Gl.GL_ZERO, Gl.GL_SRC_COLOR);
 				Gl.glDisable(Gl.GL_LIGHTING);
-				Gl.glDepthMask(Gl.GL_TRUE);
+				Gl.glDepthMask(true);
 				ToggleColor(vbWHITE);
 				TM.BindTexture(pgon.Graphic, CTextureManager.TextureType.ttNORMAL, -1, false, pgon.LeftSlope, pgon.RightSlope);
 				pgon.DrawGraphic();
@@ -346,7 +346,7 @@ namespace LORDETRA {
 
 			int GlassCol = modMain.cMan.get_Colour(colType.colGLASS);
 			foreach (CPolygon pgon in Faces) {
-				Gl.glDepthMask(Gl.GL_FALSE);
+				Gl.glDepthMask(false);
 				Gl.glDisable(Gl.GL_LIGHTING);
 				if (pgon.Reflects & !DisableReflection & mDetail > 4) {
 					Gl.glEnable(Gl.GL_BLEND);
@@ -363,7 +363,7 @@ namespace LORDETRA {
 				Gl.glEnable(Gl.GL_LIGHTING);
 				Gl.glBlendFunc(Gl.GL_DST_COLOR, Gl.GL_ONE_MINUS_SRC_ALPHA);
 				if ((pgon.Flags & 128) == 0) {
-					Gl.glDepthMask(Gl.GL_TRUE);
+					Gl.glDepthMask(true);
 				}
 				if (mDetail > 3 & !DisableReflection & (pgon.Flags & 0x0400) > 0) {
 					EnableSpecular(200, 128);
@@ -423,10 +423,10 @@ namespace LORDETRA {
 						pgon.DrawGraphic();
 					}
 					Gl.glDisable(Gl.GL_ALPHA_TEST);
-					Gl.glDepthMask(Gl.GL_TRUE);
-					Gl.glColorMask((byte)Gl.GL_FALSE, Gl.GL_FALSE, Gl.GL_FALSE, Gl.GL_FALSE);
+					Gl.glDepthMask(true);
+					Gl.glColorMask(false, false, false, false);
 					pgon.DrawFace();
-					Gl.glColorMask((byte)Gl.GL_TRUE, Gl.GL_TRUE, Gl.GL_TRUE, Gl.GL_TRUE);
+					Gl.glColorMask(true, true, true, true);
 				}
 				if (mDetail > 3 & !DisableReflection & (pgon.Flags & 0x0400) > 0) {
 					DisableSpecular();
@@ -451,9 +451,9 @@ namespace LORDETRA {
 							foreach (CPolygon win in modMain.Scene.Faces) {
 								if (win.FaceType == CPolygon.FaceTypeEnum.ftWINDOOR | win.FaceType == CPolygon.FaceTypeEnum.ftLIGHT) {
 									if (SamePlane(win, pgon)) {
-										Gl.glColorMask((byte)Gl.GL_FALSE, Gl.GL_FALSE, Gl.GL_FALSE, Gl.GL_FALSE);
+										Gl.glColorMask(false, false, false, false);
 										win.DrawFace();
-										Gl.glColorMask((byte)Gl.GL_TRUE, Gl.GL_TRUE, Gl.GL_TRUE, Gl.GL_TRUE);
+										Gl.glColorMask(true, true, true, true);
 									}
 								}
 							}
@@ -556,7 +556,7 @@ namespace LORDETRA {
 				UpdateStatus(statusLabel, "Rendering handles...");
 				if (modMain.cMan.DoorHandleIndex > 0) {
 					Gl.glNewList((int)DisplayLists.DoorHandleList, Gl.GL_COMPILE);
-					filename = "\\Models\\" + modMain.Def.get_HandleStyle(modMain.cMan.DoorHandleIndex) + ".3dm";
+					filename = "\\Models\\" + modMain.Def.HandleStyle(modMain.cMan.DoorHandleIndex) + ".3dm";
 					Load3DFile(filename);
 					Gl.glEndList();
 				}
@@ -567,7 +567,7 @@ namespace LORDETRA {
 				} else if (modMain.cMan.DrawerHandleIndex > 0) {
 					DrawerHandleList = (int)DisplayLists.DoorHandleList + 1;
 					Gl.glNewList((int)DrawerHandleList, Gl.GL_COMPILE);
-					filename = "\\Models\\" + modMain.Def.get_HandleStyle(modMain.cMan.DrawerHandleIndex) + ".3dm";
+					filename = "\\Models\\" + modMain.Def.HandleStyle(modMain.cMan.DrawerHandleIndex) + ".3dm";
 					Load3DFile(filename);
 					Gl.glEndList();
 				}
@@ -1213,7 +1213,7 @@ namespace LORDETRA {
 			Gl.glEnable(Gl.GL_BLEND);
 			Gl.glBlendFunc(Gl.GL_SRC_ALPHA, Gl.GL_ONE_MINUS_SRC_ALPHA);
 			Gl.glDisable(Gl.GL_LIGHTING);
-			Gl.glDepthMask(Gl.GL_FALSE);
+			Gl.glDepthMask(false);
 			ToggleColor(vbBLACK, 0.175f*lumModifier);
 			foreach (CPolygon pgon in modMain.Scene.ShadowPlanes) {
 				ShadowPlanes.Add( pgon, pgon.ID);
@@ -1221,7 +1221,7 @@ namespace LORDETRA {
 			while (ShadowPlanes.Count > 0) {
 				CPolygon Face = (CPolygon)ShadowPlanes[1];
 				Gl.glClear(Gl.GL_STENCIL_BUFFER_BIT);
-				Gl.glColorMask((byte)Gl.GL_FALSE, Gl.GL_FALSE, Gl.GL_FALSE, Gl.GL_FALSE);
+				Gl.glColorMask(false, false, false, false);
 				Gl.glStencilFunc(Gl.GL_ALWAYS, 1, 0xFF);
 				Gl.glStencilOp(Gl.GL_KEEP, Gl.GL_KEEP, Gl.GL_REPLACE);
 				foreach (CPolygon pgon in ShadowPlanes) {
@@ -1231,7 +1231,7 @@ namespace LORDETRA {
 					}
 				}
 				Gl.glDisable(Gl.GL_DEPTH_TEST);
-				Gl.glColorMask((byte)Gl.GL_TRUE, Gl.GL_TRUE, Gl.GL_TRUE, Gl.GL_TRUE);
+				Gl.glColorMask(true, true, true, true);
 
 
 				Gl.glStencilFunc(Gl.GL_EQUAL, 1, 0xFF);
@@ -1253,7 +1253,7 @@ namespace LORDETRA {
 			Gl.glDisable(Gl.GL_POLYGON_OFFSET_FILL);
 			Gl.glEnable(Gl.GL_LIGHTING);
 			Gl.glDisable(Gl.GL_BLEND);
-			Gl.glDepthMask(Gl.GL_TRUE);
+			Gl.glDepthMask(true);
 			Gl.glDisable(Gl.GL_STENCIL_TEST);
 		}
 
@@ -1283,21 +1283,21 @@ namespace LORDETRA {
 			Gl.glEnable(Gl.GL_BLEND);
 			Gl.glBlendFunc(Gl.GL_SRC_ALPHA, Gl.GL_ONE_MINUS_SRC_ALPHA);
 			Gl.glDisable(Gl.GL_LIGHTING);
-			Gl.glDepthMask(Gl.GL_FALSE);
+			Gl.glDepthMask(false);
 
 			ToggleColor(vbBLACK, 0.175f*lumModifier, true);
 			foreach (CPolygon pgon in modMain.Scene.Faces) {
 				if ((pgon.Flags & 0x4000) > 0 && fasciasOff) {}
 				else if ((pgon.Flags & 2) > 0) {
 					Gl.glClear(Gl.GL_STENCIL_BUFFER_BIT);
-					Gl.glColorMask((byte)Gl.GL_FALSE, Gl.GL_FALSE, Gl.GL_FALSE, Gl.GL_FALSE);
+					Gl.glColorMask(false, false, false, false);
 					Gl.glStencilFunc(Gl.GL_ALWAYS, 1, 0xFF);
 					Gl.glStencilOp(Gl.GL_KEEP, Gl.GL_KEEP, Gl.GL_REPLACE);
 					pgon.DrawFace();
 					// Depth testing is off while the shadow is drawn. The stencil alone limits the
 					// shadow to the receiving face.
 					Gl.glDisable(Gl.GL_DEPTH_TEST);
-					Gl.glColorMask((byte)Gl.GL_TRUE, Gl.GL_TRUE, Gl.GL_TRUE, Gl.GL_TRUE);
+					Gl.glColorMask(true, true, true, true);
 
 					Gl.glStencilFunc(Gl.GL_EQUAL, 1, 0xFF);
 					Gl.glStencilOp(Gl.GL_ZERO, Gl.GL_ZERO, Gl.GL_ZERO);
@@ -1327,7 +1327,7 @@ namespace LORDETRA {
 			Gl.glDisable(Gl.GL_POLYGON_OFFSET_FILL);
 			Gl.glEnable(Gl.GL_LIGHTING);
 			Gl.glDisable(Gl.GL_BLEND);
-			Gl.glDepthMask(Gl.GL_TRUE);
+			Gl.glDepthMask(true);
 			Gl.glDisable(Gl.GL_STENCIL_TEST);
 		}
 
@@ -1410,7 +1410,7 @@ namespace LORDETRA {
 			Gl.glPolygonOffset(1, 1);
 			foreach (CPolygon pgon in Walls) {
 				Gl.glEnable(Gl.GL_POLYGON_OFFSET_FILL);
-				Gl.glDepthMask(Gl.GL_FALSE);
+				Gl.glDepthMask(false);
 				if (mDetail < 3 | Operators.CompareString(pgon.Texture, "", true) == 0) {
 					ToggleColor(pgon.Color);
 					pgon.DrawFace();
@@ -1422,16 +1422,16 @@ namespace LORDETRA {
 					Gl.glDisable(Gl.GL_TEXTURE_2D);
 				}
 				Gl.glDisable(Gl.GL_POLYGON_OFFSET_FILL);
-				Gl.glDepthMask(Gl.GL_TRUE);
+				Gl.glDepthMask(true);
 				// Depth is written in a separate colourless pass, after the colour pass that had
 				// depth writes turned off.
-				Gl.glColorMask((byte)Gl.GL_FALSE, Gl.GL_FALSE, Gl.GL_FALSE, Gl.GL_FALSE);
+				Gl.glColorMask(false, false, false, false);
 				pgon.DrawFace();
-				Gl.glColorMask((byte)Gl.GL_TRUE, Gl.GL_TRUE, Gl.GL_TRUE, Gl.GL_TRUE);
+				Gl.glColorMask(true, true, true, true);
 			}
 			Gl.glDepthFunc(Gl.GL_LEQUAL);
 			Gl.glEnable(Gl.GL_POLYGON_OFFSET_FILL);
-			Gl.glDepthMask(Gl.GL_FALSE);
+			Gl.glDepthMask(false);
 
             Gl.glPolygonOffset(-1, -1);
             
@@ -1440,7 +1440,7 @@ namespace LORDETRA {
             this.RenderLights();
             this.RenderSplashbacks();
             
-            Gl.glDepthMask(Gl.GL_TRUE);
+            Gl.glDepthMask(true);
             Gl.glDisable(Gl.GL_POLYGON_OFFSET_FILL);
             this.RenderContents();
         }
@@ -1514,7 +1514,7 @@ namespace LORDETRA {
 				Gl.glClear(Gl.GL_STENCIL_BUFFER_BIT);
 				Collection ontoPlane = new Collection();
 				CPolygon Face = (CPolygon)queue[1];
-				Gl.glColorMask((byte)Gl.GL_FALSE, Gl.GL_FALSE, Gl.GL_FALSE, Gl.GL_FALSE);
+				Gl.glColorMask(false, false, false, false);
 				Gl.glStencilOp(Gl.GL_KEEP, Gl.GL_KEEP, Gl.GL_REPLACE);
 				Gl.glStencilFunc(Gl.GL_ALWAYS, 1, 0xFF);
 				foreach (CPolygon pgon in queue) {
@@ -1538,7 +1538,7 @@ namespace LORDETRA {
 					pgon.DrawFace();
 				}
 				Gl.glDepthFunc(Gl.GL_LEQUAL);
-				Gl.glColorMask((byte)Gl.GL_TRUE, Gl.GL_TRUE, Gl.GL_TRUE, Gl.GL_TRUE);
+				Gl.glColorMask(true, true, true, true);
 				Gl.glDepthRange(0.0d, 1.0d);
 
 				//compute reflection matrix
@@ -1644,18 +1644,18 @@ namespace LORDETRA {
 
 			Gl.glPushAttrib(Gl.GL_LIGHTING_BIT | Gl.GL_DEPTH_BUFFER_BIT | Gl.GL_COLOR_BUFFER_BIT);
 			Gl.glEnable(Gl.GL_BLEND);
-			Gl.glDepthMask(Gl.GL_FALSE);
+			Gl.glDepthMask(false);
 			Gl.glDepthFunc(Gl.GL_EQUAL);
 			Gl.glEnable(Gl.GL_STENCIL_TEST);
 			ToggleColor(vbBLACK);
 			Gl.glBlendFunc(Gl.GL_ONE, Gl.GL_ONE);
 			EnableSpecular(0.25f, 20.0f);
 			foreach (CPolygon pgon in ShinyFaces) {
-				Gl.glColorMask((byte)Gl.GL_FALSE, Gl.GL_FALSE, Gl.GL_FALSE, Gl.GL_FALSE);
+				Gl.glColorMask(false, false, false, false);
 				Gl.glStencilFunc(Gl.GL_ALWAYS, 1, 0xFF);
 				Gl.glStencilOp(Gl.GL_KEEP, Gl.GL_ZERO, Gl.GL_REPLACE);
 				pgon.DrawFace();
-				Gl.glColorMask((byte)Gl.GL_TRUE, Gl.GL_TRUE, Gl.GL_TRUE, Gl.GL_TRUE);
+				Gl.glColorMask(true, true, true, true);
 				Gl.glDisable(Gl.GL_DEPTH_TEST);
 				Gl.glStencilFunc(Gl.GL_EQUAL, 1, 0xFF);
 				Gl.glStencilOp(Gl.GL_KEEP, Gl.GL_KEEP, Gl.GL_KEEP);
@@ -1685,7 +1685,7 @@ namespace LORDETRA {
 			Gl.glPushAttrib(Gl.GL_LIGHTING_BIT | Gl.GL_DEPTH_BUFFER_BIT | Gl.GL_COLOR_BUFFER_BIT);
 			Gl.glEnable(Gl.GL_BLEND);
 			Gl.glBlendFunc(Gl.GL_ONE, Gl.GL_ONE);
-			Gl.glDepthMask(Gl.GL_FALSE);
+			Gl.glDepthMask(false);
 			if (mfRADEON) {
 				Gl.glPolygonOffset(-2.0f, -1);
 			} else {
@@ -1701,7 +1701,7 @@ namespace LORDETRA {
 				foreach (CPolygon pgon in Faces) {
 					if (pgon.NearSpotLight(lt)) {
 						Gl.glDisable(Gl.GL_LIGHTING);
-						Gl.glColorMask((byte)Gl.GL_FALSE, Gl.GL_FALSE, Gl.GL_FALSE, Gl.GL_FALSE);
+						Gl.glColorMask(false, false, false, false);
 						Gl.glStencilFunc(Gl.GL_ALWAYS, 1, 0xFF);
 						Gl.glStencilOp(Gl.GL_KEEP, Gl.GL_ZERO, Gl.GL_REPLACE);
 						// Room faces and faces flagged 0x800 are stenciled with an offset and
@@ -1715,7 +1715,7 @@ namespace LORDETRA {
 							Gl.glDepthFunc(Gl.GL_EQUAL);
 							pgon.DrawFace();
 						}
-						Gl.glColorMask((byte)Gl.GL_TRUE, Gl.GL_TRUE, Gl.GL_TRUE, Gl.GL_TRUE);
+						Gl.glColorMask(true, true, true, true);
 						Gl.glEnable(Gl.GL_LIGHTING);
 						Gl.glDisable(Gl.GL_DEPTH_TEST);
 						Gl.glStencilFunc(Gl.GL_EQUAL, 1, 0xFF);
@@ -1952,7 +1952,7 @@ namespace LORDETRA {
 				Gl.glClear(Gl.GL_STENCIL_BUFFER_BIT);
 				Collection ontoPlane = new Collection();
 				CPolygon Face = (CPolygon)queue[1];
-				Gl.glColorMask((byte)Gl.GL_FALSE, Gl.GL_FALSE, Gl.GL_FALSE, Gl.GL_FALSE);
+				Gl.glColorMask(false, false, false, false);
 				Gl.glStencilOp(Gl.GL_KEEP, Gl.GL_KEEP, Gl.GL_REPLACE);
 				Gl.glStencilFunc(Gl.GL_ALWAYS, 1, 0xFF);
 				foreach (CPolygon pgon in queue) {
@@ -1979,7 +1979,7 @@ namespace LORDETRA {
 					pgon.DrawFace();
 				}
 				Gl.glDepthFunc(Gl.GL_LEQUAL);
-				Gl.glColorMask((byte)Gl.GL_TRUE, Gl.GL_TRUE, Gl.GL_TRUE, Gl.GL_TRUE);
+				Gl.glColorMask(true, true, true, true);
 				Gl.glDepthRange(0.0d, 1.0d);
 
 				//compute reflection matrix
@@ -2069,7 +2069,7 @@ namespace LORDETRA {
 			Gl.glLightfv(Gl.GL_LIGHT1, Gl.GL_DIFFUSE, ref lightDiffuse[0]);
 			Gl.glLightfv(Gl.GL_LIGHT1, Gl.GL_SPECULAR, ref Black[0]);
 			Gl.glLightModelfv(Gl.GL_LIGHT_MODEL_AMBIENT, ref lightEmission[0]);
-			Gl.glDepthMask(Gl.GL_FALSE);
+			Gl.glDepthMask(false);
 			Gl.glEnable(Gl.GL_BLEND);
 			Gl.glBlendFunc(Gl.GL_ZERO, Gl.GL_SRC_COLOR);
 			Gl.glDisable(Gl.GL_CULL_FACE);
@@ -2122,7 +2122,7 @@ namespace LORDETRA {
 				Gl.glClear(Gl.GL_STENCIL_BUFFER_BIT);
 				Collection ontoPlane = new Collection();
 				CPolygon Face = (CPolygon)queue[1];
-				Gl.glColorMask((byte)Gl.GL_FALSE, Gl.GL_FALSE, Gl.GL_FALSE, Gl.GL_FALSE);
+				Gl.glColorMask(false, false, false, false);
 				Gl.glStencilOp(Gl.GL_KEEP, Gl.GL_KEEP, Gl.GL_REPLACE);
 				Gl.glStencilFunc(Gl.GL_ALWAYS, 1, 0xFF);
 				foreach (CPolygon pgon in queue) {
@@ -2140,7 +2140,7 @@ namespace LORDETRA {
 					pgon.DrawFace();
 				}
 				Gl.glDepthFunc(Gl.GL_LEQUAL);
-				Gl.glColorMask((byte)Gl.GL_TRUE, Gl.GL_TRUE, Gl.GL_TRUE, Gl.GL_TRUE);
+				Gl.glColorMask(true, true, true, true);
 				Gl.glDepthRange(0.0d, 1.0d);
 
 				ReflectionMatrix(ref RenMatrix, Face.Plane);

@@ -66,7 +66,7 @@ namespace LORDETRA
 			}
 		}
 
-		public void AddHandle(float X, float Y, float Z, float Ay, float Az, bool fDrawer, bool fSmall = false, bool useDefault = false, bool toggleable = false)
+		public void AddHandle(float X, float Y, float Z, float Ay, float Az = 0f, bool fDrawer = false, bool fSmall = false, bool useDefault = false, bool toggleable = false)
 		{
 			LORDETRA.CPoint Pnt = new LORDETRA.CPoint();
 			Pnt.Init(X, Y, Z, Ay, Az, ref fDrawer, ref fSmall, ref useDefault);

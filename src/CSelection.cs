@@ -7,7 +7,7 @@ namespace LORDETRA
 {
 	//keeps track of which items are currently selected
 
-	public class CSelection
+	public partial class CSelection
 	{
 
 		//list of selected items

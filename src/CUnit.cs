@@ -10,7 +10,7 @@ namespace LORDETRA
     /// Placed catalogue unit. The plan outline, snap points, light position and 3D geometry are all
     /// built from mU and the point table in Plans.def that mU.File1 names.
     /// </summary>
-    internal class CUnit : CItem
+    internal partial class CUnit : CItem
     {
         /// <summary>
         /// Resize re-reads the outline points from this unit's data, so any change to mU needs
@@ -4348,7 +4348,7 @@ namespace LORDETRA
             }
         }
 
-        private void AddLegs()
+        protected void AddLegs()
         {
             // Units smaller than 150 mm get no legs.
             if (mU.Depth < SPLAY | mU.Width < SPLAY)
@@ -4860,7 +4860,7 @@ namespace LORDETRA
                 lift = modMain.Room.wUnitDFL + mDatum - mU.Height;
                 if (mU.ChimneyHood())
                     lift = mDatum;    // Gives room for bulb
-                modMain.Scene.AddLight(LP[0].X + X, (float)lift, LP[0].Y + Y, modMain.cMan.get_Colour(colType.colDOWNLIGHT));
+                modMain.Scene.AddLight(LP[0].X + X, (float)lift, LP[0].Y + Y, modMain.cMan.get_Colour(colType.colDOWNLIGHT), CLightSource.LightTypeEnum.ltDOWNLIGHT);
             }
         }
 

@@ -11,7 +11,7 @@ using LORDETRA.My;
 namespace LORDETRA
 {
     [OptionText]
-    public class CUnitList
+    public partial class CUnitList
     {
         private string mUnitFile;
 

@@ -857,6 +857,13 @@ namespace LORDETRA
             m_orientation = orientation;
         }
 
+        public SliceLine(ref SliceLine line)
+        {
+            startPoint = new Vec3(line.startPoint);
+            endPoint = new Vec3(line.endPoint);
+            m_orientation = line.m_orientation;
+        }
+
         public float orientation
         {
             get { return m_orientation; }

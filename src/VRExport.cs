@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using Ionic.Zip;
-using IO = System.IO;
 
 namespace LORDETRA
 {
@@ -34,7 +33,7 @@ namespace LORDETRA
 			return Distinct;
 		}
 
-		protected void WriteArchive(IO.Stream stream)
+		protected void WriteArchive(System.IO.Stream stream)
 		{
 			string DesignFileName = modFunctions.GetTempFile();
 			WriteDesign(DesignFileName);
@@ -42,12 +41,12 @@ namespace LORDETRA
 
 			using (ZipFile Archive = new ZipFile()) {
 				modMain.LogMessage("Adding design");
-				Archive.AddEntry("Design." + modMain.Def.FileExt, new IO.FileStream(DesignFileName, IO.FileMode.Open));
+				Archive.AddEntry("Design." + modMain.Def.FileExt, new System.IO.FileStream(DesignFileName, System.IO.FileMode.Open));
 				foreach (string Name in Files) {
 					modMain.LogMessage("Adding item " + Name);
 					string FilePath = modMain.ExpandAssetPath(Name, false);
 					modMain.LogMessage("  Expanded Path: " + FilePath);
-					if (IO.File.Exists(FilePath)) {
+					if (System.IO.File.Exists(FilePath)) {
 						modMain.LogMessage("  File Exists");
 						string DirPath = modMain.ExpandAssetPath(Name, true);
 						modMain.LogMessage("  File Title: " + DirPath);
@@ -66,7 +65,7 @@ namespace LORDETRA
 		{
 			modMain.LogMessage("Exporting design to compressed file...");
 
-			using (IO.Stream Stream = IO.File.Open(mFileName, IO.FileMode.Create, IO.FileAccess.Write)) {
+			using (System.IO.Stream Stream = System.IO.File.Open(mFileName, System.IO.FileMode.Create, System.IO.FileAccess.Write)) {
 				WriteArchive(Stream);
 			}
 
@@ -96,13 +95,13 @@ namespace LORDETRA
 		{
 			// Checked before anything is written, so a missing viewer leaves no partial output
 			// file.
-			if (!IO.File.Exists(modFunctions.AppPath() + @"\VRViewer.exe")) {
-				throw new IO.FileNotFoundException("The VR Viewer software is missing from the installation.");
+			if (!System.IO.File.Exists(modFunctions.AppPath() + @"\VRViewer.exe")) {
+				throw new System.IO.FileNotFoundException("The VR Viewer software is missing from the installation.");
 			}
 
 			modMain.LogMessage("Exporting design to compressed viewer archive...");
 
-			using (IO.MemoryStream ArchiveStream = new IO.MemoryStream()) {
+			using (System.IO.MemoryStream ArchiveStream = new System.IO.MemoryStream()) {
 				WriteArchive(ArchiveStream);
 				// Rewind after WriteArchive leaves the position at the end; otherwise the nested
 				// entry would be read from there and come out empty.
@@ -139,18 +138,18 @@ namespace LORDETRA
 			}
 
 			modMain.LogMessage("Adding design archive");
-			using (IO.Stream Stream = IO.File.Open(IO.Path.Combine(FolderPath, "Design." + modMain.Def.ExportExt), IO.FileMode.Create, IO.FileAccess.Write)) {
+			using (System.IO.Stream Stream = System.IO.File.Open(System.IO.Path.Combine(FolderPath, "Design." + modMain.Def.ExportExt), System.IO.FileMode.Create, System.IO.FileAccess.Write)) {
 				WriteArchive(Stream);
 			}
 
 			modMain.LogMessage("Adding VR Viewer software");
 			// File.Copy without overwrite throws if the target exists; File.Delete is a no-op when
 			// it doesn't.
-			IO.File.Delete(FolderPath + @"\VRViewer.exe");
-			IO.File.Copy(modFunctions.AppPath() + @"\VRViewer.exe", FolderPath + @"\VRViewer.exe");
+			System.IO.File.Delete(FolderPath + @"\VRViewer.exe");
+			System.IO.File.Copy(modFunctions.AppPath() + @"\VRViewer.exe", FolderPath + @"\VRViewer.exe");
 
 			modMain.LogMessage("Adding autorun script");
-			using (IO.StreamWriter Script = new IO.StreamWriter(FolderPath + @"\autorun.inf")) {
+			using (System.IO.StreamWriter Script = new System.IO.StreamWriter(FolderPath + @"\autorun.inf")) {
 				Script.WriteLine("[autorun]");
 				Script.WriteLine("open=VRViewer.exe");
 			}
@@ -162,7 +161,7 @@ namespace LORDETRA
 		private bool CheckOverwrite(string exportPath)
 		{
 			// An empty folder is used without asking.
-			if (IO.Directory.GetFiles(exportPath).Length == 0 & IO.Directory.GetDirectories(exportPath).Length == 0) {
+			if (System.IO.Directory.GetFiles(exportPath).Length == 0 & System.IO.Directory.GetDirectories(exportPath).Length == 0) {
 				return true;
 			}
 

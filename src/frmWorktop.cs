@@ -6,7 +6,6 @@ using Microsoft.VisualBasic.CompilerServices;
 using System.ComponentModel;
 using System.Diagnostics;
 using System.Runtime.CompilerServices;
-using VRDrawing;
 namespace LORDETRA
 {
     [DesignerGenerated()]

@@ -676,7 +676,7 @@ namespace LORDETRA
             }
             else
             {
-                modMain.SaveFile(msFilename);
+                modMain.SaveFile(msFilename, false);
             }
         }
 

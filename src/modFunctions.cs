@@ -10,7 +10,7 @@ using Microsoft.VisualBasic;
 
 namespace LORDETRA
 {
-	sealed class modFunctions
+	sealed partial class modFunctions
 	{
         private const short LB_SETTABSTOPS = 402;
 
@@ -187,7 +187,7 @@ namespace LORDETRA
 			return new RectangleF(minx, miny, maxx - minx, maxy - miny);
 		}
 		
-		public static void Transform2D(ref PointF P, double X, double Y, double rot, double centreX, double centreY)
+		public static void Transform2D(ref PointF P, double X, double Y, double rot, double centreX = 0, double centreY = 0)
 		{
 			double x, y;
 			rot = (rot * Math.PI) / (double)180;

@@ -5,7 +5,7 @@ using LORDETRA;
 
 namespace LORDETRA.IO
 {
-    public class ImagePreviewComponentEntry : BaseEntry
+    public partial class ImagePreviewComponentEntry : BaseEntry
     {
         private System.Drawing.Rectangle bounds;
         private String filename;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Xml;
 using LORDETRA.IO.Base;
 using LORDETRA.IO.Writers;
-using VRKitchen; 
 
 namespace LORDETRA.IO
 {
@@ -35,7 +34,7 @@ namespace LORDETRA.IO
             {
                 if (reader.NodeType == XmlNodeType.XmlDeclaration)
                 {
-                    VRKitchen.modMain.LogMessage("XML Declaration");
+                    modMain.LogMessage("XML Declaration");
                 }
                 else if (reader.NodeType == XmlNodeType.Element)
                 {

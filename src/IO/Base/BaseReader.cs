@@ -264,11 +264,11 @@ namespace LORDETRA.IO.Base
 
         protected UnitEntry ReadItemUnit(ref System.Xml.XmlReader reader)
         {
-            LORDETRA.UnitEntry unit = null;
+            LORDETRA.IO.UnitEntry unit = null;
 
             if (reader.Read() && reader.Name.Equals("Unit"))
             {
-                unit = new LORDETRA.UnitEntry(ref reader);
+                unit = new LORDETRA.IO.UnitEntry(ref reader);
 
                 while (reader.Read())
                 {
@@ -306,7 +306,7 @@ namespace LORDETRA.IO.Base
             return unit;
         }
 
-        private void ReadItemUnitCosts(ref LORDETRA.UnitEntry unit, ref System.Xml.XmlReader reader)
+        private void ReadItemUnitCosts(ref LORDETRA.IO.UnitEntry unit, ref System.Xml.XmlReader reader)
         {
 
             if (reader.Read() && reader.Name.Equals("Costs"))
@@ -326,9 +326,9 @@ namespace LORDETRA.IO.Base
             }
         }
 
-        private LORDETRA.CostEntry ReadItemUnitCost(ref System.Xml.XmlReader reader)
+        private LORDETRA.IO.CostEntry ReadItemUnitCost(ref System.Xml.XmlReader reader)
         {
-            LORDETRA.CostEntry cost = null;
+            LORDETRA.IO.CostEntry cost = null;
 
             if (reader.Read() && reader.Name.Equals("Cost"))
             {
@@ -338,13 +338,13 @@ namespace LORDETRA.IO.Base
             return cost;
         }
 
-        protected LORDETRA.FinishesEntry ReadFinishes(ref System.Xml.XmlReader reader, bool skipAttributes = false)
+        protected LORDETRA.IO.FinishesEntry ReadFinishes(ref System.Xml.XmlReader reader, bool skipAttributes = false)
         {
-            var finishes = default(LORDETRA.FinishesEntry);
+            var finishes = default(LORDETRA.IO.FinishesEntry);
 
             if (reader.Read() && reader.Name.Equals("Finishes"))
             {
-                finishes = new LORDETRA.FinishesEntry(ref reader, ref skipAttributes);
+                finishes = new LORDETRA.IO.FinishesEntry(ref reader, ref skipAttributes);
 
                 while (reader.Read())
                 {
@@ -363,9 +363,9 @@ namespace LORDETRA.IO.Base
             return finishes;
         }
 
-        protected LORDETRA.FinishEntry ReadFinishEntry(ref System.Xml.XmlReader reader)
+        protected LORDETRA.IO.FinishEntry ReadFinishEntry(ref System.Xml.XmlReader reader)
         {
-            LORDETRA.FinishEntry finish = null;
+            LORDETRA.IO.FinishEntry finish = null;
 
             if (reader.Read() && reader.Name.Equals("Finish"))
             {

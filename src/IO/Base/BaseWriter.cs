@@ -7,13 +7,13 @@ namespace LORDETRA.IO.Base
 {
     abstract class BaseWriter
     {
-        private BaseReader.FileType type;
+        private FileType type;
 
         private string fileName;
 
         abstract internal void SaveEntries(ref XmlWriter writer);
 
-        public BaseWriter(string fileName, BaseReader.FileType type)
+        public BaseWriter(string fileName, FileType type)
         {
             this.type = type;
             this.fileName = fileName;

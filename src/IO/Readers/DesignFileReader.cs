@@ -46,7 +46,7 @@ namespace LORDETRA.IO.Readers
                 // tolerated outside elements.
                 if (reader.NodeType == XmlNodeType.XmlDeclaration)
                 {
-                    VRKitchen.modMain.LogMessage("XML Declaration");
+                    modMain.LogMessage("XML Declaration");
                 }
                 else if (reader.NodeType == XmlNodeType.Element)
                 {
@@ -85,7 +85,7 @@ namespace LORDETRA.IO.Readers
                     }
                     else if (reader.Name.Equals("Camouflage"))
                     {
-                        VRKitchen.modMain.LogMessage("Camouflage Element");
+                        modMain.LogMessage("Camouflage Element");
                         camouflageReached = true;
                     }
                     else

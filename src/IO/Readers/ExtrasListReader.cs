@@ -4,7 +4,6 @@ using System.Xml;
 using LORDETRA.IO.Base;
 using LORDETRA.IO.Writers;
 using Microsoft.VisualBasic;
-using VRKitchen;
 
 namespace LORDETRA.IO.Readers
 {
@@ -32,7 +31,7 @@ namespace LORDETRA.IO.Readers
             {
                 if (reader.NodeType == XmlNodeType.XmlDeclaration)
                 {
-                    VRKitchen.modMain.LogMessage("XML Declaration");
+                    modMain.LogMessage("XML Declaration");
                 }
                 else if (reader.NodeType == XmlNodeType.Element)
                 {
@@ -60,7 +59,7 @@ namespace LORDETRA.IO.Readers
                     }
                     else if (reader.Name.Equals("Camouflage"))
                     {
-                        VRKitchen.modMain.LogMessage("Camouflage Element");
+                        modMain.LogMessage("Camouflage Element");
                         camouflageReached = true;
                     }
                     else

@@ -3,7 +3,6 @@ using LORDETRA.IO.Writers;
 using System;
 using System.Collections.Generic;
 using System.Xml;
-using VRKitchen;
 
 namespace LORDETRA.IO.Readers
 {
