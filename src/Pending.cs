@@ -595,24 +595,3 @@ namespace LORDETRA.IO
         public LinePointPreviewComponentEntry(ref System.Xml.XmlReader reader) { throw new NotImplementedException(); }
     }
 }
-
-namespace LORDETRA.My
-{
-    internal sealed partial class MyProject
-    {
-        internal sealed partial class MyForms
-        {
-            // Issue 3.
-            private static T Create__Instance__<T>(T instance) where T : System.Windows.Forms.Form, new() { throw new NotImplementedException(); }
-        }
-    }
-}
-
-namespace LORDETRA.My.Resources
-{
-    internal sealed partial class Resources
-    {
-        // Issue 6.
-        internal static Bitmap Rendering { get { throw new NotImplementedException(); } }
-    }
-}

@@ -707,6 +707,30 @@ namespace LORDETRA.My {
             }
             
             [DebuggerHidden()]
+            private static T Create__Instance__<T>(T Instance) where T: System.Windows.Forms.Form, new() {
+                if ((Instance == null) || Instance.IsDisposed) {
+                    if ((m_FormBeingCreated != null)) {
+                        if (m_FormBeingCreated.ContainsKey(typeof(T))) {
+                            throw new InvalidOperationException("The form refers to itself while it is being created from its default instance.");
+                        }
+                    }
+                    else {
+                        m_FormBeingCreated = new System.Collections.Hashtable();
+                    }
+                    m_FormBeingCreated.Add(typeof(T), null);
+                    try {
+                        return new T();
+                    }
+                    finally {
+                        m_FormBeingCreated.Remove(typeof(T));
+                    }
+                }
+                else {
+                    return Instance;
+                }
+            }
+            
+            [DebuggerHidden()]
             private void Dispose__Instance__<T>(ref T instance) where T: System.Windows.Forms.Form {
                 instance.Dispose();
                 instance = default(T);

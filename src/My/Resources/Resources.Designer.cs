@@ -195,6 +195,13 @@ namespace LORDETRA.My.Resources {
             }
         }
         
+        internal static System.Drawing.Bitmap Rendering {
+            get {
+                object obj = ResourceManager.GetObject("Rendering", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
         internal static System.Drawing.Bitmap VRKitchen {
             get {
                 object obj = ResourceManager.GetObject("VRKitchen", resourceCulture);
