@@ -128,6 +128,65 @@ namespace LORDETRA
             mCurrency = "£";
             Init();
         }
+        /// <summary>
+        /// Sets up the folders and reads the style tables, then the saved settings: each one the
+        /// setters below saved replaces the default the constructor gave it.
+        /// </summary>
+        private void Init()
+        {
+            string AppTitle = My.MyProject.Application.Info.Title;
+            SetUpPaths();
+            ReadDoorStyles();
+            ReadHandleStyles();
+            ReadViews();
+            ReadDoorTypes();
+            mCornWidth = Conversions.ToInteger(Interaction.GetSetting(AppTitle, "Settings", "CornWidth", Conversions.ToString(mCornWidth)));
+            mCornHeight = Conversions.ToInteger(Interaction.GetSetting(AppTitle, "Settings", "Cornheight", Conversions.ToString(mCornHeight)));
+            mPLHeight = Conversions.ToInteger(Interaction.GetSetting(AppTitle, "Settings", "PLHeight", Conversions.ToString(mPLHeight)));
+            mSDFL = Conversions.ToInteger(Interaction.GetSetting(AppTitle, "Settings", "sDFL", Conversions.ToString(mSDFL)));
+            mWUnitDFL = Conversions.ToInteger(Interaction.GetSetting(AppTitle, "Settings", "wunitDFL", Conversions.ToString(mWUnitDFL)));
+            mLRailHeight = Conversions.ToInteger(Interaction.GetSetting(AppTitle, "Settings", "lRailHeight", Conversions.ToString(mLRailHeight)));
+            mSurfHeight = Conversions.ToInteger(Interaction.GetSetting(AppTitle, "Settings", "surfHeight", Conversions.ToString(mSurfHeight)));
+            mDetail3D = Conversions.ToInteger(Interaction.GetSetting(AppTitle, "Settings", "Detail3D", Conversions.ToString(mDetail3D)));
+            mGridX = Conversions.ToShort(Interaction.GetSetting(AppTitle, "Settings", "GridX", Conversions.ToString(mGridX)));
+            mGridY = Conversions.ToShort(Interaction.GetSetting(AppTitle, "Settings", "GridY", Conversions.ToString(mGridY)));
+            mFlags = Conversions.ToShort(Interaction.GetSetting(AppTitle, "Settings", "RoomFlags", Conversions.ToString(mFlags)));
+            mShowDims = Conversions.ToBoolean(Interaction.GetSetting(AppTitle, "Settings", "ShowDims", Conversions.ToString(mShowDims)));
+            mDisplayInches = Conversions.ToBoolean(Interaction.GetSetting(AppTitle, "Settings", "Inches", Conversions.ToString(mDisplayInches)));
+            mAmbient = Conversions.ToInteger(Interaction.GetSetting(AppTitle, "Settings", "Ambient", Conversions.ToString(mAmbient)));
+            mDiffuse = Conversions.ToInteger(Interaction.GetSetting(AppTitle, "Settings", "Diffuse", Conversions.ToString(mDiffuse)));
+            mAutoWorktop = Conversions.ToBoolean(Interaction.GetSetting(AppTitle, "Settings", "AutoWorktop", Conversions.ToString(mAutoWorktop)));
+            mUseHW = Conversions.ToBoolean(Interaction.GetSetting(AppTitle, "Settings", "UseHW", Conversions.ToString(mUseHW)));
+            mSize3D = (winsize)Conversions.ToInteger(Interaction.GetSetting(AppTitle, "Settings", "Size3D", Conversions.ToString((int)mSize3D)));
+            mInitialView = (InitialViewType)Conversions.ToInteger(Interaction.GetSetting(AppTitle, "Settings", "InitialView", Conversions.ToString((int)mInitialView)));
+            mReflections = Conversions.ToBoolean(Interaction.GetSetting(AppTitle, "Settings", "Reflections", Conversions.ToString(mReflections)));
+            mAddVAT = Conversions.ToBoolean(Interaction.GetSetting(AppTitle, "Settings", "AddVAT", Conversions.ToString(mAddVAT)));
+            mVATRate = Conversions.ToSingle(Interaction.GetSetting(AppTitle, "Settings", "VATRate", Conversions.ToString(mVATRate)));
+            mCurrency = Interaction.GetSetting(AppTitle, "Settings", "Currency", mCurrency);
+            mShow3DMsg = Conversions.ToBoolean(Interaction.GetSetting(AppTitle, "Settings", "Show3DMsg", Conversions.ToString(mShow3DMsg)));
+            mWorktopOverhang = Conversions.ToInteger(Interaction.GetSetting(AppTitle, "Settings", "WorktopOverhang", Conversions.ToString(mWorktopOverhang)));
+            mPrintUnitCodes = Conversions.ToBoolean(Interaction.GetSetting(AppTitle, "Settings", "PrintUnitCodes", Conversions.ToString(mPrintUnitCodes)));
+            mHighResPrinting = Conversions.ToBoolean(Interaction.GetSetting(AppTitle, "Settings", "HighResPrinting", Conversions.ToString(mHighResPrinting)));
+            mShow16BitMsg = Conversions.ToBoolean(Interaction.GetSetting(AppTitle, "Settings", "Show16BitMsg", Conversions.ToString(mShow16BitMsg)));
+            mAlignCarcass = Conversions.ToBoolean(Interaction.GetSetting(AppTitle, "Settings", "AlignCarcass", Conversions.ToString(mAlignCarcass)));
+            mExportExtras = Conversions.ToBoolean(Interaction.GetSetting(AppTitle, "Settings", "ExportExtras", Conversions.ToString(mExportExtras)));
+            mExportPrices = Conversions.ToBoolean(Interaction.GetSetting(AppTitle, "Settings", "ExportPrices", Conversions.ToString(mExportPrices)));
+        }
+        /// <summary>
+        /// Runs once, when the store folder is first made: the user files that earlier versions
+        /// kept beside the program are copied into it.
+        /// </summary>
+        private void CopySettings()
+        {
+            foreach (string name in new string[] { "Units.cst", "Lights.cst", "Extras.cst", "User.sch", "User.kpl" })
+            {
+                string source = modFunctions.AppPath() + @"\" + name;
+                if (modFunctions.FileExists(source))
+                {
+                    My.MyProject.Computer.FileSystem.CopyFile(source, mStorePath + @"\" + name);
+                }
+            }
+        }
         public bool Dirty
         {
             get

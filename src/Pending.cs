@@ -393,13 +393,6 @@ namespace LORDETRA
         internal virtual VRSplitContainer contentSplit { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
     }
 
-    // Issue 3.
-    partial class CDefaults
-    {
-        private void Init() { throw new NotImplementedException(); }
-        private void CopySettings() { throw new NotImplementedException(); }
-    }
-
     // Issue 4.
     public abstract partial class CItem
     {

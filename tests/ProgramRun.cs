@@ -1,0 +1,99 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+
+namespace LORDETRA.Tests
+{
+    /// <summary>
+    /// Runs the program from its Main in an application domain of its own, so that its entry assembly and start-up
+    /// path (AppPath) are the program's, as when it is started. Every tick of the message loop, modal ones included,
+    /// calls Step on the UI thread with a count, until Step returns true; the run ends when the program ends.
+    /// A failure inside the program's domain comes back as the test's failure.
+    /// </summary>
+    public abstract class ProgramRun : MarshalByRefObject
+    {
+        private int count;
+        private string failure;
+        private Timer timer;
+
+        protected abstract bool Step(int count);
+
+        public static string Folder
+        {
+            get { return AppDomain.CurrentDomain.BaseDirectory; }
+        }
+
+        public static void Run<T>(params string[] args) where T : ProgramRun
+        {
+            var setup = new AppDomainSetup { ApplicationBase = Folder };
+            AppDomain domain = AppDomain.CreateDomain(typeof(T).Name, null, setup);
+            string result;
+            try
+            {
+                var run = (T)domain.CreateInstanceAndUnwrap(typeof(T).Assembly.FullName, typeof(T).FullName);
+                result = run.Execute(args);
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
+            }
+            if (result != null)
+            {
+                throw new Xunit.Sdk.XunitException(result);
+            }
+        }
+
+        private string Execute(string[] args)
+        {
+            timer = new Timer { Interval = 100 };
+            timer.Tick += Tick;
+            timer.Start();
+            try
+            {
+                AppDomain.CurrentDomain.ExecuteAssembly(Path.Combine(Folder, "LORDETRA.exe"), args);
+            }
+            catch (Exception e)
+            {
+                failure = failure ?? e.ToString();
+            }
+            timer.Dispose();
+            return failure;
+        }
+
+        private void Tick(object sender, EventArgs e)
+        {
+            try
+            {
+                if (count > 600)
+                {
+                    throw new TimeoutException("The program did not reach the test's end; open: " + string.Join(", ", OpenForms().Select(f => f.GetType().Name + " '" + f.Text + "'")));
+                }
+                if (Step(count++))
+                {
+                    timer.Stop();
+                }
+            }
+            catch (Exception ex)
+            {
+                timer.Stop();
+                failure = ex.ToString();
+                foreach (Form form in OpenForms().Reverse())
+                {
+                    form.Close();
+                }
+            }
+        }
+
+        /// <summary>The forms that are open, the one shown last at the end.</summary>
+        protected static Form[] OpenForms()
+        {
+            return Application.OpenForms.Cast<Form>().ToArray();
+        }
+
+        protected static T Open<T>() where T : Form
+        {
+            return OpenForms().OfType<T>().LastOrDefault();
+        }
+    }
+}
