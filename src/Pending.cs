@@ -225,20 +225,6 @@ namespace LORDETRA
         public void setProgressBarMaximum(int maximum) { throw new NotImplementedException(); }
     }
 
-    // Issue 3.
-    internal class frm_Splash : Form
-    {
-        public bool ExitProgram;
-        public bool LoadExisting;
-        public bool LoadDownloaded;
-        public string LoadFile;
-    }
-
-    // Issue 3.
-    internal class frmAbout : Form
-    {
-    }
-
     // Issue 7.
     internal class frmCloudExport : Form
     {
