@@ -39,7 +39,7 @@ namespace LORDETRA.Tests
         {
             string file = TestFiles.Write("Old.vrk", "OLD!<Camouflage Type=\"Design\"></Camouflage>");
             var shown = Dialogs.Dismissing(() => Assert.ThrowsAny<Exception>(() => new DesignFile(file)));
-            Assert.Contains(shown, text => text.StartsWith("Conversion Error"));
+            Assert.Contains(shown, text => text.StartsWith("Conversion Error") && text.Contains("previous version"));
         }
     }
 }

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 
 namespace LORDETRA.Tests
@@ -42,7 +43,9 @@ namespace LORDETRA.Tests
                     {
                         if (form.Modal)
                         {
-                            shown.Add(form.Text + "\n" + Texts(form));
+                            // Mono's message box draws its text, which it keeps in msgbox_text.
+                            var message = form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+                            shown.Add(form.Text + "\n" + message?.GetValue(form) + "\n" + Texts(form));
                             form.Close();
                         }
                     }
