@@ -66,6 +66,17 @@ namespace LORDETRA
             return EnableSoftware(code, int.Parse(str), false);
         }
 
+        public bool EnableSoftware(string code, int R, bool store)
+        {
+            // R is the features before the date yyyymmdd (as CheckExpiration reads it back); the code is checked against the date.
+            if (!UnlockCodeOK(code, R % 100000000))
+                return false;
+            if (store)
+                SetValues(code, R);
+            StartLicensing(code);
+            return true;
+        }
+
         public void DisableSoftware(bool quiet = false)
         {
             bool written = SetValues("", 0);

@@ -494,12 +494,6 @@ namespace LORDETRA
     }
 
     // Issue 8.
-    partial class Licensing
-    {
-        public bool EnableSoftware(string code, int R, bool store) { throw new NotImplementedException(); }
-    }
-
-    // Issue 8.
     internal static partial class modMain
     {
         private static bool CheckFiles() { throw new NotImplementedException(); }
