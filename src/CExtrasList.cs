@@ -6,6 +6,7 @@ using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
 
 using LORDETRA.IO;
+using LORDETRA.IO.Writers;
 
 namespace LORDETRA;
 
@@ -101,6 +102,27 @@ public partial class CExtrasList
 		string text = modFunctions.GetTempFile() + ".extras.dat";
 		FileSystem.FileCopy(mUnitFile, text);
 		mUnitFile = text;
+	}
+
+	/// <summary>
+	/// Writes the edited copy to the custom file, which is used from then on.
+	/// </summary>
+	public void Save()
+	{
+		ExtrasFile extrasFile = new ExtrasFile(mUnitFile);
+		ExtrasListWriter writer = new ExtrasListWriter(mUnitFileC);
+		writer.SetExtraHeader(extrasFile.ReadExtraTHeader());
+		writer.setExtras(extrasFile.extraEntries);
+		writer.Save();
+		mUnitFile = mUnitFileC;
+	}
+
+	/// <summary>
+	/// Drops the edited copy and goes back to the file in use before BeginEdit.
+	/// </summary>
+	public void CancelEdit()
+	{
+		mUnitFile = BaseFile();
 	}
 
 	/// <summary>

@@ -504,6 +504,28 @@ namespace LORDETRA
         }
 
         /// <summary>
+        /// Keeps the working copy as the custom file, which this instance then uses.
+        /// </summary>
+        public void Save()
+        {
+            if (this.mIsEdited)
+            {
+                FileSystem.FileCopy(this.mUnitFile, this.mUnitFileC);
+                this.mUnitFile = this.mUnitFileC;
+                this.mIsEdited = false;
+            }
+        }
+
+        /// <summary>
+        /// Drops the working copy and goes back to the file in use before BeginEdit.
+        /// </summary>
+        public void CancelEdit()
+        {
+            this.mUnitFile = this.BaseFile();
+            this.mIsEdited = false;
+        }
+
+        /// <summary>
         /// Inserts the unit at NewRecNo within category iType and saves at once. Every edit method
         /// opens the file, changes it and saves it within the same call.
         /// </summary>

@@ -501,20 +501,6 @@ namespace LORDETRA
     }
 
     // Issue 8.
-    public partial class CUnitList
-    {
-        public void Save() { throw new NotImplementedException(); }
-        public void CancelEdit() { throw new NotImplementedException(); }
-    }
-
-    // Issue 8.
-    public partial class CExtrasList
-    {
-        public void Save() { throw new NotImplementedException(); }
-        public void CancelEdit() { throw new NotImplementedException(); }
-    }
-
-    // Issue 8.
     internal partial class frmSchedule
     {
         private void cmdPrint_Click(object sender, EventArgs e) { throw new NotImplementedException(); }
