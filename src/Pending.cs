@@ -494,13 +494,6 @@ namespace LORDETRA
     }
 
     // Issue 8.
-    internal static partial class modMain
-    {
-        private static bool CheckFiles() { throw new NotImplementedException(); }
-        private static bool CheckAccessRights() { throw new NotImplementedException(); }
-    }
-
-    // Issue 8.
     internal partial class frmSchedule
     {
         private void cmdPrint_Click(object sender, EventArgs e) { throw new NotImplementedException(); }

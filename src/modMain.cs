@@ -589,6 +589,40 @@ namespace LORDETRA
             }
         }
 
+        /// <summary>
+        /// The editor's data files must be beside the program; the first missing one is reported.
+        /// </summary>
+        private static bool CheckFiles()
+        {
+            foreach (string name in new string[] { "Units.dat", "Lights.dat", "Extras.dat", "Default.sch" })
+            {
+                if (!modFunctions.FileExists(modFunctions.AppPath() + @"\" + name))
+                {
+                    ReportFileMissing(modFunctions.AppPath() + @"\" + name);
+                    return false;
+                }
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// The user's files in the store path must be writable.
+        /// </summary>
+        private static bool CheckAccessRights()
+        {
+            try
+            {
+                foreach (string name in new string[] { "Units.cst", "Lights.cst", "Extras.cst", "User.sch", "User.kpl" })
+                    AllowWrite(Def.StorePath + @"\" + name);
+                return true;
+            }
+            catch (Exception ex)
+            {
+                Interaction.MsgBox(ex.Message, MsgBoxStyle.Critical);
+                return false;
+            }
+        }
+
         // return colour depth disregarding multi screen
         public static int ColorDepth()
         {
