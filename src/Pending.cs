@@ -494,12 +494,6 @@ namespace LORDETRA
     }
 
     // Issue 8.
-    internal partial class frmSchedule
-    {
-        private void cmdPrint_Click(object sender, EventArgs e) { throw new NotImplementedException(); }
-    }
-
-    // Issue 8.
     partial class frmOptions
     {
         private void LoadSettings(bool fDefaults) { throw new NotImplementedException(); }

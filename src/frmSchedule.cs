@@ -342,6 +342,18 @@ namespace LORDETRA
             Close();
         }
     
+        private void cmdPrint_Click(object Sender, System.EventArgs e)
+        {
+            var PDoc = new System.Drawing.Printing.PrintDocument();
+            PDoc.PrintPage += mSchedule.PrintSchedule;
+            using (PrintDialog dlgSettings = new PrintDialog())
+            {
+                dlgSettings.Document = PDoc;
+                if (dlgSettings.ShowDialog() == DialogResult.OK)
+                    PDoc.Print();
+            }
+        }
+    
         private void cmdOK_Click(object Sender, System.EventArgs e)
         {
             // The index is narrowed to short. It is -1 if nothing is selected.
