@@ -494,12 +494,6 @@ namespace LORDETRA
     }
 
     // Issue 8.
-    partial class frmOptions
-    {
-        private void LoadSettings(bool fDefaults) { throw new NotImplementedException(); }
-    }
-
-    // Issue 8.
     internal partial class frmRotate
     {
         private void Rotate() { throw new NotImplementedException(); }

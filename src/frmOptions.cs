@@ -2707,6 +2707,80 @@ namespace LORDETRA
         }
 
         /// <summary>
+        /// SaveSettings' counterpart: fills the boxes and options from modMain.Def when fDefaults
+        /// is true, otherwise from modMain.Room. An option with no bit is chosen when its sibling
+        /// bits are clear.
+        /// </summary>
+        private void LoadSettings(bool fDefaults)
+        {
+            int surfHeight, wallUnitDFL, corniceHeight, corniceWidth, railHeight, worktopDFL, worktopOverhang, plinthHeight;
+            short flags;
+
+            if (fDefaults)
+            {
+                CDefaults def = modMain.Def;
+                corniceHeight = def.CornHeight;
+                corniceWidth = def.CornWidth;
+                flags = def.Flags;
+                railHeight = def.lRailHeight;
+                worktopDFL = def.sDFL;
+                surfHeight = def.surfHeight;
+                wallUnitDFL = def.wUnitDFL;
+                worktopOverhang = def.WorktopOverhang;
+                plinthHeight = def.PLHeight;
+            }
+            else
+            {
+                CRoom room = modMain.Room;
+                corniceHeight = room.CornHeight;
+                corniceWidth = room.CornWidth;
+                flags = room.Flags;
+                railHeight = room.lRailHeight;
+                worktopDFL = room.sDFL;
+                surfHeight = room.surfHeight;
+                wallUnitDFL = room.wUnitDFL;
+                worktopOverhang = room.WorktopOverhang;
+                plinthHeight = room.PLHeight;
+            }
+
+            modInput.OutputDim(txtWT, surfHeight);
+            modInput.OutputDim(txtWUDFL, wallUnitDFL);
+            modInput.OutputDim(txtCH, corniceHeight);
+            modInput.OutputDim(txtCW, corniceWidth);
+            modInput.OutputDim(txtLRH, railHeight);
+            modInput.OutputDim(txtWDFL, worktopDFL);
+            modInput.OutputDim(txtWTO, worktopOverhang);
+            modInput.OutputDim(txtPLH, plinthHeight);
+
+            chkRail.Checked = (flags & 1) != 0;
+            chkTD175.Checked = (flags & 32) != 0;
+            if ((flags & 2) != 0)
+                optLegs.Checked = true;
+            else if ((flags & 512) != 0)
+                optPlinthNone.Checked = true;
+            else
+                optPlinth.Checked = true;
+            if ((flags & 4) != 0)
+                optFillerUnit.Checked = true;
+            else if ((flags & 8) != 0)
+                optFillerWall.Checked = true;
+            else if ((flags & 16) != 0)
+                optFullHeight.Checked = true;
+            else
+                optFillerNone.Checked = true;
+            if ((flags & 64) != 0)
+                optHandleH.Checked = true;
+            else
+                optHandleV.Checked = true;
+            if ((flags & 128) != 0)
+                optBUHandleH.Checked = true;
+            else if ((flags & 256) != 0)
+                optBUHandleM.Checked = true;
+            else
+                optBUHandleC.Checked = true;
+        }
+
+        /// <summary>
         /// Keeps the pelmet height box enabled only while the pelmet is shown. Events raised before
         /// Load begins are ignored.
         /// </summary>
