@@ -494,12 +494,6 @@ namespace LORDETRA
     }
 
     // Issue 8.
-    internal partial class frmRotate
-    {
-        private void Rotate() { throw new NotImplementedException(); }
-    }
-
-    // Issue 8.
     internal partial class frm_Room
     {
         private void DrawWalls(Graphics g) { throw new NotImplementedException(); }

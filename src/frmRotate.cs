@@ -261,6 +261,12 @@ namespace LORDETRA
 			modMain.Draw2D.Regen();
 		}
 
+		/// <summary>Rotates the selection by the degrees in the box, about its centre.</summary>
+		private void Rotate()
+		{
+			modMain.Selection.Rotate((float)Microsoft.VisualBasic.Conversion.Val(this.txtRot.Text));
+		}
+
 		private void frmRotate_Load(object ByValSender, System.EventArgs e)
 		{
 			// Runs on Load, before the form first appears; StartPosition is Manual, so the
