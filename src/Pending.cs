@@ -494,12 +494,6 @@ namespace LORDETRA
     }
 
     // Issue 8.
-    internal partial class frm_Room
-    {
-        private void DrawWalls(Graphics g) { throw new NotImplementedException(); }
-    }
-
-    // Issue 8.
     internal partial class frm_Colour
     {
         public frm_Colour(colType type, TFinish finish, int styleIndex, bool fDefaults) { throw new NotImplementedException(); }

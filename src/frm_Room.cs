@@ -1418,6 +1418,22 @@ using System.Windows.Forms;
 		{
 			e.Handled = modInput.CheckDimKey(e.KeyChar);
 		}
+		private void DrawWalls(Graphics g)
+		{
+			// Plan point (x, y) is drawn at ((x + mxShift) * mMag, (y + myShift) * mMag), as set by ScaleToFit.
+			int i;
+			for (i = 1; i <= this.numWalls; i++) {
+				g.DrawLine(Pens.Black, (float) (this.Walls[i].X1 + this.mxShift) * this.mMag, (float) (this.Walls[i].Y1 + this.myShift) * this.mMag,
+					(float) (this.Walls[i].x2 + this.mxShift) * this.mMag, (float) (this.Walls[i].y2 + this.myShift) * this.mMag);
+			}
+			// The wall being entered, from the current point, while its length and angle are valid.
+			if (!this.fComplete && this.CheckWall()) {
+				double a = Conversion.Val(this.txtAngle.Text) * Math.PI / 180.0;
+				g.DrawLine(Pens.Red, (float) (this.curX + this.mxShift) * this.mMag, (float) (this.curY + this.myShift) * this.mMag,
+					(float) (this.curX + this.curL * Math.Cos(a) + this.mxShift) * this.mMag, (float) (this.curY + this.curL * Math.Sin(a) + this.myShift) * this.mMag);
+			}
+		}
+
         #region picturebox
         private void picPreview_Paint(Object sender, PaintEventArgs e)
         {
