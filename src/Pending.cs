@@ -494,12 +494,6 @@ namespace LORDETRA
     }
 
     // Issue 8.
-    internal partial class frm_Colour
-    {
-        public frm_Colour(colType type, TFinish finish, int styleIndex, bool fDefaults) { throw new NotImplementedException(); }
-    }
-
-    // Issue 8.
     sealed partial class modFunctions
     {
         public static double ArcSin(double x) { throw new NotImplementedException(); }

@@ -1603,6 +1603,23 @@ namespace LORDETRA
             this.glossList = new Dictionary<CStyleManager.reflectType, string>();
         }
 
+        /// <summary>
+        /// Opens on finish for colour type type; the new finish starts as a copy of it. A true
+        /// disableTileReflections hides the reflect option whatever the texture says.
+        /// </summary>
+        public frm_Colour(LORDETRA.colType type, TFinish finish, int doorStyle, bool disableTileReflections) : this()
+        {
+            this.mColType = type;
+            this.mFinishOld = finish;
+            this.mFinishNew = finish;
+            this.mColour = finish.Colour;
+            this.mDoorStyle = doorStyle;
+            this.mDisableTileReflections = disableTileReflections;
+            this.SetupInterface();
+            this.SetupOptions();
+            this.SetupLayout();
+        }
+
         private void BuildImageList()
         {
             this.cboTexture.Items.Clear();
