@@ -493,12 +493,6 @@ namespace LORDETRA
         private void cmdSave_Click(object sender, EventArgs e) { throw new NotImplementedException(); }
     }
 
-    // Issue 8.
-    sealed partial class modFunctions
-    {
-        public static double ArcSin(double x) { throw new NotImplementedException(); }
-        public static void CentreForm(Form form) { throw new NotImplementedException(); }
-    }
 }
 
 namespace LORDETRA.IO

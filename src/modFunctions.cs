@@ -369,6 +369,11 @@ namespace LORDETRA
 			return functionReturnValue;
 		}
 
+		public static double ArcSin(double X)
+		{
+			return Math.Asin(X);
+		}
+
 		public static float GetLen(double X1, double y1, double x2, double y2)
 		{
 			float functionReturnValue = (float)Math.Sqrt(Math.Pow(Math.Abs(x2 - X1), 2) + Math.Pow(Math.Abs(y2 - y1), 2));
@@ -649,6 +654,11 @@ namespace LORDETRA
 		public static void CornerForm(Form frm)
 		{
 			frm.SetBounds(LORDETRA.modMain.FMain.Left + 8, LORDETRA.modMain.FMain.Top + 8, 0, 0, BoundsSpecified.Location);
+		}
+
+		public static void CentreForm(Form frm)
+		{
+			frm.SetBounds(LORDETRA.modMain.FMain.Left + (LORDETRA.modMain.FMain.Width - frm.Width) / 2, LORDETRA.modMain.FMain.Top + (LORDETRA.modMain.FMain.Height - frm.Height) / 2, 0, 0, BoundsSpecified.Location);
 		}
 
 		public static string AppPath()
