@@ -492,36 +492,4 @@ namespace LORDETRA
         private void cmdCopy_Click(object sender, EventArgs e) { throw new NotImplementedException(); }
         private void cmdSave_Click(object sender, EventArgs e) { throw new NotImplementedException(); }
     }
-
-}
-
-namespace LORDETRA.IO
-{
-    // Issue 8.
-    public partial class PlannerPreviewComponentEntry
-    {
-        public PlannerPreviewComponentEntry(PlannerPreviewComponent component) { throw new NotImplementedException(); }
-        public PlannerPreviewComponentEntry(ref System.Xml.XmlReader reader) { throw new NotImplementedException(); }
-    }
-
-    // Issue 8.
-    public partial class ImagePreviewComponentEntry
-    {
-        public ImagePreviewComponentEntry(ImagePreviewComponent component) { throw new NotImplementedException(); }
-        public ImagePreviewComponentEntry(ref System.Xml.XmlReader reader) { throw new NotImplementedException(); }
-    }
-
-    // Issue 8.
-    public partial class LabelPreviewComponentEntry
-    {
-        public LabelPreviewComponentEntry(LabelPreviewComponent component) { throw new NotImplementedException(); }
-        public LabelPreviewComponentEntry(ref System.Xml.XmlReader reader) { throw new NotImplementedException(); }
-    }
-
-    // Issue 8.
-    public partial class LinePointPreviewComponentEntry
-    {
-        public LinePointPreviewComponentEntry(LinePointPreviewComponent component, List<LinePointPreviewComponent> points) { throw new NotImplementedException(); }
-        public LinePointPreviewComponentEntry(ref System.Xml.XmlReader reader) { throw new NotImplementedException(); }
-    }
 }

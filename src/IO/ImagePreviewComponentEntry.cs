@@ -10,6 +10,24 @@ namespace LORDETRA.IO
         private System.Drawing.Rectangle bounds;
         private String filename;
         private Vec2 scale;
+
+        public ImagePreviewComponentEntry(ImagePreviewComponent component)
+        {
+            filename = component.getFilename();
+            bounds = component.componentBounds;
+            scale = component.component_scale;
+        }
+
+        /// <summary>
+        /// Reads the "ImageEntry" element the reader is on, without moving the reader.
+        /// </summary>
+        public ImagePreviewComponentEntry(ref XmlReader reader)
+        {
+            filename = reader.GetAttribute("filename");
+            bounds = new System.Drawing.Rectangle(int.Parse(reader.GetAttribute("X")), int.Parse(reader.GetAttribute("Y")), int.Parse(reader.GetAttribute("Width")), int.Parse(reader.GetAttribute("Height")));
+            scale = new Vec2(float.Parse(reader.GetAttribute("scaleX")), float.Parse(reader.GetAttribute("scaleY")));
+        }
+
         protected override void SaveEntry(ref XmlWriter writer)
         {
             writer.WriteStartElement("ImageEntry");

@@ -9,6 +9,22 @@ namespace LORDETRA.IO
     {
         private System.Drawing.Rectangle bounds;
         private String text;
+
+        public LabelPreviewComponentEntry(LabelPreviewComponent component)
+        {
+            text = component.getText();
+            bounds = component.componentBounds;
+        }
+
+        /// <summary>
+        /// Reads the "LabelEntry" element the reader is on, without moving the reader.
+        /// </summary>
+        public LabelPreviewComponentEntry(ref XmlReader reader)
+        {
+            text = reader.GetAttribute("text");
+            bounds = new System.Drawing.Rectangle(int.Parse(reader.GetAttribute("X")), int.Parse(reader.GetAttribute("Y")), int.Parse(reader.GetAttribute("Width")), int.Parse(reader.GetAttribute("Height")));
+        }
+
         protected override void SaveEntry(ref XmlWriter writer)
         {
             writer.WriteStartElement("LabelEntry");

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Drawing;
 using System.Xml;
 
@@ -11,6 +12,24 @@ namespace LORDETRA.IO
     {
         private Rectangle bounds;
         private int lastPointIndex;
+
+        /// <summary>
+        /// The previous point is kept as its index in points, or -1 when there is none.
+        /// </summary>
+        public LinePointPreviewComponentEntry(LinePointPreviewComponent component, List<LinePointPreviewComponent> points)
+        {
+            bounds = component.componentBounds;
+            lastPointIndex = points.IndexOf(component.getLastPoint());
+        }
+
+        /// <summary>
+        /// Reads the "LinePointEntry" element the reader is on, without moving the reader.
+        /// </summary>
+        public LinePointPreviewComponentEntry(ref XmlReader reader)
+        {
+            bounds = new Rectangle(int.Parse(reader.GetAttribute("X")), int.Parse(reader.GetAttribute("Y")), int.Parse(reader.GetAttribute("Width")), int.Parse(reader.GetAttribute("Height")));
+            lastPointIndex = int.Parse(reader.GetAttribute("LastPointIndex"));
+        }
 
         protected override void SaveEntry(ref XmlWriter writer)
         {

@@ -12,6 +12,21 @@ namespace LORDETRA.IO
         private Rectangle bounds;
         private Vec2 scale;
 
+        public PlannerPreviewComponentEntry(PlannerPreviewComponent component)
+        {
+            bounds = component.componentBounds;
+            scale = component.component_scale;
+        }
+
+        /// <summary>
+        /// Reads the "PreviewEntry" element the reader is on, without moving the reader.
+        /// </summary>
+        public PlannerPreviewComponentEntry(ref XmlReader reader)
+        {
+            bounds = new Rectangle(int.Parse(reader.GetAttribute("X")), int.Parse(reader.GetAttribute("Y")), int.Parse(reader.GetAttribute("Width")), int.Parse(reader.GetAttribute("Height")));
+            scale = new Vec2(float.Parse(reader.GetAttribute("scaleX")), float.Parse(reader.GetAttribute("scaleY")));
+        }
+
         protected override void SaveEntry(ref XmlWriter writer)
         {
             writer.WriteStartElement("PreviewEntry");
