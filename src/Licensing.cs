@@ -68,7 +68,8 @@ namespace LORDETRA
 
         public bool EnableSoftware(string code, int R, bool store)
         {
-            // R is the features before the date yyyymmdd (as CheckExpiration reads it back); the code is checked against the date.
+            // R is the features followed by the date yyyymmdd, as CheckExpiration reads it back;
+            // the code is checked against the date alone.
             if (!UnlockCodeOK(code, R % 100000000))
                 return false;
             if (store)
