@@ -66,6 +66,18 @@ namespace LORDETRA
             return EnableSoftware(code, int.Parse(str), false);
         }
 
+        public bool EnableSoftware(string code, int R, bool store)
+        {
+            // R is the features followed by the date yyyymmdd, as CheckExpiration reads it back;
+            // the code is checked against the date alone.
+            if (!UnlockCodeOK(code, R % 100000000))
+                return false;
+            if (store)
+                SetValues(code, R);
+            StartLicensing(code);
+            return true;
+        }
+
         public void DisableSoftware(bool quiet = false)
         {
             bool written = SetValues("", 0);
