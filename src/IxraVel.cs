@@ -1004,4 +1004,199 @@ namespace LORDETRA
             this.endPoint.rotateY(theta, center);
         }
     }
+
+    public class Vec2
+    {
+        public float X;
+        public float Y;
+
+        public Vec2()
+        {
+        }
+
+        public Vec2(float x, float y)
+        {
+            X = x;
+            Y = y;
+        }
+
+        /// <summary>
+        /// Turns the vector in place by theta radians, from +X towards +Y.
+        /// </summary>
+        public void rotate(float theta)
+        {
+            float x = X;
+            X = (float)(x * Math.Cos(theta) - Y * Math.Sin(theta));
+            Y = (float)(x * Math.Sin(theta) + Y * Math.Cos(theta));
+        }
+
+        public static Vec2 operator *(Vec2 v, float s)
+        {
+            return new Vec2(v.X * s, v.Y * s);
+        }
+
+        public static Vec2 operator +(Vec2 a, Vec2 b)
+        {
+            return new Vec2(a.X + b.X, a.Y + b.Y);
+        }
+    }
+
+    public class Vec3
+    {
+        public float X;
+        public float Y;
+        public float Z;
+
+        public Vec3()
+        {
+        }
+
+        public Vec3(float x, float y, float z)
+        {
+            X = x;
+            Y = y;
+            Z = z;
+        }
+
+        public Vec3(Vec3 v)
+        {
+            X = v.X;
+            Y = v.Y;
+            Z = v.Z;
+        }
+
+        public float dot(ref Vec3 v)
+        {
+            return X * v.X + Y * v.Y + Z * v.Z;
+        }
+
+        public float magnitude()
+        {
+            return (float)Math.Sqrt(X * X + Y * Y + Z * Z);
+        }
+
+        /// <summary>
+        /// A zero vector is left as it is.
+        /// </summary>
+        public void normalise()
+        {
+            float m = magnitude();
+            if (m == 0)
+                return;
+            X /= m;
+            Y /= m;
+            Z /= m;
+        }
+
+        /// <summary>
+        /// Turns the vector in place by theta radians about the vertical axis through centre (the
+        /// origin when centre is null), in the X-Z plane as modFunctions.Rotate3D does.
+        /// </summary>
+        public void rotateY(float theta, Vec3 centre)
+        {
+            float cx = 0, cz = 0;
+            if (centre != null)
+            {
+                cx = centre.X;
+                cz = centre.Z;
+            }
+            double x = X - cx;
+            double z = Z - cz;
+            X = (float)(x * Math.Cos(theta) - z * Math.Sin(theta) + cx);
+            Z = (float)(x * Math.Sin(theta) + z * Math.Cos(theta) + cz);
+        }
+
+        /// <summary>
+        /// The plan point: X across and Z down the plan.
+        /// </summary>
+        public PointF toPoint()
+        {
+            return new PointF(X, Z);
+        }
+
+        public static Vec3 operator -(Vec3 a, Vec3 b)
+        {
+            return new Vec3(a.X - b.X, a.Y - b.Y, a.Z - b.Z);
+        }
+
+        public static Vec3 operator +(Vec3 a, Vec3 b)
+        {
+            return new Vec3(a.X + b.X, a.Y + b.Y, a.Z + b.Z);
+        }
+
+        public static Vec3 operator *(Vec3 v, float s)
+        {
+            return new Vec3(v.X * s, v.Y * s, v.Z * s);
+        }
+    }
+
+    /// <summary>
+    /// A closed outline in the X-Z plane, built from its edges.
+    /// </summary>
+    public class Polygon
+    {
+        private List<Line> lines;
+
+        public Polygon()
+        {
+            lines = new List<Line>();
+        }
+
+        public void addLine(ref Line line)
+        {
+            lines.Add(line);
+        }
+
+        /// <summary>
+        /// True when the point lies inside the outline, counting the edges crossed by a ray from
+        /// the point along +X.
+        /// </summary>
+        public bool internalTest(Vec3 point)
+        {
+            bool inside = false;
+            foreach (Line line in lines)
+            {
+                Vec3 a = line.startPoint;
+                Vec3 b = line.endPoint;
+                if ((a.Z > point.Z) != (b.Z > point.Z))
+                {
+                    float x = a.X + (point.Z - a.Z) * (b.X - a.X) / (b.Z - a.Z);
+                    if (point.X < x)
+                        inside = !inside;
+                }
+            }
+            return inside;
+        }
+    }
+
+    public class Plane
+    {
+        private Vec3 m_point;
+        private Vec3 m_normal;
+
+        public Plane(ref Vec3 a, ref Vec3 b, ref Vec3 c)
+        {
+            Vec3 u = b - a;
+            Vec3 v = c - a;
+            m_point = new Vec3(a);
+            m_normal = new Vec3(u.Y * v.Z - u.Z * v.Y, u.Z * v.X - u.X * v.Z, u.X * v.Y - u.Y * v.X);
+        }
+
+        /// <summary>
+        /// t is where the line's infinite extension meets the plane (0 at its start, 1 at its end)
+        /// and point is that place; the result is true when it falls on the segment. A line parallel
+        /// to the plane leaves point and t unchanged and gives false.
+        /// </summary>
+        public bool lineIntersect(ref Line line, ref Vec3 point, ref float t)
+        {
+            Vec3 v = line.V;
+            float denominator = m_normal.dot(ref v);
+            if (denominator == 0)
+                return false;
+            Vec3 toPlane = m_point - line.startPoint;
+            t = m_normal.dot(ref toPlane) / denominator;
+            point = line.getPointOnLine(t);
+            return t >= 0 & t <= 1;
+        }
+    }
 }

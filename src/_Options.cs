@@ -17,6 +17,101 @@ namespace LORDETRA
 		public string Name;
 	}
 
+	/// <summary>
+	/// One catalogue unit as stored in the unit lists and design files. The methods read the flag
+	/// bits named in modUnit and the plan name in File1.
+	/// </summary>
+	public struct TUnit
+	{
+		public string Code;
+		public string UserCode;
+		public string Description;
+		public string File1;
+		public string Face1;
+		public string Face2;
+		public short Width;
+		public short Depth;
+		public short Height;
+		public short ExtraDim;
+		public short ExtraDim2;
+		public short ExtraDim3;
+		public short TapOption;
+		public short ShowerOption;
+		public short DoorStyleIndex;
+		public float Price;
+		public int Flags;
+		public float[] Cost;
+		public TFinish Finish;
+		public System.Collections.Generic.List<TFinish> FinishF;
+		public float offsetX;
+		public float offsetY;
+		public float offsetZ;
+
+		/// <summary>
+		/// The unit type is the plan name in File1 without its backslash, e.g. "\CornerPost" gives
+		/// utCornerPost. Any other name is utNormal.
+		/// </summary>
+		public UnitTypes UType()
+		{
+			UnitTypes t;
+			string name = (File1 ?? "").Trim().TrimStart('\\');
+			if (name.Length > 0 && !char.IsDigit(name[0]) && System.Enum.TryParse("ut" + name, true, out t))
+				return t;
+			return UnitTypes.utNormal;
+		}
+
+		public bool SquareCorner() { return UType() == UnitTypes.utSquareCorner; }
+		public bool CornerPost() { return UType() == UnitTypes.utCornerPost; }
+		public bool DepthChange() { return UType() == UnitTypes.utDepthChange; }
+		public bool BlindCorner() { return UType() == UnitTypes.utBlindCorner; }
+		public bool ChimneyHood() { return UType() == UnitTypes.utChimneyHood; }
+
+		public bool Hob()
+		{
+			return (File1 ?? "").Trim().StartsWith("\\Hob", System.StringComparison.CurrentCultureIgnoreCase);
+		}
+
+		/// <summary>
+		/// A unit with no cost entries carries no cost.
+		/// </summary>
+		public bool CostedItem() { return Cost != null && Cost.Length > 0; }
+		public bool RoomItem() { return (Flags & modUnit.ufMISC) > 0; }
+		public bool SteelFinish() { return (Flags & modUnit.ufOVERRIDE_FASCIA) > 0; }
+		public bool FittingFinish() { return (Flags & modUnit.ufOVERRIDE_PLINTH) > 0; }
+		public bool HandShower() { return (Flags & modUnit.ufCHEST) > 0; }
+		public bool LegOption() { return (Flags & modUnit.ufLEGS) > 0; }
+		public bool ShowLegs() { return LegOption() & (Flags & modUnit.ufBASEU) > 0; }
+		public bool ShowPlinth() { return (Flags & modUnit.ufPLINTH_NONE) == 0; }
+
+		/// <summary>
+		/// Legacy sliding doors have no separate door finishes.
+		/// </summary>
+		public bool isLegacySlidingDoor() { return FinishF == null || FinishF.Count == 0; }
+
+		/// <summary>
+		/// Base and wall units have doors in front of the carcass, so their overall depth adds the
+		/// door thickness.
+		/// </summary>
+		public short OverallDepth()
+		{
+			if ((Flags & (modUnit.ufBASEU | modUnit.ufWALLU)) > 0)
+				return (short)(Depth + 20);
+			return Depth;
+		}
+
+		public int TapOptions()
+		{
+			if ((Flags & modUnit.ufTAP_NONE) > 0)
+				return 0;
+			return ((Flags & modUnit.ufTAP_MM) > 0 ? 1 : 0) + ((Flags & modUnit.ufTAP_DM) > 0 ? 1 : 0);
+		}
+
+		public int ShowerOptions()
+		{
+			return ((Flags & modUnit.ufSHOWER_EXPOSED) > 0 ? 1 : 0) + ((Flags & modUnit.ufSHOWER_ELECTRIC) > 0 ? 1 : 0);
+		}
+	}
+
 	public struct TExtra
 	{
 		public string Code;
