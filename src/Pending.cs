@@ -201,54 +201,6 @@ namespace LORDETRA
     }
 }
 
-namespace LORDETRA.ObjReader
-{
-    // Issue 4: the OBJ and MTL reader.
-    public interface IObjItem
-    {
-    }
-
-    // Issue 4.
-    public class ObjPoint
-    {
-        public double[] Normal;
-        public double[] TexCoord;
-        public double[] Vertex;
-    }
-
-    // Issue 4.
-    public class ObjFace : IObjItem
-    {
-        public ObjPoint[] Points;
-    }
-
-    // Issue 4.
-    public class ObjMaterial : IObjItem
-    {
-        public string Title;
-        public float[] Diffuse;
-        public float[] Ambient;
-        public float[] Specular;
-    }
-
-    // Issue 4.
-    public class ObjGroup
-    {
-        public List<IObjItem> Items;
-    }
-
-    // Issue 4.
-    public class ObjModelReader
-    {
-        public ResourceAssetDelegate AssetHandler;
-        public bool DebugMode;
-        public List<ObjGroup> Groups;
-        public ObjModelReader(Stream stream) { throw new NotImplementedException(); }
-        public void parse() { throw new NotImplementedException(); }
-        public void Close() { throw new NotImplementedException(); }
-    }
-}
-
 namespace LORDETRA
 {
     // Issue 3: the main window's designer part.
