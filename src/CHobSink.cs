@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.Linq;
+using System.Runtime.InteropServices;
 
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
@@ -1213,6 +1214,154 @@ namespace LORDETRA
         {
             bool OnMe = modFunctions.PtInPolygon(X, Y, GetPoints(ref Points));
             return OnMe;
+        }
+
+        private enum UnitFlags
+        {
+            ufIN_WORKTOP = modUnit.ufINSET,
+            ufBOX_IS_SINK = modUnit.ufOVERRIDE_FINISH,
+            ufSPLASHBACK = modUnit.ufSPLASHBACK
+        }
+
+        private enum FaceFlags
+        {
+            f1_MOVELASTIF_NOTINTERSECTED = 1
+        }
+
+        /// <summary>
+        /// Builds the outline and the hob or sink detail at 0 degrees from mU: the L-shaped and
+        /// diagonal corner sinks have their own outlines, everything else is a Width by Depth box.
+        /// </summary>
+        public void Resize()
+        {
+            float w = mU.Width;
+            float d = mU.Depth;
+            mfDrainer = false;
+            doPoints = null;
+            dlPoints = null;
+            centreX = w / 2f;
+            centreY = mU.OverallDepth() / 2f;
+            if (DiagCornerSink)
+            {
+                // The back is the full width and the front is cut at both corners, a third of the
+                // depth deep.
+                float b = w / 2f - d / 3f;
+                float c = w / 2f - 2f * d / 3f;
+                Points = new PointF[6];
+                Points[0] = new PointF(w / 2f + c, d);
+                Points[1] = new PointF(w / 2f - c, d);
+                Points[2] = new PointF(0f, d / 3f);
+                Points[3] = new PointF(w / 2f - b, 0f);
+                Points[4] = new PointF(w / 2f + b, 0f);
+                Points[5] = new PointF(w, d / 3f);
+                GetSinkPointsD();
+            }
+            else if (mU.SquareCorner())
+            {
+                // An L of two arms Depth deep, each Width long.
+                Points = new PointF[6];
+                Points[0] = new PointF(0f, 0f);
+                Points[1] = new PointF(w, 0f);
+                Points[2] = new PointF(w, d);
+                Points[3] = new PointF(d, d);
+                Points[4] = new PointF(d, w);
+                Points[5] = new PointF(0f, w);
+                centreY = w / 2f;
+                GetSinkPointsL();
+            }
+            else
+            {
+                Points = new PointF[4];
+                Points[0] = new PointF(0f, 0f);
+                Points[1] = new PointF(w, 0f);
+                Points[2] = new PointF(w, d);
+                Points[3] = new PointF(0f, d);
+                if (mU.Hob())
+                {
+                    GetHobPoints();
+                }
+                else if (RoundSink)
+                {
+                    GetSinkPointsR();
+                }
+                else
+                {
+                    GetSinkPoints();
+                }
+            }
+            noPolyPoints = Points.Length;
+        }
+
+        /// <summary>
+        /// Turns every point array about the centre and adds rot to the orientation.
+        /// </summary>
+        public override void Rotate(double rot)
+        {
+            unitOrientation = modFunctions.ModDbl(unitOrientation + rot, 360);
+            modFunctions.Rotate2D(ref Points, rot, centreX, centreY);
+            modFunctions.Rotate2D(ref sPoints, rot, centreX, centreY);
+            modFunctions.Rotate2D(ref bPoints, rot, centreX, centreY);
+            modFunctions.Rotate2D(ref doPoints, rot, centreX, centreY);
+            modFunctions.Rotate2D(ref dlPoints, rot, centreX, centreY);
+            modFunctions.Rotate2D(ref cPoints, rot, centreX, centreY);
+        }
+
+        public override void Draw(Graphics g, [Optional, DefaultParameterValue(null)] ref DrawingDimensions drawingDimensions, [Optional, DefaultParameterValue(null)] ref PartsList partsList, string category = "")
+        {
+            // The outline is filled white except when printing or while this unit is dragged.
+            if (!(modMain.Printing | mSelected & modMain.Selection.Dragging))
+            {
+                g.FillPolygon(Brushes.White, GetPoints(ref Points));
+            }
+            DrawOuter(g);
+            if (drawingDimensions != null)
+            {
+                ObjectDimensions objectDimensions = new ObjectDimensions();
+                objectDimensions.category = category;
+                foreach (PointF p in GetPoints(ref Points))
+                {
+                    Dimension dimension = new Dimension();
+                    dimension.horizontalDimension = p.X;
+                    dimension.verticalDimension = p.Y;
+                    objectDimensions.addDimension(dimension);
+                }
+                drawingDimensions.addObjectDimension(objectDimensions);
+            }
+            if (mU.Hob())
+            {
+                Pen pen = mSelected ? modMain.Draw2D.BluePen : modMain.Draw2D.BlackPen;
+                DrawPoly(g, sPoints);
+                for (int i = 0; i <= Information.UBound(bPoints, 1); i++)
+                {
+                    g.DrawEllipse(pen, bPoints[i].X + X - radHob, bPoints[i].Y + Y - radHob, 2f * radHob, 2f * radHob);
+                }
+            }
+            else if (RoundSink)
+            {
+                DrawPoly(g, sPoints);
+                DrawRoundSink(g);
+            }
+            else
+            {
+                DrawPoly(g, sPoints);
+                DrawSink(g);
+            }
+        }
+
+        public override void DrawSlice(Graphics g, SliceLine sliceLine, ref DrawingDimensions drawingDimensions, ref PartsList partsList, string category)
+        {
+            PointF[] P = GetPoints(ref Points);
+            PointF[][] outline = new PointF[P.Length][];
+            for (int i = 0; i < P.Length; i++)
+            {
+                outline[i] = new PointF[] { P[i] };
+            }
+            bool intersects = false;
+            PointF[][] slice = modFunctions.getVerticalSlice(10f, mDatum, outline, sliceLine, ref drawingDimensions, ref intersects, category);
+            if (intersects)
+            {
+                modFunctions.DrawVerticalSlice(g, slice);
+            }
         }
 
         public override int Top

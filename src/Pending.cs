@@ -72,13 +72,6 @@ namespace LORDETRA
     }
 
     // Issue 4: the plan drawing.
-    public partial class CHobSink
-    {
-        public override void Draw(Graphics g, [Optional, DefaultParameterValue(null)] ref DrawingDimensions drawingDimensions, [Optional, DefaultParameterValue(null)] ref PartsList partsList, string category = "") { throw new NotImplementedException(); }
-        public override void DrawSlice(Graphics g, SliceLine sliceLine, ref DrawingDimensions drawingDimensions, ref PartsList partsList, string category) { throw new NotImplementedException(); }
-    }
-
-    // Issue 4: the plan drawing.
     public partial class CCornice
     {
         public override void Draw(Graphics g, [Optional, DefaultParameterValue(null)] ref DrawingDimensions drawingDimensions, [Optional, DefaultParameterValue(null)] ref PartsList partsList, string category = "") { throw new NotImplementedException(); }
@@ -262,22 +255,6 @@ namespace LORDETRA
             public const int Model = modUnit.ufMODEL;
             public const int MobileMarker = modUnit.ufMobileMarker;
         }
-    }
-
-    // Issue 4.
-    public partial class CHobSink
-    {
-        private enum UnitFlags
-        {
-            ufIN_WORKTOP,
-            ufBOX_IS_SINK,
-            ufSPLASHBACK
-        }
-        private enum FaceFlags
-        {
-            f1_MOVELASTIF_NOTINTERSECTED
-        }
-        public void Resize() { throw new NotImplementedException(); }
     }
 
     // Issue 4.

@@ -1138,5 +1138,21 @@ namespace LORDETRA
 			return PSlice;
 		}
 
+		/// <summary>
+		/// Draws the section that getVerticalSlice returns, as far as it was filled.
+		/// </summary>
+		public static void DrawVerticalSlice(Graphics g, PointF[][] slice)
+		{
+			System.Collections.Generic.List<PointF> points = new System.Collections.Generic.List<PointF>();
+			foreach (PointF[] p in slice)
+			{
+				if (p != null)
+					points.Add(p[0]);
+			}
+			if (points.Count > 2)
+			{
+				g.DrawPolygon(modMain.Draw2D.BlackPen, points.ToArray());
+			}
+		}
 	}
 }
