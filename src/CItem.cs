@@ -13,6 +13,17 @@ namespace LORDETRA
 	public abstract partial class CItem
 	{
 
+		/// <summary>
+		/// The unit flag bits that pick the item class for a unit (see modUnit).
+		/// </summary>
+		public static class iFlags
+		{
+			public const int HobSink = modUnit.ufHOBSINK;
+			public const int Light = modUnit.ufLIGHT;
+			public const int Model = modUnit.ufMODEL;
+			public const int MobileMarker = modUnit.ufMobileMarker;
+		}
+
         /// <summary>
         /// The default writes nothing and returns null.
         /// </summary>

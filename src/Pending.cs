@@ -25,31 +25,6 @@ namespace LORDETRA
         public void Init(float X, float Y, float Z, int colour, LightTypeEnum lightType) { throw new NotImplementedException(); }
     }
 
-    // Issue 4.
-    internal class CLight : CItem
-    {
-        public void Init(TUnit U) { throw new NotImplementedException(); }
-        public void FileRead(LORDETRA.IO.UnitEntry entry, TUnit U) { throw new NotImplementedException(); }
-        public override string Code { get { throw new NotImplementedException(); } }
-        public override string UserCode { get { throw new NotImplementedException(); } }
-        public override bool Selected { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-        public override int Top { get { throw new NotImplementedException(); } }
-        public override short Datum { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-        public override void Create3D() { throw new NotImplementedException(); }
-        public override void Draw(Graphics g, [Optional, DefaultParameterValue(null)] ref DrawingDimensions drawingDimensions, [Optional, DefaultParameterValue(null)] ref PartsList partsList, string category = "") { throw new NotImplementedException(); }
-        public override void DrawSlice(Graphics g, SliceLine sliceLine, ref DrawingDimensions drawingDimensions, ref PartsList partsList, string category) { throw new NotImplementedException(); }
-        public override double orientation() { throw new NotImplementedException(); }
-        public override void RotateAt(double rotation, float X, float Y) { throw new NotImplementedException(); }
-        public override void DragBy(float dx, float dy) { throw new NotImplementedException(); }
-        public override void Mirror(float XC) { throw new NotImplementedException(); }
-        public override void Flip(float YC) { throw new NotImplementedException(); }
-        public override bool Snap(ref float dx, ref float dy, ref float xSnap, ref float ySnap) { throw new NotImplementedException(); }
-        public override RectangleF BoundingBox() { throw new NotImplementedException(); }
-        public override bool InRectangle(RectangleF R) { throw new NotImplementedException(); }
-        public override bool OnMe(float X, float Y, [Optional, DefaultParameterValue(false)] bool BBOnly) { throw new NotImplementedException(); }
-        public override CItem Clone { get { throw new NotImplementedException(); } }
-    }
-
     // Issue 4: the plan drawing.
     internal partial class CUnit
     {
@@ -243,18 +218,6 @@ namespace LORDETRA
         internal virtual MenuStrip MainMenu1 { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
         internal virtual TextBox txtConsole { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
         internal virtual VRSplitContainer contentSplit { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-    }
-
-    // Issue 4.
-    public abstract partial class CItem
-    {
-        public static class iFlags
-        {
-            public const int HobSink = modUnit.ufHOBSINK;
-            public const int Light = modUnit.ufLIGHT;
-            public const int Model = modUnit.ufMODEL;
-            public const int MobileMarker = modUnit.ufMobileMarker;
-        }
     }
 
     // Issue 4.
