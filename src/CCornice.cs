@@ -527,6 +527,32 @@ namespace LORDETRA
 		/// A complete cornice narrower than one pixel is not drawn as a centre line; lines in
 		/// progress or selected are drawn blue.
 		/// </summary>
+		/// <summary>
+		/// A complete cornice is its filled outline; the centre line shows unless the cornice is
+		/// narrower than a pixel.
+		/// </summary>
+		public override void Draw(System.Drawing.Graphics g, [System.Runtime.InteropServices.Optional, System.Runtime.InteropServices.DefaultParameterValue(null)] ref DrawingDimensions drawingDimensions, [System.Runtime.InteropServices.Optional, System.Runtime.InteropServices.DefaultParameterValue(null)] ref PartsList partsList, string category = "")
+		{
+			if (fComplete) {
+				modFunctions.VBPolygon(g, OutlinePolygon(), mSelected, !(modMain.Printing | mSelected & modMain.Selection.Dragging));
+			}
+			DrawCentreLine(g);
+		}
+
+		public override void DrawSlice(System.Drawing.Graphics g, SliceLine sliceLine, ref DrawingDimensions drawingDimensions, ref PartsList partsList, string category)
+		{
+			System.Drawing.PointF[] P = OutlinePolygon();
+			System.Drawing.PointF[][] outline = new System.Drawing.PointF[P.Length][];
+			for (int i = 0; i <= P.Length - 1; i++) {
+				outline[i] = new System.Drawing.PointF[] { P[i] };
+			}
+			bool intersects = false;
+			System.Drawing.PointF[][] slice = modFunctions.getVerticalSlice(modMain.Room.CornHeight, modMain.Room.wUnitDFL + mDatum, outline, sliceLine, ref drawingDimensions, ref intersects, category);
+			if (intersects) {
+				modFunctions.DrawVerticalSlice(g, slice);
+			}
+		}
+
 		private void DrawCentreLine(System.Drawing.Graphics g)
 		{
 			if (fComplete & modMain.Room.CornWidth < modMain.Draw2D.PixelSize()) {

@@ -1941,6 +1941,72 @@ namespace LORDETRA
             modMain.Def.Dirty = true;
         }
 
+        /// <summary>
+        /// Turns the outline, the 2D polylines, the tap, shower, snap and light points about the
+        /// centre and adds rot to the orientation.
+        /// </summary>
+        public override void Rotate(double rot)
+        {
+            unitOrientation = modFunctions.ModDbl(unitOrientation + rot, 360);
+            modFunctions.Rotate2D(ref Points, rot, 0.0d, 0.0d);
+            modFunctions.Rotate2D(ref Poly.P, rot, 0.0d, 0.0d);
+            if (Polylines != null)
+            {
+                for (int i = 0; i <= Polylines.Length - 1; i++)
+                    modFunctions.Rotate2D(ref Polylines[i].P, rot, 0.0d, 0.0d);
+            }
+            modFunctions.Rotate2D(ref PolyShower.P, rot, 0.0d, 0.0d);
+            modFunctions.Rotate2D(ref TapPoints, rot, 0.0d, 0.0d);
+            modFunctions.Rotate2D(ref SnapPoints, rot, 0.0d, 0.0d);
+            modFunctions.Rotate2D(ref LP, rot, 0.0d, 0.0d);
+        }
+
+        /// <summary>
+        /// The 2D outline file when there is one, otherwise the box, then the taps and shower head.
+        /// </summary>
+        public override void Draw(System.Drawing.Graphics g, [System.Runtime.InteropServices.Optional, System.Runtime.InteropServices.DefaultParameterValue(null)] ref DrawingDimensions drawingDimensions, [System.Runtime.InteropServices.Optional, System.Runtime.InteropServices.DefaultParameterValue(null)] ref PartsList partsList, string category = "")
+        {
+            bool fill = !(modMain.Printing | mSelected & modMain.Selection.Dragging);
+            System.Drawing.PointF[] P = GetPoints(ref Points);
+            if (drawingDimensions != null)
+            {
+                ObjectDimensions objectDimensions = new ObjectDimensions();
+                objectDimensions.category = category;
+                foreach (System.Drawing.PointF p in P)
+                {
+                    Dimension dimension = new Dimension();
+                    dimension.horizontalDimension = p.X;
+                    dimension.verticalDimension = p.Y;
+                    objectDimensions.addDimension(dimension);
+                }
+                drawingDimensions.addObjectDimension(objectDimensions);
+            }
+            if (mfPoly)
+            {
+                modFunctions.VBPolygon(g, GetPoints(ref Poly.P), mSelected, fill);
+                for (int i = 0; i <= noPolyLines - 1; i++)
+                    modFunctions.VBPolygon(g, GetPoints(ref Polylines[i].P), mSelected, false);
+            }
+            else
+            {
+                modFunctions.VBPolygon(g, P, mSelected, fill);
+            }
+            DrawTaps(g);
+            DrawShowerHead(g);
+        }
+
+        public override void DrawSlice(System.Drawing.Graphics g, SliceLine sliceLine, ref DrawingDimensions drawingDimensions, ref PartsList partsList, string category)
+        {
+            System.Drawing.PointF[] P = GetPoints(ref Points);
+            System.Drawing.PointF[][] outline = new System.Drawing.PointF[P.Length][];
+            for (int i = 0; i <= P.Length - 1; i++)
+                outline[i] = new System.Drawing.PointF[] { P[i] };
+            bool intersects = false;
+            System.Drawing.PointF[][] slice = modFunctions.getVerticalSlice(Top - mDatum, mDatum, outline, sliceLine, ref drawingDimensions, ref intersects, category);
+            if (intersects)
+                modFunctions.DrawVerticalSlice(g, slice);
+        }
+
         private void DrawTaps(System.Drawing.Graphics g)
         {
             if (mU.TapOptions() == 0)

@@ -4933,6 +4933,82 @@ namespace LORDETRA
         }
 
         #endregion
+        #region Method Rotate
+
+        /// <summary>
+        /// Turns the outline, hob rings, reference and light points about the centre and adds rot
+        /// to the orientation.
+        /// </summary>
+        public override void Rotate(double rot)
+        {
+            unitOrientation = modFunctions.ModDbl(unitOrientation + rot, 360);
+            modFunctions.Rotate2D(ref Points, rot, centreX, centreY);
+            modFunctions.Rotate2D(ref sPoints, rot, centreX, centreY);
+            modFunctions.Rotate2D(ref cPoints, rot, centreX, centreY);
+            modFunctions.Rotate2D(ref LP, rot, centreX, centreY);
+        }
+
+        #endregion
+        #region Method Draw
+
+        /// <summary>
+        /// The outline (worktop or unit), then the hob lines, the hob rings and the door swing of
+        /// the chosen hinge, all from the Plans.def block.
+        /// </summary>
+        public override void Draw(Graphics g, [System.Runtime.InteropServices.Optional, System.Runtime.InteropServices.DefaultParameterValue(null)] ref DrawingDimensions drawingDimensions, [System.Runtime.InteropServices.Optional, System.Runtime.InteropServices.DefaultParameterValue(null)] ref PartsList partsList, string category = "")
+        {
+            PointF[][] P = getPoints();
+            if (drawingDimensions != null)
+            {
+                create_dimensions(P, ref drawingDimensions, category);
+            }
+            modFunctions.VBBeizerPolygon(g, P, mSelected, !(modMain.Printing | mSelected & modMain.Selection.Dragging));
+
+            Pen pen = mSelected ? modMain.Draw2D.BluePen : modMain.Draw2D.BlackPen;
+            SizeF XY = new SizeF(X, Y);
+            for (int i = 0; i <= noExtraLines - 1; i++)
+            {
+                g.DrawLine(pen, Points[extraLines[i].X] + XY, Points[extraLines[i].Y] + XY);
+            }
+            if (mU.Hob() && sPoints != null)
+            {
+                foreach (PointF ring in sPoints)
+                {
+                    g.DrawEllipse(pen, ring.X + X - radHob, ring.Y + Y - radHob, 2 * radHob, 2 * radHob);
+                }
+            }
+            if (noOfHinges > 0)
+            {
+                // With two hinges the handed option picks the second one.
+                int h = (noOfHinges > 1 && (mOptionFlags & ofHAND) > 0) ? 1 : 0;
+                int last = (h + 1 < noOfHinges) ? startOfHingeLines[h + 1] : hingeLines.Length;
+                using (Pen hinge = (Pen)pen.Clone())
+                {
+                    hinge.DashStyle = System.Drawing.Drawing2D.DashStyle.Dash;
+                    for (int i = startOfHingeLines[h]; i <= last - 1; i++)
+                    {
+                        g.DrawLine(hinge, Points[hingeLines[i].X] + XY, Points[hingeLines[i].Y] + XY);
+                    }
+                }
+            }
+            if (ShowRefPoint())
+            {
+                DrawRefPoint(g);
+            }
+        }
+
+        public override void DrawSlice(Graphics g, SliceLine sliceLine, ref DrawingDimensions drawingDimensions, ref PartsList partsList, string category)
+        {
+            int bottom = this[false];
+            bool intersects = false;
+            PointF[][] slice = modFunctions.getVerticalSlice(Top - bottom, bottom, GetBeizerPoints(polyPoints), sliceLine, ref drawingDimensions, ref intersects, category);
+            if (intersects)
+            {
+                modFunctions.DrawVerticalSlice(g, slice);
+            }
+        }
+
+        #endregion
         #region Method DrawRefPoint
 
         private void DrawRefPoint(Graphics g)

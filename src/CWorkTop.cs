@@ -227,6 +227,48 @@ namespace LORDETRA
 
 		}
 
+		/// <summary>
+		/// The filleted outline, filled with white; a selected worktop shows its grip points.
+		/// </summary>
+		public override void Draw(Graphics g, [System.Runtime.InteropServices.Optional, System.Runtime.InteropServices.DefaultParameterValue(null)] ref DrawingDimensions drawingDimensions, [System.Runtime.InteropServices.Optional, System.Runtime.InteropServices.DefaultParameterValue(null)] ref PartsList partsList, string category = "")
+		{
+			if (!fComplete)
+			{
+				// While it is being drawn only the lines so far and the rubber band show.
+				for (int i = 0; i <= numPoints - 2; i++)
+					g.DrawLine(modMain.Draw2D.BluePen, Points[i], Points[i + 1]);
+				g.DrawLine(modMain.Draw2D.BluePen, Points[numPoints - 1].X, Points[numPoints - 1].Y, xNew, yNew);
+				return;
+			}
+			if (drawingDimensions != null)
+			{
+				ObjectDimensions objectDimensions = new ObjectDimensions();
+				objectDimensions.category = category;
+				for (int i = 0; i <= numPoints - 1; i++)
+				{
+					Dimension dimension = new Dimension();
+					dimension.horizontalDimension = Points[i].X;
+					dimension.verticalDimension = Points[i].Y;
+					objectDimensions.addDimension(dimension);
+				}
+				drawingDimensions.addObjectDimension(objectDimensions);
+			}
+			modFunctions.VBPolygon(g, PF, mSelected, !(modMain.Printing | mSelected & modMain.Selection.Dragging));
+			if (mSelected)
+				DrawGripPoints(g);
+		}
+
+		public override void DrawSlice(Graphics g, SliceLine sliceLine, ref DrawingDimensions drawingDimensions, ref PartsList partsList, string category)
+		{
+			PointF[][] outline = new PointF[numPoints][];
+			for (int i = 0; i <= numPoints - 1; i++)
+				outline[i] = new PointF[] { Points[i] };
+			bool intersects = false;
+			PointF[][] slice = modFunctions.getVerticalSlice(Thickness, mDatum, outline, sliceLine, ref drawingDimensions, ref intersects, category);
+			if (intersects)
+				modFunctions.DrawVerticalSlice(g, slice);
+		}
+
 		private void DrawGripPoints(Graphics g)
 		{
 			//draw all the grip points as small squares

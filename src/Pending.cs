@@ -25,34 +25,6 @@ namespace LORDETRA
         public void Init(float X, float Y, float Z, int colour, LightTypeEnum lightType) { throw new NotImplementedException(); }
     }
 
-    // Issue 4: the plan drawing.
-    internal partial class CUnit
-    {
-        public override void Draw(Graphics g, [Optional, DefaultParameterValue(null)] ref DrawingDimensions drawingDimensions, [Optional, DefaultParameterValue(null)] ref PartsList partsList, string category = "") { throw new NotImplementedException(); }
-        public override void DrawSlice(Graphics g, SliceLine sliceLine, ref DrawingDimensions drawingDimensions, ref PartsList partsList, string category) { throw new NotImplementedException(); }
-    }
-
-    // Issue 4: the plan drawing.
-    public partial class CWorkTop
-    {
-        public override void Draw(Graphics g, [Optional, DefaultParameterValue(null)] ref DrawingDimensions drawingDimensions, [Optional, DefaultParameterValue(null)] ref PartsList partsList, string category = "") { throw new NotImplementedException(); }
-        public override void DrawSlice(Graphics g, SliceLine sliceLine, ref DrawingDimensions drawingDimensions, ref PartsList partsList, string category) { throw new NotImplementedException(); }
-    }
-
-    // Issue 4: the plan drawing.
-    internal partial class CModel
-    {
-        public override void Draw(Graphics g, [Optional, DefaultParameterValue(null)] ref DrawingDimensions drawingDimensions, [Optional, DefaultParameterValue(null)] ref PartsList partsList, string category = "") { throw new NotImplementedException(); }
-        public override void DrawSlice(Graphics g, SliceLine sliceLine, ref DrawingDimensions drawingDimensions, ref PartsList partsList, string category) { throw new NotImplementedException(); }
-    }
-
-    // Issue 4: the plan drawing.
-    public partial class CCornice
-    {
-        public override void Draw(Graphics g, [Optional, DefaultParameterValue(null)] ref DrawingDimensions drawingDimensions, [Optional, DefaultParameterValue(null)] ref PartsList partsList, string category = "") { throw new NotImplementedException(); }
-        public override void DrawSlice(Graphics g, SliceLine sliceLine, ref DrawingDimensions drawingDimensions, ref PartsList partsList, string category) { throw new NotImplementedException(); }
-    }
-
     // Issue 7.
     internal static class modInput
     {
