@@ -746,6 +746,159 @@ namespace LORDETRA
         }
 
 
+        /// <summary>
+        /// The plan: walls with their doors, windows and tiles, then the visible items in Contents
+        /// order (lowest top first), leaving the items drawn after for DrawAfter. Dimensions are
+        /// collected only for the detailed view; Show dims labels each wall with its length.
+        /// </summary>
+        public void Draw(System.Drawing.Graphics g, bool showDetailedDims, ref DrawingDimensions dimensions, bool drawDims, ref PartsList partsList)
+        {
+            DrawingDimensions itemDimensions = showDetailedDims ? dimensions : null;
+            foreach (CWall Wall in colWalls)
+            {
+                Wall.Draw(g, ref itemDimensions);
+                if (drawDims & modMain.Def.ShowDims & !showDetailedDims)
+                {
+                    // The length is written along the outside edge, outside the room.
+                    System.Drawing.PointF[] outside = Wall.outsidePoints;
+                    modMain.Draw2D.DrawText(g, Conversions.ToString(Math.Round(Wall.Length)), (outside[0].X + outside[1].X) / 2, (outside[0].Y + outside[1].Y) / 2, (float)Wall.angle, 12 * modMain.Draw2D.PixelSize(), System.Drawing.StringAlignment.Center, System.Drawing.StringAlignment.Far);
+                }
+            }
+
+            foreach (CItem Item in Contents)
+            {
+                if (Item.Visible & !Item.DrawAfter && !omitObjectPlanDrawing(ItemCategory(Item)))
+                {
+                    Item.Draw(g, ref itemDimensions, ref partsList, ItemCategory(Item));
+                }
+            }
+        }
+
+        /// <summary>
+        /// Items that draw after the rest (lights), over the shade of the lights mode; in that mode
+        /// they show even while hidden.
+        /// </summary>
+        public void DrawAfter(System.Drawing.Graphics g, bool fLights)
+        {
+            DrawingDimensions dimensions = null;
+            PartsList partsList = null;
+            foreach (CItem Item in Contents)
+            {
+                if (Item.DrawAfter & (Item.Visible | fLights))
+                {
+                    Item.Draw(g, ref dimensions, ref partsList, "");
+                }
+            }
+        }
+
+        /// <summary>
+        /// The elevation along the slice line: each wall's section, the lines that close the room
+        /// between them, then the items.
+        /// </summary>
+        public void DrawSlice(System.Drawing.Graphics g, SliceLine sliceLine, ref DrawingDimensions dimensions, ref PartsList partsList)
+        {
+            System.Collections.Generic.List<System.Drawing.PointF> wallPoints = new System.Collections.Generic.List<System.Drawing.PointF>();
+            foreach (CWall Wall in colWalls)
+            {
+                Wall.DrawSlice(g, sliceLine, ref dimensions, wallPoints);
+            }
+            DrawSliceCloseWallLines(g, wallPoints);
+
+            foreach (CItem Item in Contents)
+            {
+                if (Item.Visible && !omitObjectPlanDrawing(ItemCategory(Item)))
+                {
+                    Item.DrawSlice(g, sliceLine, ref dimensions, ref partsList, ItemCategory(Item));
+                }
+            }
+        }
+
+        /// <summary>
+        /// The unit list category of an item; the viewer has no unit list, so there it is "".
+        /// </summary>
+        private string ItemCategory(CItem Item)
+        {
+            if (modMain.UnitList == null)
+            {
+                return "";
+            }
+            return modMain.UnitList.getCategory(Item.UserCode);
+        }
+
+        /// <summary>
+        /// The highest top of the visible worktops under the point, or 0.
+        /// </summary>
+        public int FindWorktopLevel(float X, float Y)
+        {
+            int level = 0;
+            foreach (CItem Item in Contents)
+            {
+                if (Item is CWorkTop && Item.Visible && Item.OnMe(X, Y, false))
+                {
+                    level = Math.Max(level, Item.Top);
+                }
+            }
+            return level;
+        }
+
+        /// <summary>
+        /// The highest top of the baths under the point, or 0.
+        /// </summary>
+        public int FindBathLevel(float X, float Y)
+        {
+            int level = 0;
+            foreach (CItem Item in Contents)
+            {
+                if (Item.Code.StartsWith("BATH", StringComparison.CurrentCultureIgnoreCase) && Item.OnMe(X, Y, false))
+                {
+                    level = Math.Max(level, Item.Top);
+                }
+            }
+            return level;
+        }
+
+        /// <summary>
+        /// The bottom of the rail under the wall units over the point, or 0.
+        /// </summary>
+        public int FindRailLevel(float X, float Y)
+        {
+            int level = 0;
+            foreach (CItem Item in Contents)
+            {
+                if (Item is CUnit && Item.WallUnit && Item.OnMe(X, Y, false))
+                {
+                    level = Math.Max(level, ((CUnit)Item)[false]);
+                }
+            }
+            return level;
+        }
+
+        /// <summary>
+        /// The box round every wall's inside and outside points.
+        /// </summary>
+        public void CalculateExtents()
+        {
+            bool fFirst = true;
+            foreach (CWall Wall in colWalls)
+            {
+                foreach (System.Drawing.PointF P in new[] { Wall.insidePoints[0], Wall.insidePoints[1], Wall.outsidePoints[0], Wall.outsidePoints[1] })
+                {
+                    if (fFirst)
+                    {
+                        X1 = P.X;
+                        X2 = P.X;
+                        Y1 = P.Y;
+                        Y2 = P.Y;
+                        fFirst = false;
+                    }
+                    X1 = Math.Min(X1, P.X);
+                    X2 = Math.Max(X2, P.X);
+                    Y1 = Math.Min(Y1, P.Y);
+                    Y2 = Math.Max(Y2, P.Y);
+                }
+            }
+        }
+
         public void GetSnapPoints()
         {
             foreach (CWall Wall in colWalls)

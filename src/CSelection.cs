@@ -92,6 +92,45 @@ namespace LORDETRA
             mfDragging = false;
 		}
 
+		/// <summary>
+		/// Moves the selection so the grab point follows (X, Y), turning it first by angle about
+		/// the rotation item's centre and snapping the current item. The first move of a
+		/// Ctrl-drag copies the selection and moves the copy.
+		/// </summary>
+		public void Drag(float X, float Y, double angle, bool ctrl = false)
+		{
+			if (mSelection.Count == 0)
+				return;
+			RectangleF oldRect = BoundingBox;
+			if (!mfDragging)
+			{
+				mfDragging = true;
+				if (ctrl)
+					CopySelection();
+			}
+			if (angle != 0.0 && mRotationItem != null)
+			{
+				float cx = mRotationItem.CentreUnitX;
+				float cy = mRotationItem.CentreUnitY;
+				foreach (CItem o in mSelection)
+					o.RotateAt(angle, cx, cy);
+			}
+			float dx = X - mxDrag;
+			float dy = Y - myDrag;
+			float xSnap = 0f, ySnap = 0f;
+			if (mCurrentItem != null && mCurrentItem.Snap(ref dx, ref dy, ref xSnap, ref ySnap))
+			{
+				float r = modMain.SnapMan.Tolerance;
+				SnapRect = new RectangleF(xSnap - r, ySnap - r, 2 * r, 2 * r);
+				mfSnap = true;
+			}
+			foreach (CItem o in mSelection)
+				o.DragBy(dx, dy);
+			mxDrag += dx;
+			myDrag += dy;
+			modMain.Draw2D.Regen(oldRect, BoundingBox);
+		}
+
 		public void Rotate(float a)
 		{
 			RectangleF r = BoundingBox;

@@ -228,6 +228,62 @@ namespace LORDETRA
 			modMain.Scene.AddFace(P, true);
 		}
 		
+		/// <summary>
+		/// The wall as a filled band between its inside and outside edges (just the inside line
+		/// when the outside points are far off), then its tiles, windows and doors. The corners go
+		/// into the dimensions when they are collected.
+		/// </summary>
+		public void Draw (Graphics g, ref DrawingDimensions drawingDimensions)
+		{
+			if (DrawOuter ()) {
+				PointF[] wallPoly = new PointF[4];
+				wallPoly[0] = outsidePoints[0];
+				wallPoly[1] = outsidePoints[1];
+				wallPoly[2] = insidePoints[1];
+				wallPoly[3] = insidePoints[0];
+				g.FillPolygon (Brushes.DimGray, wallPoly);
+				g.DrawPolygon (modMain.Draw2D.BlackPen, wallPoly);
+			} else {
+				g.DrawLine (modMain.Draw2D.BlackPen, insidePoints[0], insidePoints[1]);
+			}
+			if (drawingDimensions != null)
+				addDimensions (insidePoints, outsidePoints, ref drawingDimensions);
+			foreach (CTiling t in colTiles)
+				t.Draw (g);
+			foreach (CWindow w in colWindows)
+				w.Draw (g);
+			foreach (CDoor d in colDoors) {
+				int colour = 0;
+				d.Draw (g, ref colour);
+			}
+		}
+
+		/// <summary>
+		/// The wall's section along the slice line, with its windows and doors. The section's
+		/// points are added to wallPoints so the room can close the lines between walls.
+		/// </summary>
+		public void DrawSlice (Graphics g, SliceLine sliceLine, ref DrawingDimensions drawingDimensions, List<PointF> wallPoints)
+		{
+			if (orderedPoints.Count == 0)
+				CalculatePointOrder ();
+			PointF[][] corners = new PointF[orderedPoints.Count][];
+			for (int i = 0; i < orderedPoints.Count; i++)
+				corners[i] = new PointF[] { orderedPoints[i] };
+			bool intersects = false;
+			PointF[][] slice = modFunctions.getVerticalSlice (myheight, 0, corners, sliceLine, ref drawingDimensions, ref intersects, "");
+			if (intersects) {
+				modFunctions.DrawVerticalSlice (g, slice);
+				foreach (PointF[] p in slice) {
+					if (p != null)
+						wallPoints.Add (p[0]);
+				}
+			}
+			foreach (CWindow w in colWindows)
+				w.DrawSlice (g, sliceLine, ref drawingDimensions, "");
+			foreach (CDoor d in colDoors)
+				d.DrawSlice (g, sliceLine, ref drawingDimensions, "");
+		}
+
 		// Function to check if the mouse is over a point
 		
 		public bool OnPoint (ref float X, ref float Y)

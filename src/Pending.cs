@@ -192,31 +192,6 @@ namespace LORDETRA
         internal virtual VRSplitContainer contentSplit { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
     }
 
-    // Issue 4.
-    public partial class CRoom
-    {
-        public void Draw(Graphics g, bool showDetailedDims, ref DrawingDimensions dimensions, bool drawDims, ref PartsList partsList) { throw new NotImplementedException(); }
-        public void DrawSlice(Graphics g, SliceLine sliceLine, ref DrawingDimensions dimensions, ref PartsList partsList) { throw new NotImplementedException(); }
-        public void DrawAfter(Graphics g, bool fLights) { throw new NotImplementedException(); }
-        public int FindWorktopLevel(float X, float Y) { throw new NotImplementedException(); }
-        public int FindBathLevel(float X, float Y) { throw new NotImplementedException(); }
-        public int FindRailLevel(float X, float Y) { throw new NotImplementedException(); }
-        public void CalculateExtents() { throw new NotImplementedException(); }
-    }
-
-    // Issue 4.
-    partial class drawClass2D
-    {
-        public void ZoomAll() { throw new NotImplementedException(); }
-        private double UnitRotation(float X, float Y) { throw new NotImplementedException(); }
-    }
-
-    // Issue 4.
-    public partial class CSelection
-    {
-        public void Drag(float X, float Y, double angle, bool ctrl = false) { throw new NotImplementedException(); }
-    }
-
     // Issue 6.
     internal partial class COpenGL
     {

@@ -789,6 +789,35 @@ namespace LORDETRA
             WarnGridSize();
         }
 
+        /// <summary>
+        /// Fits the room to the display and sets the scroll bars over the fitted view. A scroll
+        /// value is the drawing-unit point at the centre of the display, as in Zoom.
+        /// </summary>
+        public void ZoomAll()
+        {
+            if ((rDisplay == null))
+                return;
+            calculateViewTop();
+            float halfWidth = rDisplay.ClientRectangle.Width / (2.0F * mMag);
+            float halfHeight = rDisplay.ClientRectangle.Height / (2.0F * mMag);
+            int xCentre = (int)Math.Round((double)(halfWidth - mxShift));
+            int yCentre = (int)Math.Round((double)(halfHeight - myShift));
+            rHScroll.Minimum = xCentre - (int)halfWidth;
+            rHScroll.Maximum = xCentre + (int)halfWidth;
+            rHScroll.SmallChange = 100;
+            rHScroll.LargeChange = 1000;
+            rHScroll.Value = xCentre;
+            rVScroll.Minimum = yCentre - (int)halfHeight;
+            rVScroll.Maximum = yCentre + (int)halfHeight;
+            rVScroll.SmallChange = 100;
+            rVScroll.LargeChange = 1000;
+            rVScroll.Value = yCentre;
+            LastScrollValueH = xCentre;
+            LastScrollValueV = yCentre;
+            modMain.SnapMan.SetTolerance();
+            Regen();
+        }
+
         public void calculateViewTop()
         {
             var size = (float)(rDisplay.ClientRectangle.Width / (double)rDisplay.ClientRectangle.Height);
@@ -1387,6 +1416,26 @@ namespace LORDETRA
         }
 
 
+
+        /// <summary>
+        /// The turn that sets the dragged item square to the wall whose inside line it is being
+        /// moved along (within the item's depth), relative to its present angle; 0 away from walls
+        /// and for worktops and cornices.
+        /// </summary>
+        private double UnitRotation(float X, float Y)
+        {
+            var item = modMain.Selection.RotationItem;
+            if (item == null || item is CWorkTop || item is CCornice)
+                return 0.0;
+            foreach (CWall wall in modMain.Room.Walls)
+            {
+                var hit = new PointF();
+                bool within = false;
+                if (modFunctions.PtToLine(X, Y, wall.insidePoints[0], wall.insidePoints[1], ref hit, ref within) < item.Depth && within)
+                    return modFunctions.ModDbl(wall.angle - item.Angle, 360);
+            }
+            return 0.0;
+        }
 
         public float PixelSize()
         {
