@@ -455,6 +455,75 @@ namespace LORDETRA
 			}
 		}
 
+		/// <summary>
+		/// The vertical strip: 40 wide down the handle side of the front, which is the start of the
+		/// front when the first handle's position fraction (mirrored for a handed door) is below
+		/// 0.5, and the end otherwise. The door panel fills the rest.
+		/// </summary>
+		private void BuildStripItemV(Point3D[] bv, Point3D[] tv, bool fHand, bool ShowReflections, bool toggle = false)
+		{
+			int num = Information.UBound(bv, 1);
+			float width = modFunctions.Distance2D(bv[1], bv[num - 1]);
+			if (width <= 0f)
+			{
+				return;
+			}
+			float strip = 40f / width;
+			this.GetPos(ref this.HandlesA[0], 0);
+			float pos = this.HandlesA[0].L1;
+			if (fHand)
+			{
+				pos = 1f - pos;
+			}
+			Point3D[] sbv = (Point3D[])bv.Clone();
+			Point3D[] stv = (Point3D[])tv.Clone();
+			if (pos < 0.5f)
+			{
+				this.SetSliceV(ref sbv, ref stv, 0f, strip);
+				this.AddObject(sbv, stv, colType.colUHANDLE, "\\StripL", false, false, false, 1f, toggle);
+				this.SetSliceV(ref bv, ref tv, strip, 1f);
+				this.AddObject(bv, tv, colType.colUDOOR, this.GetGraphic(bv, tv, this.Graphic), false, false, ShowReflections, 1f, toggle);
+			}
+			else
+			{
+				this.SetSliceV(ref sbv, ref stv, 1f - strip, 1f);
+				this.AddObject(sbv, stv, colType.colUHANDLE, "\\StripR", false, false, false, 1f, toggle);
+				this.SetSliceV(ref bv, ref tv, 0f, 1f - strip);
+				this.AddObject(bv, tv, colType.colUDOOR, this.GetGraphic(bv, tv, this.Graphic), false, false, ShowReflections, 1f, toggle);
+			}
+		}
+
+		/// <summary>
+		/// Cuts the front down to the part between the fractions from and to along it: the first
+		/// and last face points and the two end points move along the run between them, so a
+		/// curved front becomes flat.
+		/// </summary>
+		private void SetSliceV(ref Point3D[] bv, ref Point3D[] tv, float from, float to)
+		{
+			int num = Information.UBound(bv, 1);
+			Point3D[][] rings = new Point3D[][] { bv, tv };
+			foreach (Point3D[] ring in rings)
+			{
+				Point3D f1 = ring[1];
+				Point3D f2 = ring[num - 1];
+				Point3D e1 = ring[0];
+				Point3D e2 = ring[num];
+				for (int i = 1; i <= num - 1; i++)
+				{
+					float t = from + (to - from) * (i - 1) / Math.Max(1, num - 2);
+					ring[i].X = f1.X + (f2.X - f1.X) * t;
+					ring[i].Y = f1.Y + (f2.Y - f1.Y) * t;
+					ring[i].Z = f1.Z + (f2.Z - f1.Z) * t;
+				}
+				ring[0].X = e1.X + (e2.X - e1.X) * from;
+				ring[0].Y = e1.Y + (e2.Y - e1.Y) * from;
+				ring[0].Z = e1.Z + (e2.Z - e1.Z) * from;
+				ring[num].X = e1.X + (e2.X - e1.X) * to;
+				ring[num].Y = e1.Y + (e2.Y - e1.Y) * to;
+				ring[num].Z = e1.Z + (e2.Z - e1.Z) * to;
+			}
+		}
+
 		private void BuildOtherItem(Point3D[] bv, Point3D[] tv, bool ShowReflections, float fasciaOffset, bool toggleable)
 		{
 			string a = this.Graphic;

@@ -1805,6 +1805,111 @@ namespace LORDETRA {
 			}
 		}
 
+        /// <summary>
+        /// Draws one frame on the window: camera, the scene's display lists, then the buffer swap.
+        /// </summary>
+        public void Update()
+        {
+            Gl.glViewport(0, 0, mWidth, mHeight);
+            Gl.glClear(Gl.GL_COLOR_BUFFER_BIT | Gl.GL_DEPTH_BUFFER_BIT | Gl.GL_STENCIL_BUFFER_BIT);
+            SetupView();
+            RenderScene(mDetail, (int)DisplayLists.ShadowList);
+            if (modMain.IsTrial())
+                renderWatermark();
+            Gl.glFlush();
+            Gdi.SwapBuffers(mHDC);
+        }
+
+        /// <summary>
+        /// Calls the lists BuildScene compiled for the given detail level. The room goes first, so
+        /// the reflection stencil only marks the visible parts of the reflective faces.
+        /// </summary>
+        private void RenderScene(int detail, int shadowList)
+        {
+            Gl.glCallList((int)DisplayLists.RoomList);
+            if (detail == 5)
+                Gl.glCallList((int)DisplayLists.ReflectionList);
+            Gl.glCallList((int)DisplayLists.ModelList);
+            Gl.glCallList((int)DisplayLists.LegsList);
+            if (detail > 1)
+                Gl.glCallList((int)DisplayLists.HandlesList);
+            if (detail > 3) {
+                Gl.glCallList(shadowList);
+                Gl.glCallList((int)DisplayLists.HandleShadowList);
+                Gl.glCallList((int)DisplayLists.ShineList);
+            }
+            Gl.glCallList((int)DisplayLists.GlassList);
+        }
+
+        /// <summary>
+        /// Renders the scene at detail 5 into a new DIB of w by h through its own bitmap context,
+        /// then makes the window context current again. With fAccum the nine passes are jittered by
+        /// a fraction of a pixel, each with one of the soft shadow lists, and averaged in the
+        /// accumulation buffer. A cubemap face uses a square 90 degree frustum.
+        /// </summary>
+        private CDib CreateEnhancedDib(int w, int h, bool fAccum, ref Label statusLabel, ref bool cubemap)
+        {
+            float[,] jitter = new float[,] {
+                {0.5f, 0.5f}, {0.1666f, 0.9444f}, {0.5f, 0.1666f}, {0.5f, 0.8333f}, {0.1666f, 0.2777f},
+                {0.8333f, 0.3888f}, {0.1666f, 0.6111f}, {0.8333f, 0.7222f}, {0.8333f, 0.0555f}
+            };
+            CDib dib = new CDib();
+            IntPtr hdc = dib.CreateDIB(w, h);
+            if (hdc == IntPtr.Zero) {
+                dib.CleanUp();
+                return null;
+            }
+            IntPtr hrc = SetupRC(hdc, true);
+            Wgl.wglMakeCurrent(hdc, hrc);
+            int oldWidth = mWidth;
+            int oldHeight = mHeight;
+            mWidth = w;
+            mHeight = h;
+            SetupState();
+            TM = new CTextureManager();
+            BuildScene(true, statusLabel);
+
+            Gl.glViewport(0, 0, w, h);
+            int passes = fAccum ? 9 : 1;
+            if (fAccum)
+                Gl.glClear(Gl.GL_ACCUM_BUFFER_BIT);
+            for (int i = 0; i < passes; i++) {
+                UpdateStatus(statusLabel, "Rendering pass " + (i + 1) + " of " + passes + "...");
+                Gl.glClear(Gl.GL_COLOR_BUFFER_BIT | Gl.GL_DEPTH_BUFFER_BIT | Gl.GL_STENCIL_BUFFER_BIT);
+                Gl.glMatrixMode(Gl.GL_PROJECTION);
+                Gl.glLoadIdentity();
+                if (cubemap) {
+                    cubeMapPerspective(mNear, mFar);
+                } else if (fAccum) {
+                    accPerspective(mFOV, mAspect, mNear, mFar, jitter[i, 0], jitter[i, 1], 0, 0, 1);
+                } else {
+                    Glu.gluPerspective(mFOV, mAspect, mNear, mFar);
+                }
+                Gl.glMatrixMode(Gl.GL_MODELVIEW);
+                Gl.glLoadIdentity();
+                float[] pos = new[] {0f, 0f, 0f, 1f};
+                Gl.glLightfv(Gl.GL_LIGHT1, Gl.GL_POSITION, ref pos[0]);
+                setCameraPosition();
+                UpdateLightPos();
+                RenderScene(5, (int)DisplayLists.ShadowList + i);
+                if (fAccum)
+                    Gl.glAccum(Gl.GL_ACCUM, 1.0f / passes);
+            }
+            if (fAccum)
+                Gl.glAccum(Gl.GL_RETURN, 1.0f);
+            if (modMain.IsTrial())
+                renderWatermark();
+            Gl.glFinish();
+
+            TM.Cleanup();
+            TM = TM_Screen;
+            mWidth = oldWidth;
+            mHeight = oldHeight;
+            Wgl.wglMakeCurrent(mHDC, mHRC);
+            Wgl.wglDeleteContext(hrc);
+            return dib;
+        }
+
         public CDib EnhanceView(ref Label statusLabel , [Optional, DefaultParameterValue(false)] ref bool cubemap)
         {
             CDib Ret = this.CreateEnhancedDib(this.mWidth, this.mHeight, false, ref statusLabel , ref cubemap);

@@ -5,6 +5,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
+using System.Runtime.InteropServices;
 
 using Tao.OpenGl;
 
@@ -46,6 +47,19 @@ namespace LORDETRA
             PF_GLASS = 4096,
             PF_TRANSPARENCY = 8192,
             PF_FASCIA = 16384,
+        }
+        /// <summary>
+        /// Flag sets read by the texture manager and the tiling: Noise marks mirror faces (the
+        /// noise texture), Invisibe bump-mapped unit faces, Clean faces with a mask, Wall the
+        /// shadow and spot flags a wall carries besides its tiling, Tile the third tiling.
+        /// </summary>
+        public static class Flag
+        {
+            public const short Noise = (short)PolygonFlag.PF_MIRROR;
+            public const short Invisibe = (short)PolygonFlag.PF_FACE;
+            public const short Clean = (short)PolygonFlag.PF_MASK;
+            public const short Wall = (short)(PolygonFlag.PF_PROJECT_SHADOW | PolygonFlag.PF_SHOW_SPOTS);
+            public const short Tile = (short)PolygonFlag.PF_TILE_C;
         }
 
         /// <summary>
@@ -695,6 +709,58 @@ namespace LORDETRA
                 SetupBumps(modMain.Room.LightPos);
 
         }
+        /// <summary>
+        /// Sets the offsets the inverse bump pass adds to the graphic coordinates: the direction
+        /// from the face centre to the light along the face's two texture axes, scaled like
+        /// SetupBumpsPerVertex.
+        /// </summary>
+        private void SetupBumps(Point3D lightPos)
+        {
+            float num = 0.006f;
+            float num2 = 0.002f;
+            if (Strings.InStr(Texture, "\\tile", CompareMethod.Binary) > 0)
+            {
+                num *= 2f;
+                num2 *= 2f;
+            }
+            Point3D C = default(Point3D);
+            for (int i = 0; i < numPts; i++)
+            {
+                C.X += Points[i].X / numPts;
+                C.Y += Points[i].Y / numPts;
+                C.Z += Points[i].Z / numPts;
+            }
+            Point3D P = default(Point3D);
+            P.X = lightPos.X - C.X;
+            P.Y = lightPos.Y - C.Y;
+            P.Z = lightPos.Z - C.Z;
+            modFunctions.Normalise(ref P);
+            Point3D P3 = default(Point3D);
+            Point3D P4 = default(Point3D);
+            if (Math.Abs(mDirection) == 1)
+            {
+                P3.X = 1;
+                P4.Z = 1;
+            }
+            else
+            {
+                P3.X = Points[1].X - Points[0].X;
+                P3.Y = Points[1].Y - Points[0].Y;
+                P3.Z = Points[1].Z - Points[0].Z;
+                P4.X = Points[numPts - 1].X - Points[0].X;
+                P4.Y = Points[numPts - 1].Y - Points[0].Y;
+                P4.Z = Points[numPts - 1].Z - Points[0].Z;
+                modFunctions.Normalise(ref P3);
+                modFunctions.Normalise(ref P4);
+            }
+            m_ds = (P3.X * P.X + P3.Y * P.Y + P3.Z * P.Z) * num;
+            m_dt = (P4.X * P.X + P4.Y * P.Y + P4.Z * P.Z) * num;
+            if (Math.Abs(m_ds) < num2)
+                m_ds = Math.Sign(m_ds) * num2;
+            if (Math.Abs(m_dt) < num2)
+                m_dt = Math.Sign(m_dt) * num2;
+        }
+
         private void SetupBumpsPerVertex(ref Point3D LP)
         {
             Point3D P = default(Point3D);
@@ -890,6 +956,102 @@ namespace LORDETRA
                 DrawGraphicTriangles();
             }
         }
+        /// <summary>
+        /// Draws the triangulated face with the A/B tiling worked out at each corner.
+        /// </summary>
+        private void DrawTexturedTriangles()
+        {
+            SetTextureExtents();
+            Gl.glBegin(4);
+            Gl.glNormal3fv(ref mNormal.X);
+            foreach (CTriangle cTriangle in mcolTriangles)
+            {
+                Point3D[] points = cTriangle.GetPoints();
+                for (int i = 0; i <= 2; i++)
+                {
+                    Point2D T = TexCoordAB(points[i]);
+                    Gl.glTexCoord2d(T.X, T.Y);
+                    Gl.glVertex3fv(ref points[i].X);
+                }
+            }
+            Gl.glEnd();
+        }
+
+        /// <summary>
+        /// Draws the face with its cut-outs left open, through the GLU tessellator (odd winding,
+        /// so each cut-out is a hole). With fTexture every vertex also gets its A/B tiling
+        /// coordinate.
+        /// </summary>
+        public void DrawMask(bool fTexture = false)
+        {
+            int count = numPts;
+            for (int i = 0; i < numCutOuts; i++)
+            {
+                count += CutOutPoints[i].Length;
+            }
+            // The tessellator keeps the vertex data pointers until the polygon ends, so the
+            // coordinates live in unmanaged memory until then.
+            IntPtr data = Marshal.AllocHGlobal(count * 3 * sizeof(double));
+            Glu.TessBeginCallback begin = beginCallback;
+            Glu.TessEndCallback end = endCallback;
+            Glu.TessVertexCallback vertex;
+            if (fTexture)
+            {
+                SetTextureExtents();
+                vertex = textureVertexCallback;
+            }
+            else
+            {
+                vertex = Gl.glVertex3dv;
+            }
+            Glu.GLUtesselator tess = Glu.gluNewTess();
+            Glu.gluTessCallback(tess, Glu.GLU_TESS_BEGIN, begin);
+            Glu.gluTessCallback(tess, Glu.GLU_TESS_VERTEX, vertex);
+            Glu.gluTessCallback(tess, Glu.GLU_TESS_END, end);
+            Glu.gluTessProperty(tess, Glu.GLU_TESS_WINDING_RULE, Glu.GLU_TESS_WINDING_ODD);
+            Glu.gluTessNormal(tess, mNormal.X, mNormal.Y, mNormal.Z);
+            Glu.gluTessBeginPolygon(tess, IntPtr.Zero);
+            int n = 0;
+            TessContour(tess, Points, numPts, data, ref n);
+            for (int i = 0; i < numCutOuts; i++)
+            {
+                TessContour(tess, CutOutPoints[i], CutOutPoints[i].Length, data, ref n);
+            }
+            Glu.gluTessEndPolygon(tess);
+            Glu.gluDeleteTess(tess);
+            GC.KeepAlive(begin);
+            GC.KeepAlive(end);
+            GC.KeepAlive(vertex);
+            Marshal.FreeHGlobal(data);
+        }
+
+        private void TessContour(Glu.GLUtesselator tess, Point3D[] P, int count, IntPtr data, ref int n)
+        {
+            Glu.gluTessBeginContour(tess);
+            for (int i = 0; i < count; i++)
+            {
+                double[] v = new double[] { P[i].X, P[i].Y, P[i].Z };
+                IntPtr slot = IntPtr.Add(data, n * 3 * sizeof(double));
+                Marshal.Copy(v, 0, slot, 3);
+                Glu.gluTessVertex(tess, v, slot);
+                n++;
+            }
+            Glu.gluTessEndContour(tess);
+        }
+
+        private void textureVertexCallback(IntPtr vertexData)
+        {
+            double[] v = new double[3];
+            Marshal.Copy(vertexData, v, 0, 3);
+            Point3D P = default(Point3D);
+            P.X = (float)v[0];
+            P.Y = (float)v[1];
+            P.Z = (float)v[2];
+            Point2D T = TexCoordAB(P);
+            Gl.glTexCoord2d(T.X, T.Y);
+            Gl.glVertex3dv(v);
+        }
+
         private void DrawGraphicTriangles()
         {
             RectangleF dimensions = modFunctions.GetDimensions(Points);
@@ -1066,6 +1228,125 @@ namespace LORDETRA
                 result = 0f;
             }
             return result;
+        }
+
+        /// <summary>
+        /// The point the tiling of a wall-like face runs from: the end of the face furthest back
+        /// along its length in plan, at floor level. Horizontal faces use their first point.
+        /// </summary>
+        private Point3D TextureOrigin()
+        {
+            Point3D result = Points[0];
+            float dirX = mNormal.Z;
+            float dirZ = -mNormal.X;
+            for (int i = 1; i < numPts; i++)
+            {
+                if (Points[i].X * dirX + Points[i].Z * dirZ < result.X * dirX + result.Z * dirZ)
+                {
+                    result = Points[i];
+                }
+            }
+            result.Y = 0;
+            return result;
+        }
+
+        /// <summary>
+        /// Position of P in the face's texture plane, before spacing: horizontal faces use plan X
+        /// and Z turned by TextureRotation, other faces the distance along the face and the
+        /// height.
+        /// </summary>
+        private void PlanarCoords(Point3D P, Point3D O, out double S, out double T)
+        {
+            if (mDirection != 0)
+            {
+                double x = P.X - O.X;
+                double z = P.Z - O.Z;
+                S = x * Math.Cos(TextureRotation) + z * Math.Sin(TextureRotation);
+                T = z * Math.Cos(TextureRotation) - x * Math.Sin(TextureRotation);
+            }
+            else
+            {
+                S = modFunctions.Distance2D(P, O);
+                T = P.Y - O.Y;
+            }
+            if ((Flags & 64) > 0)
+            {
+                double swap = S;
+                S = T;
+                T = swap;
+            }
+        }
+
+        /// <summary>
+        /// Finds the face's extent in the texture plane. PF_TILE_B (tiles) stretches the spacing
+        /// so that a whole number of tiles fits across the face; PF_TILE_A keeps it as set.
+        /// </summary>
+        private void SetTextureExtents()
+        {
+            Point3D O = TextureOrigin();
+            minX = double.MaxValue;
+            minY = double.MaxValue;
+            maxX = double.MinValue;
+            maxY = double.MinValue;
+            for (int i = 0; i < numPts; i++)
+            {
+                double S, T;
+                PlanarCoords(Points[i], O, out S, out T);
+                minX = Math.Min(minX, S);
+                maxX = Math.Max(maxX, S);
+                minY = Math.Min(minY, T);
+                maxY = Math.Max(maxY, T);
+            }
+            correctSpacingX = SpacingX;
+            correctSpacingY = SpacingY;
+            if ((Flags & 8) > 0)
+            {
+                if (SpacingX > 0)
+                    correctSpacingX = (maxX - minX) / Math.Max(1.0, Math.Round((maxX - minX) / SpacingX));
+                if (SpacingY > 0)
+                    correctSpacingY = (maxY - minY) / Math.Max(1.0, Math.Round((maxY - minY) / SpacingY));
+            }
+        }
+
+        /// <summary>
+        /// A/B tiling of one point, measured from the face's lowest corner in the texture plane.
+        /// SetTextureExtents must have run.
+        /// </summary>
+        private Point2D TexCoordAB(Point3D P)
+        {
+            double S, T;
+            PlanarCoords(P, TextureOrigin(), out S, out T);
+            Point2D result;
+            result.X = correctSpacingX > 0 ? (S - minX) / correctSpacingX : SpacingFactor(S - minX, SpacingX);
+            result.Y = correctSpacingY > 0 ? (T - minY) / correctSpacingY : SpacingFactor(T - minY, SpacingY);
+            return result;
+        }
+
+        private void CalcTexCoordsAB()
+        {
+            SetTextureExtents();
+            TC = new Point2D[numPts];
+            for (int i = 0; i < numPts; i++)
+            {
+                TC[i] = TexCoordAB(Points[i]);
+            }
+        }
+
+        /// <summary>
+        /// The wall tiling (PF_TILE_C): along the face from its origin and up from the floor, so
+        /// the tile rows keep to the same heights on every strip.
+        /// </summary>
+        private void CalcTexCoordsC()
+        {
+            Point3D O = TextureOrigin();
+            TC = new Point2D[numPts];
+            for (int i = 0; i < numPts; i++)
+            {
+                double S, T;
+                PlanarCoords(Points[i], O, out S, out T);
+                TC[i].X = SpacingFactor(S, SpacingX);
+                TC[i].Y = SpacingFactor(T, SpacingY);
+            }
         }
 
         public void DrawNoiseTexture()

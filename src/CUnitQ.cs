@@ -386,6 +386,72 @@ namespace LORDETRA
 		/// Fills from the unit top up to the room ceiling; nothing is built if the unit already
 		/// reaches above the ceiling. Room flag 8 switches the colour to the wall colour.
 		/// </summary>
+		/// <summary>
+		/// Samples the quarter curve across the unit, from the front-left point (0, Depth) to the
+		/// back-right point (Width, 0), at segments + 1 points. Convex bulges out about the back
+		/// corner, concave bows in about the front corner. The back curve (fFront false) lies
+		/// DOORTH inside the front one along the normals. S gets each point's share of the curve
+		/// length, from 0 to 1. The points come back turned by the unit's orientation about its
+		/// centre, like the other outlines.
+		/// </summary>
+		private void GetCurve(ref PointF[] P, ref Point3D[] N, ref float[] S, int segments, bool fConvex, bool fFront)
+		{
+			float RX = mU.Width;
+			float RY = mU.Depth;
+			P = new PointF[segments + 1];
+			N = new Point3D[segments + 1];
+			S = new float[segments + 1];
+			for (int I = 0; I <= segments; I++) {
+				double A = Math.PI / 2 * I / segments;
+				double NX, NY;
+				if (fConvex) {
+					P[I].X = (float)(RX * Math.Sin(A));
+					P[I].Y = (float)(RY * Math.Cos(A));
+					NX = Math.Sin(A) / RX;
+					NY = Math.Cos(A) / RY;
+				} else {
+					P[I].X = (float)(RX * (1 - Math.Cos(A)));
+					P[I].Y = (float)(RY * (1 - Math.Sin(A)));
+					NX = Math.Cos(A) / RX;
+					NY = Math.Sin(A) / RY;
+				}
+				N[I].X = (float)NX;
+				N[I].Z = (float)NY;
+				modFunctions.Normalise(ref N[I]);
+				if (!fFront) {
+					P[I].X -= N[I].X * DOORTH;
+					P[I].Y -= N[I].Z * DOORTH;
+				}
+				if (RHUnit) {
+					P[I].X = mU.Width - P[I].X;
+					N[I].X = -N[I].X;
+				}
+			}
+			// A mirrored curve is reversed so that it still runs left to right seen from the front.
+			if (RHUnit) {
+				Array.Reverse(P);
+				Array.Reverse(N);
+			}
+			float Length = 0;
+			for (int I = 1; I <= segments; I++) {
+				Length += (float)Math.Sqrt(Math.Pow(P[I].X - P[I - 1].X, 2) + Math.Pow(P[I].Y - P[I - 1].Y, 2));
+				S[I] = Length;
+			}
+			double Rot = unitOrientation * Math.PI / 180;
+			for (int I = 0; I <= segments; I++) {
+				if (Length > 0)
+					S[I] = S[I] / Length;
+				double x = P[I].X - centreX;
+				double y = P[I].Y - centreY;
+				P[I].X = (float)(x * Math.Cos(Rot) - y * Math.Sin(Rot) + centreX);
+				P[I].Y = (float)(x * Math.Sin(Rot) + y * Math.Cos(Rot) + centreY);
+				double nx = N[I].X;
+				double nz = N[I].Z;
+				N[I].X = (float)(nx * Math.Cos(Rot) - nz * Math.Sin(Rot));
+				N[I].Z = (float)(nx * Math.Sin(Rot) + nz * Math.Cos(Rot));
+			}
+		}
+
 		private void AddFiller()
 		{
 			CPolygon Face;

@@ -101,23 +101,6 @@ namespace LORDETRA
         public bool lineIntersect(ref Line line, ref Vec3 point, ref float t) { throw new NotImplementedException(); }
     }
 
-    // Issue 6.
-    internal class CLightSource : CPoint
-    {
-        public enum LightTypeEnum
-        {
-            LS_THREEPOINT,
-            ltDOWNLIGHT,
-            ltFASCIA
-        }
-        public int Colour;
-        public LightTypeEnum LightType;
-        public Point3D Direction;
-        public bool IsSpotLight;
-        public bool IsDownLight;
-        public void Init(float X, float Y, float Z, int colour, LightTypeEnum lightType) { throw new NotImplementedException(); }
-    }
-
     // Issue 4.
     internal class CLight : CItem
     {
@@ -209,12 +192,6 @@ namespace LORDETRA
     internal class frm_AddW : Form
     {
         public void Init(ref bool fTiles) { throw new NotImplementedException(); }
-    }
-
-    // Issue 6.
-    internal class frm_option3D : Form
-    {
-        public bool OK;
     }
 
     // Issue 7.
@@ -444,53 +421,6 @@ namespace LORDETRA
     public partial class CSelection
     {
         public void Drag(float X, float Y, double angle, bool ctrl = false) { throw new NotImplementedException(); }
-    }
-
-    // Issue 6.
-    internal partial class COpenGL
-    {
-        public void Update() { throw new NotImplementedException(); }
-        private CDib CreateEnhancedDib(int w, int h, bool fAccum, ref Label statusLabel, ref bool cubemap) { throw new NotImplementedException(); }
-    }
-
-    // Issue 6.
-    internal partial class CPolygon
-    {
-        public static class Flag
-        {
-            public const short Noise = 1;
-            public const short Invisibe = 2;
-            public const short Clean = 4;
-            public const short Wall = 8;
-            public const short Tile = 16;
-        }
-        public void DrawMask(bool fInvert = false) { throw new NotImplementedException(); }
-        private void CalcTexCoordsAB() { throw new NotImplementedException(); }
-        private void CalcTexCoordsC() { throw new NotImplementedException(); }
-        private void DrawTexturedTriangles() { throw new NotImplementedException(); }
-        private void SetupBumps(Point3D lightPos) { throw new NotImplementedException(); }
-        private Point3D TextureOrigin() { throw new NotImplementedException(); }
-    }
-
-    // Issue 6.
-    public partial class CItemDef
-    {
-        private void BuildStripItemV(Point3D[] bv, Point3D[] tv, bool fHand, bool ShowReflections, bool flag) { throw new NotImplementedException(); }
-    }
-
-    // Issue 6.
-    partial class CUnitQ
-    {
-        private void GetCurve(ref PointF[] P, ref Point3D[] N, ref float[] S, int segments, bool fConvex, bool fFront) { throw new NotImplementedException(); }
-    }
-
-    // Issue 6.
-    internal partial class frm_Display3D
-    {
-        private void frm_Display3D_Resize(object sender, EventArgs e) { throw new NotImplementedException(); }
-        private void cmdPrint_Click(object sender, EventArgs e) { throw new NotImplementedException(); }
-        private void cmdCopy_Click(object sender, EventArgs e) { throw new NotImplementedException(); }
-        private void cmdSave_Click(object sender, EventArgs e) { throw new NotImplementedException(); }
     }
 
     // Issue 8.

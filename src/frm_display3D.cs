@@ -406,6 +406,63 @@ namespace LORDETRA
             }
         }
 
+        private void cmdPrint_Click(object sender, EventArgs e)
+        {
+            if (!mfShown)
+                return;
+            var doc = new System.Drawing.Printing.PrintDocument();
+            doc.DocumentName = Text;
+            doc.PrintPage += GL.PrintPage;
+            var dial = new PrintDialog();
+            dial.Document = doc;
+            if (dial.ShowDialog() == DialogResult.OK)
+            {
+                Cursor = System.Windows.Forms.Cursors.WaitCursor;
+                doc.Print();
+                Cursor = System.Windows.Forms.Cursors.Default;
+                GL.Update();
+            }
+        }
+
+        private void cmdCopy_Click(object sender, EventArgs e)
+        {
+            if (!mfShown)
+                return;
+            CaptureView();
+            Clipboard.SetImage(mBitmap);
+        }
+
+        /// <summary>
+        /// Saves the view in the format the chosen file name's extension names; any other
+        /// extension gets a PNG.
+        /// </summary>
+        private void cmdSave_Click(object sender, EventArgs e)
+        {
+            if (!mfShown)
+                return;
+            CaptureView();
+            string file = GetOutputFile();
+            if (file == null)
+                return;
+            ImageFormat format;
+            switch (Path.GetExtension(file).ToLower())
+            {
+                case ".gif":
+                    format = ImageFormat.Gif;
+                    break;
+                case ".jpg":
+                    format = ImageFormat.Jpeg;
+                    break;
+                case ".bmp":
+                    format = ImageFormat.Bmp;
+                    break;
+                default:
+                    format = ImageFormat.Png;
+                    break;
+            }
+            mBitmap.Save(file, format);
+        }
+
         /// <summary>
         /// Saves the current 3D view to a bitmap
         /// </summary>
@@ -597,6 +654,49 @@ namespace LORDETRA
             // Any other Size3D leaves all four values at zero.
             SetBounds(newLeft, newTop, newWidth, newHeight);
             chkHideFascias.Visible = false;
+        }
+
+        /// <summary>
+        /// Lays the form out once Load has sized it: the picture fills the client area above a
+        /// bottom strip for the navigation images and buttons, the help text runs along the
+        /// picture's foot and the status label along its head.
+        /// </summary>
+        private void frm_Display3D_Resize(object sender, EventArgs e)
+        {
+            if (!mfLoaded)
+                return;
+            const int margin = 3;
+            int stripHeight = imgTrackBall.Height + 9;
+            int W = ClientSize.Width - 2 * margin;
+            int H = ClientSize.Height - stripHeight - margin;
+            pic3d.SetBounds(margin, margin, W, H);
+            picRendering.SetBounds(margin, margin, W, H);
+            lblStatus.SetBounds(margin, margin, W, lblStatus.Height);
+            lblInfo.SetBounds(margin, pic3d.Bottom - lblInfo.Height, W, lblInfo.Height);
+
+            int top = pic3d.Bottom + (stripHeight - imgTrackBall.Height) / 2;
+            imgPan.Location = new Point(margin, top);
+            imgWalk.Location = new Point(imgPan.Right + 6, top);
+            imgTrackBall.Location = new Point(imgWalk.Right + 6, top);
+            int buttonTop = pic3d.Bottom + (stripHeight - cmdClose.Height) / 2;
+            cmdResetCamera.Location = new Point(imgTrackBall.Right + 12, buttonTop);
+            chkFreeCamera.Location = new Point(cmdResetCamera.Right + 12, buttonTop + (cmdClose.Height - chkFreeCamera.Height) / 2);
+            chkHideFascias.Location = new Point(chkFreeCamera.Right + 12, chkFreeCamera.Top);
+
+            // The buttons line up from the right edge; Print, Copy and Save are hidden in the
+            // viewer and take no place there.
+            Button[] buttons;
+            if (modMain.IsViewer())
+                buttons = new Button[] { cmdClose, cmdEnhance };
+            else
+                buttons = new Button[] { cmdClose, cmdSave, cmdPrint, cmdCopy, cmdEnhance };
+            int right = ClientSize.Width - margin;
+            foreach (Button cmd in buttons)
+            {
+                right -= cmd.Width;
+                cmd.Location = new Point(right, buttonTop);
+                right -= 6;
+            }
         }
 
         private void frm_Display3D_FormClosed(object Sender, FormClosedEventArgs e)
