@@ -73,7 +73,7 @@ internal class CDib
 
 	private const int SRCCOPY = 13369376;
 
-	private int ptr;
+	private IntPtr ptr;
 
 	private BITMAPINFO bi;
 
@@ -96,13 +96,13 @@ internal class CDib
 	private static extern IntPtr CreateCompatibleDC(IntPtr hdc);
 
 	[DllImport("gdi32", EntryPoint = "StretchDIBits", ExactSpelling = true, CharSet = CharSet.Ansi, SetLastError = true)]
-	private static extern int StretchDIBits(IntPtr hdc, int X, int Y, int dx, int dy, int SrcX, int SrcY, int wSrcWidth, int wSrcHeight, int lpBits, ref BITMAPINFO lpBitsInfo, int wUsage, int dwRop);
+	private static extern int StretchDIBits(IntPtr hdc, int X, int Y, int dx, int dy, int SrcX, int SrcY, int wSrcWidth, int wSrcHeight, IntPtr lpBits, ref BITMAPINFO lpBitsInfo, int wUsage, int dwRop);
 
 	[DllImport("gdi32", EntryPoint = "CreateDIBSection", ExactSpelling = true, CharSet = CharSet.Ansi, SetLastError = true)]
-	private static extern IntPtr CreateDIBSection(IntPtr hdc, ref BITMAPINFO pBitmapInfo, int un, ref int lplpVoid, int handle, int dw);
+	private static extern IntPtr CreateDIBSection(IntPtr hdc, ref BITMAPINFO pBitmapInfo, int un, ref IntPtr lplpVoid, int handle, int dw);
 
 	[DllImport("kernel32", EntryPoint = "RtlMoveMemory", ExactSpelling = true, CharSet = CharSet.Ansi, SetLastError = true)]
-	private static extern void CopyMemory(ref byte hpvDest, int hpvSource, int cbCopy);
+	private static extern void CopyMemory(ref byte hpvDest, IntPtr hpvSource, int cbCopy);
 
 	/// <summary>
 	/// Returns the memory DC with the section selected into it, or IntPtr.Zero if the section could
