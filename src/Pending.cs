@@ -179,20 +179,6 @@ namespace LORDETRA
     }
 
     // Issue 7.
-    internal static class modInput
-    {
-        public static bool CheckDim(Control ctl, int mmLower, int mmUpper, float inLower, float inUpper, string name, ref int value) { throw new NotImplementedException(); }
-        public static bool CheckDimKey(char key) { throw new NotImplementedException(); }
-        public static bool CheckFloatKey(char key, bool allowNegative) { throw new NotImplementedException(); }
-        public static bool CheckIntKey(char key, bool allowNegative) { throw new NotImplementedException(); }
-        public static bool CheckTextKey(char key, string text, int maxLength) { throw new NotImplementedException(); }
-        public static bool CheckNum(Control ctl, int lower, int upper, string name) { throw new NotImplementedException(); }
-        public static bool CheckText(Control ctl, int maxLength, string name, bool required) { throw new NotImplementedException(); }
-        public static bool GetDim(Control ctl, ref int value) { throw new NotImplementedException(); }
-        public static void OutputDim(Control ctl, int value) { throw new NotImplementedException(); }
-    }
-
-    // Issue 7.
     internal class InputBox : Form
     {
         public string Value;
