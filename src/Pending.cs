@@ -179,14 +179,6 @@ namespace LORDETRA
     }
 
     // Issue 7.
-    internal class InputBox : Form
-    {
-        public string Value;
-        public InputBox(string title, string prompt) { throw new NotImplementedException(); }
-        public static DialogResult GetValue(string title, string prompt, ref string value) { throw new NotImplementedException(); }
-    }
-
-    // Issue 7.
     internal class frm_AddD : Form
     {
     }
@@ -234,24 +226,11 @@ namespace LORDETRA
     }
 
     // Issue 7.
-    internal class frmColorPicker : Form
-    {
-        public int Color;
-    }
-
-    // Issue 7.
     internal class frmCustomer : Form
     {
         public bool OK;
         public frmCustomer() { throw new NotImplementedException(); }
         public frmCustomer(CRoom room) { throw new NotImplementedException(); }
-    }
-
-    // Issue 7.
-    internal class frmPercent : Form
-    {
-        public bool OK;
-        public float Percent;
     }
 
     // Issue 5.
