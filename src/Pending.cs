@@ -225,14 +225,6 @@ namespace LORDETRA
         public void SetProgress(int value, int maximum) { throw new NotImplementedException(); }
     }
 
-    // Issue 7.
-    internal class frmCustomer : Form
-    {
-        public bool OK;
-        public frmCustomer() { throw new NotImplementedException(); }
-        public frmCustomer(CRoom room) { throw new NotImplementedException(); }
-    }
-
     // Issue 5.
     internal class frmProgress : Form
     {
@@ -240,22 +232,6 @@ namespace LORDETRA
         public string tempFileName;
         public frmProgress() { throw new NotImplementedException(); }
         public frmProgress(string url) { throw new NotImplementedException(); }
-    }
-
-    // Issue 7.
-    internal class frmProperties : Form
-    {
-        public bool OK;
-        public TUnit U;
-        public void Init(ref TUnit unit, ref int mode) { throw new NotImplementedException(); }
-    }
-
-    // Issue 7.
-    internal class frmSelectUnit : Form
-    {
-        public bool OK;
-        public int RecordNumber;
-        public void Init(CUnitList list, int index) { throw new NotImplementedException(); }
     }
 }
 
