@@ -178,17 +178,6 @@ namespace LORDETRA
         public override void DrawSlice(Graphics g, SliceLine sliceLine, ref DrawingDimensions drawingDimensions, ref PartsList partsList, string category) { throw new NotImplementedException(); }
     }
 
-    // Issue 7.
-    internal class frm_AddD : Form
-    {
-    }
-
-    // Issue 7.
-    internal class frm_AddW : Form
-    {
-        public void Init(ref bool fTiles) { throw new NotImplementedException(); }
-    }
-
     // Issue 6.
     internal class frm_option3D : Form
     {

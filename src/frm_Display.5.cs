@@ -66,7 +66,7 @@ namespace LORDETRA
 		{
 			using (frm_AddW frm_AddW = new frm_AddW())
 			{
-				My.MyProject.Forms.frm_AddW.ShowDialog();
+				frm_AddW.ShowDialog();
 			}
 		}
 
