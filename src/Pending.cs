@@ -184,14 +184,6 @@ namespace LORDETRA
         public bool OK;
     }
 
-    // Issue 7.
-    public class frm_PlannerSplash : Form
-    {
-        public void init(ref frm_PlannerView view) { throw new NotImplementedException(); }
-        public void updateLoadStatus(string status, int progress) { throw new NotImplementedException(); }
-        public void setProgressBarMaximum(int maximum) { throw new NotImplementedException(); }
-    }
-
     // Issue 3.
     internal class frm_Splash : Form
     {

@@ -99,7 +99,7 @@ namespace LORDETRA {
                 splashScreen.updateLoadStatus("Initialising Planner1", 0);
                 loadPreviewImages(ref splashScreen);
 
-                LORDETRA.My.MyProject.Forms.frm_PlannerSplash.updateLoadStatus("Generating Parts List", views.Count + 1);
+                splashScreen.updateLoadStatus("Generating Parts List", views.Count + 1);
                 loadPartsListImage();
                 loadView("view0");
             }
