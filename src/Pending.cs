@@ -198,14 +198,6 @@ namespace LORDETRA
     {
     }
 
-    // Issue 7.
-    internal class frmCloudExport : Form
-    {
-        public Label lblDetailedStatus;
-        public void SetStatus(string status) { throw new NotImplementedException(); }
-        public void SetProgress(int value, int maximum) { throw new NotImplementedException(); }
-    }
-
     // Issue 5.
     internal class frmProgress : Form
     {
