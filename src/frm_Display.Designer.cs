@@ -683,6 +683,7 @@ namespace LORDETRA
             // 
             // StatusStrip
             // 
+            this.StatusStrip.AutoSize = false;
             this.StatusStrip.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { this.ToolStripStatusLabel1 });
             this.StatusStrip.Location = new System.Drawing.Point(0, 684);
             this.StatusStrip.Name = "StatusStrip";

@@ -49,8 +49,7 @@ namespace LORDETRA.Tests
             }
         }
 
-        // The program cannot start until frm_Display's designer (issue 3) is in: unskip then.
-        [Fact(Skip = "needs frm_Display.InitializeComponent (issue 3)")]
+        [Fact]
         public void OptionsDialogSavesTheChosenSettings()
         {
             ProgramRun.Run<OptionsRun>("/nosplash");
