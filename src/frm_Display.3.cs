@@ -602,7 +602,8 @@ namespace LORDETRA
 					Application.DoEvents();
 					if (frm.ExitProgram)
 					{
-						Close();
+						// Posted, so the form is not closed inside its own Load, which Mono does not allow.
+						BeginInvoke(new MethodInvoker(Close));
 					}
 					else if (frm.LoadExisting)
 					{

@@ -6,15 +6,17 @@ using System.Windows.Forms;
 namespace LORDETRA.Tests
 {
     /// <summary>
-    /// Runs the program from its Main in an application domain of its own, so that its entry assembly and start-up
-    /// path (AppPath) are the program's, as when it is started. Every tick of the message loop, modal ones included,
-    /// calls Step on the UI thread with a count, until Step returns true; the run ends when the program ends.
+    /// Runs the program from its Main in an application domain of its own, so that its entry assembly is the
+    /// program's, as when it is started (under Mono, AppPath and the command line stay the test host's). Every tick
+    /// of the message loop, modal ones included, calls Step on the UI thread with a count, until Step returns true;
+    /// the run ends when the program ends.
     /// A failure inside the program's domain comes back as the test's failure.
     /// </summary>
     public abstract class ProgramRun : MarshalByRefObject
     {
         private int count;
         private string failure;
+        private bool done;
         private Timer timer;
 
         protected abstract bool Step(int count);
@@ -46,9 +48,7 @@ namespace LORDETRA.Tests
 
         private string Execute(string[] args)
         {
-            timer = new Timer { Interval = 100 };
-            timer.Tick += Tick;
-            timer.Start();
+            StartTimer();
             try
             {
                 AppDomain.CurrentDomain.ExecuteAssembly(Path.Combine(Folder, "LORDETRA.exe"), args);
@@ -61,23 +61,33 @@ namespace LORDETRA.Tests
             return failure;
         }
 
+        private void StartTimer()
+        {
+            timer = new Timer { Interval = 100 };
+            timer.Tick += Tick;
+            timer.Start();
+        }
+
         private void Tick(object sender, EventArgs e)
         {
+            // Mono fires a timer no more while its Tick runs, so a fresh one goes on ticking
+            // inside a dialog that Step opens.
+            ((Timer)sender).Dispose();
+            if (done)
+                return;
+            StartTimer();
             try
             {
                 if (count > 600)
                 {
                     throw new TimeoutException("The program did not reach the test's end; open: " + string.Join(", ", OpenForms().Select(f => f.GetType().Name + " '" + f.Text + "'")));
                 }
-                if (Step(count++))
-                {
-                    timer.Stop();
-                }
+                done = Step(count++);
             }
             catch (Exception ex)
             {
-                timer.Stop();
-                failure = ex.ToString();
+                done = true;
+                failure = failure ?? ex.ToString();
                 foreach (Form form in OpenForms().Reverse())
                 {
                     form.Close();
