@@ -268,15 +268,6 @@ namespace LORDETRA
         public float Percent;
     }
 
-    // Issue 5.
-    internal class frmProgress : Form
-    {
-        public bool Success;
-        public string tempFileName;
-        public frmProgress() { throw new NotImplementedException(); }
-        public frmProgress(string url) { throw new NotImplementedException(); }
-    }
-
     // Issue 7.
     internal class frmProperties : Form
     {
