@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Text;
 using LORDETRA.IO;
 using Xunit;
@@ -34,12 +35,62 @@ namespace LORDETRA.Tests
             }
         }
 
-        [Fact]
-        public void FileWithoutTheDesignHeaderIsRefused()
+        /// <summary>
+        /// Opens Args[0] as the program opens a file (modMain.LoadFile) and checks that it is refused
+        /// with the message Args[1] begins with.
+        /// </summary>
+        private class RefusedRun : ProgramRun
         {
-            string file = TestFiles.Write("Old.vrk", "OLD!<Camouflage Type=\"Design\"></Camouflage>");
-            var shown = Dialogs.Dismissing(() => Assert.ThrowsAny<Exception>(() => new DesignFile(file)));
-            Assert.Contains(shown, text => text.StartsWith("Conversion Error") && text.Contains("previous version"));
+            private bool opened;
+
+            protected override bool Step(int count)
+            {
+                var main = Open<frm_Display>();
+                if (main == null || !main.Visible || opened)
+                    return false;
+                opened = true;
+                bool loaded = true;
+                var shown = Dialogs.Dismissing(() => loaded = modMain.LoadFile(Args[0]));
+                Assert.False(loaded);
+                Assert.Contains(shown, text => text.StartsWith(Args[1]));
+                if (!main.IsDisposed)
+                    main.Close();
+                return true;
+            }
+        }
+
+        /// <summary>
+        /// In a domain of its own: the refusal calls Application.Exit, whose quit would otherwise stay
+        /// on the test thread and end the next test's dialogs at once.
+        /// </summary>
+        public class HeaderCheck : MarshalByRefObject
+        {
+            public string[] Open(string file)
+            {
+                return Dialogs.Dismissing(() => Assert.ThrowsAny<Exception>(() => new DesignFile(file))).ToArray();
+            }
+        }
+
+        [Fact]
+        public void FileWithoutTheDesignHeaderOrWithAnotherFileVersionIsRefused()
+        {
+            // Without the NVR header the file is taken for one of an earlier version, which only the
+            // convertor (absent here) could open; the reader then ends the program.
+            AppDomain domain = AppDomain.CreateDomain("Header", null, new AppDomainSetup { ApplicationBase = ProgramRun.Folder });
+            try
+            {
+                var check = (HeaderCheck)domain.CreateInstanceAndUnwrap(typeof(HeaderCheck).Assembly.FullName, typeof(HeaderCheck).FullName);
+                Assert.Contains(check.Open(TestFiles.Write("Old.vrk", "OLD!<Camouflage Type=\"Design\"></Camouflage>")), text => text.StartsWith("Conversion Error\nAn attempt has been made to open a file created by a previous version"));
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
+            }
+            foreach (string version in new[] { "5", "11" })
+            {
+                string design = File.ReadAllText(TestFiles.Data("Room.vrk")).Replace("FileVersion=\"10\"", "FileVersion=\"" + version + "\"");
+                ProgramRun.Run<RefusedRun>(TestFiles.Write("Version.vrk", design), "Open File\nVersion 0.0 file cannot be opened");
+            }
         }
     }
 }

@@ -1,9 +1,10 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using Ionic.Zip;
-using LORDETRA.IO;
 using Xunit;
 
 namespace LORDETRA.Tests
@@ -41,45 +42,68 @@ namespace LORDETRA.Tests
             }
         }
 
-        private static frmProgress Download(string code)
+        /// <summary>
+        /// File > Download code as the user does it: the code goes into the program's input box,
+        /// frmProgress fetches the archive through the stand-in and the design is loaded; a code the
+        /// server does not hold ends in the code's "Download Failed!" message and the program goes on.
+        /// Args: the code, then "loads" or "fails".
+        /// </summary>
+        private class DownloadRun : ProgramRun
         {
-            // An earlier test's Application.Exit (a refused design file) leaves a quit on this thread under Mono,
-            // which would end the next modal loop at once; DoEvents takes it.
-            Application.DoEvents();
-            // The address as DownloadCode (frm_Display.3.cs) builds it.
-            using (var dlg = new frmProgress("http://downloads.example/" + code + ".dzk"))
+            private bool clicked;
+            private string message = "";
+
+            protected override bool Step(int count)
             {
-                dlg.ShowDialog();
-                return dlg;
+                foreach (Form form in OpenForms().Where(f => f.Modal))
+                {
+                    if (form.Text == "Download Using Code")
+                    {
+                        Controls(form).OfType<TextBox>().Single().Text = Args[0].ToLower();
+                        ((Button)form.AcceptButton).PerformClick();
+                    }
+                    else if (form.Text == "Download Failed")
+                    {
+                        message = Dialogs.Text(form);
+                        form.Close();
+                    }
+                }
+                var main = Open<frm_Display>();
+                if (main == null || !main.Visible || clicked)
+                    return false;
+                clicked = true;
+                // Modal all the way, so the click returns when the download is loaded or has failed.
+                main.mnuDownloadCode.PerformClick();
+                if (Args[1] == "loads")
+                {
+                    Assert.Equal("", message);
+                    Assert.Equal("Test Customer", modMain.Room.CustomerName);
+                }
+                else
+                {
+                    Assert.Contains("Download Failed!", message);
+                    Assert.True(main.Visible);
+                }
+                main.Close();
+                return true;
+            }
+
+            private static IEnumerable<Control> Controls(Control control)
+            {
+                return control.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Controls(c)));
             }
         }
 
         [Fact]
-        public void DownloadsTheArchiveAsDzkWhoseDesignReadsItsWalls()
+        public void DownloadCodeLoadsTheDesignTheServerHolds()
         {
-            var dlg = Download("ROOM1");
-
-            Assert.True(dlg.Success);
-            // LoadFile opens the file as an archive only for the .dzk extension.
-            Assert.Equal(".dzk", Path.GetExtension(dlg.tempFileName));
-            // What LoadFile does with it: the archive's Design.vrk is read as a design.
-            string design = Path.GetTempFileName();
-            using (var archive = new ZipFile(dlg.tempFileName))
-            using (var output = File.Create(design))
-            {
-                archive["Design.vrk"].Extract(output);
-            }
-            Assert.Equal(4, new DesignFile(design).room.GetCWalls().Count);
-            File.Delete(design);
-            File.Delete(dlg.tempFileName);
+            ProgramRun.Run<DownloadRun>("ROOM1", "loads");
         }
 
         [Fact]
         public void CodeTheServerDoesNotHoldFails()
         {
-            var dlg = Download("NOSUCH");
-
-            Assert.False(dlg.Success);
+            ProgramRun.Run<DownloadRun>("NOSUCH", "fails");
         }
     }
 }

@@ -11,92 +11,26 @@ namespace LORDETRA.Tests
     public class PlanTests
     {
         /// <summary>
-        /// Works inside the program's own domain after its Main has set up Def, Draw2D and the
-        /// selection. While frm_Display has no designer its construction ends Main with
-        /// NotImplementedException; the plan is then shown on a display of the test's own, set up
-        /// as frm_Display_Load does with Draw2D.Init. Once the main window can be built, the
-        /// work runs inside the started program on its first tick and closes it afterwards.
+        /// Opens Args[1] in the started program through modMain.LoadFile, as the program opens a
+        /// design, then does Args[0]: "draw" draws the plan onto a bitmap, "load" reports the refusal.
+        /// The results come back through the application domain's data.
         /// </summary>
-        public class PlanRun : MarshalByRefObject
+        private class PlanRun : ProgramRun
         {
-            private Func<PlanRun, string[]> work;
-            private string[] result;
-            private Exception failure;
+            private bool opened;
 
-            public string[] Run(string task, string file)
+            protected override bool Step(int count)
             {
-                work = run => run.Do(task, file);
-                var timer = new Timer { Interval = 100 };
-                timer.Tick += (s, e) =>
-                {
-                    timer.Stop();
-                    Perform();
-                    modMain.FMain.Close();
-                };
-                timer.Start();
-                try
-                {
-                    AppDomain.CurrentDomain.ExecuteAssembly(Path.Combine(ProgramRun.Folder, "LORDETRA.exe"), new[] { "plan" });
-                }
-                catch (NotImplementedException)
-                {
-                    // frm_Display's designer part is not written yet (issue 3).
-                }
-                timer.Dispose();
-                if (result == null && failure == null)
-                {
-                    var display = new PictureBox { Width = 800, Height = 600 };
-                    modMain.Draw2D.Init(new HScrollBar(), new VScrollBar(), display);
-                    // Without the main window there is no cursor to set: mark the select cursor
-                    // as loaded, as the window's first SetCursor would leave it.
-                    typeof(drawClass2D).GetField("mCursorName", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(modMain.Draw2D, "Select.cur");
-                    Perform();
-                }
-                if (failure != null)
-                    throw new Exception(failure.ToString());
-                return result;
-            }
-
-            private void Perform()
-            {
-                try
-                {
-                    result = work(this);
-                }
-                catch (Exception e)
-                {
-                    failure = e;
-                }
-            }
-
-            private string[] Do(string task, string file)
-            {
-                if (task == "load")
-                {
-                    bool loaded = false;
-                    var texts = new List<string>();
-                    // Mono's message box draws its text itself, so it is read from the box's
-                    // string fields while the box is open.
-                    var timer = new Timer { Interval = 50 };
-                    timer.Tick += (s, e) =>
-                    {
-                        foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal))
-                        {
-                            texts.AddRange(form.GetType().GetFields(System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
-                                .Where(f => f.FieldType == typeof(string)).Select(f => form.Text + ": " + f.GetValue(form)));
-                        }
-                    };
-                    timer.Start();
-                    var shown = Dialogs.Dismissing(() => loaded = modMain.LoadFile(file));
-                    timer.Dispose();
-                    return new[] { loaded.ToString() }.Concat(shown).Concat(texts).ToArray();
-                }
-
-                bool drawn = false;
-                var messages = Dialogs.Dismissing(() => drawn = modMain.LoadFile(file));
-                Assert.True(drawn, string.Join("\n", messages));
-                Draw2D draw = new Draw2D(modMain.Draw2D);
-                return draw.Results();
+                var main = Open<frm_Display>();
+                if (main == null || !main.Visible || opened)
+                    return false;
+                opened = true;
+                bool loaded = false;
+                var shown = Dialogs.Dismissing(() => loaded = modMain.LoadFile(Args[1]));
+                string[] result = Args[0] == "draw" ? new Draw2D(modMain.Draw2D, main.display.ClientSize).Results() : new[] { loaded.ToString() }.Concat(shown).ToArray();
+                AppDomain.CurrentDomain.SetData("result", result);
+                main.Close();
+                return true;
             }
         }
 
@@ -106,10 +40,12 @@ namespace LORDETRA.Tests
         private class Draw2D
         {
             private readonly drawClass2D draw;
+            private readonly Size size;
 
-            public Draw2D(drawClass2D draw)
+            public Draw2D(drawClass2D draw, Size size)
             {
                 this.draw = draw;
+                this.size = size;
             }
 
             public string[] Results()
@@ -118,9 +54,9 @@ namespace LORDETRA.Tests
                 RectangleF box = modMain.Room.BoundingBox;
                 PointF topLeft = Pixel(box.Left, box.Top);
                 PointF bottomRight = Pixel(box.Right, box.Bottom);
-                results.Add("box " + topLeft.X + " " + topLeft.Y + " " + bottomRight.X + " " + bottomRight.Y);
+                results.Add("box " + topLeft.X + " " + topLeft.Y + " " + bottomRight.X + " " + bottomRight.Y + " " + size.Width + " " + size.Height);
                 results.Add("items " + string.Join(",", modMain.Room.Contents.Select(i => i.GetType().Name + ":" + i.UserCode)));
-                using (var bmp = new Bitmap(800, 600))
+                using (var bmp = new Bitmap(size.Width, size.Height))
                 {
                     using (Graphics g = Graphics.FromImage(bmp))
                     {
@@ -146,17 +82,7 @@ namespace LORDETRA.Tests
 
         private static string[] Run(string task, string file)
         {
-            var setup = new AppDomainSetup { ApplicationBase = ProgramRun.Folder };
-            AppDomain domain = AppDomain.CreateDomain("PlanRun", null, setup);
-            try
-            {
-                var run = (PlanRun)domain.CreateInstanceAndUnwrap(typeof(PlanRun).Assembly.FullName, typeof(PlanRun).FullName);
-                return run.Run(task, file);
-            }
-            finally
-            {
-                AppDomain.Unload(domain);
-            }
+            return (string[])ProgramRun.Run<PlanRun>(task, file);
         }
 
         private static string Archive(string vrk)
@@ -178,11 +104,11 @@ namespace LORDETRA.Tests
                 string[] r = Run("draw", file);
                 Assert.Equal("items CUnit:BASE600,CWorkTop:Worktop,CUnit:WALL500,CCornice:Cornice", r[1]);
 
-                // Zoom All: the room's box lies inside the 800 x 600 display and fills one side of
-                // it but for the margin.
+                // Zoom All: the room's box lies inside the display and fills one side of it but for
+                // the margin.
                 float[] box = r[0].Split(' ').Skip(1).Select(float.Parse).ToArray();
-                Assert.True(box[0] > 0 && box[1] > 0 && box[2] < 800 && box[3] < 600, r[0]);
-                Assert.True(box[2] - box[0] > 500 || box[3] - box[1] > 400, r[0]);
+                Assert.True(box[0] > 0 && box[1] > 0 && box[2] < box[4] && box[3] < box[5], r[0]);
+                Assert.True(box[2] - box[0] > 0.6 * box[4] || box[3] - box[1] > 0.6 * box[5], r[0]);
 
                 Assert.Equal("-50,1000 105,105,105", r[2]);   // the left wall
                 Assert.Equal("2000,300 255,255,255", r[3]);   // the base unit under the window
@@ -199,11 +125,11 @@ namespace LORDETRA.Tests
             string design = File.ReadAllText(TestFiles.Data("Plan.vrk")).Replace("File1=\"\\tallUnit\" Face1=\"\\Plain\" Face2=\"\" DoorStyleIndex=\"0\" ExtraDim2=\"0\" ExtraDim3=\"-1\" TapOption=\"0\" ShowerOption=\"0\" CentreX=\"2000\"", "File1=\"\\Nowhere\" Face1=\"\\Plain\" Face2=\"\" DoorStyleIndex=\"0\" ExtraDim2=\"0\" ExtraDim3=\"-1\" TapOption=\"0\" ShowerOption=\"0\" CentreX=\"2000\"");
             string[] r = Run("load", TestFiles.Write("Nowhere.vrk", design));
             Assert.Equal("False", r[0]);
-            Assert.Contains(r, text => text.StartsWith("Open File: Error while processing Plans.def : file = \\Nowhere"));
+            Assert.Contains(r, text => text.StartsWith("Open File\nError while processing Plans.def : file = \\Nowhere"));
 
             r = Run("load", TestFiles.Write("Text.dzk", "This is not a design."));
             Assert.Equal("False", r[0]);
-            Assert.Contains(r, text => text.Contains(": Error opening file..."));
+            Assert.Contains(r, text => text.Contains("\nError opening file..."));
         }
     }
 }

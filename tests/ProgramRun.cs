@@ -17,6 +17,9 @@ namespace LORDETRA.Tests
         private int count;
         private string failure;
         private bool done;
+
+        /// <summary>The command line the program was started with.</summary>
+        protected string[] Args;
         private Timer timer;
 
         protected abstract bool Step(int count);
@@ -26,28 +29,33 @@ namespace LORDETRA.Tests
             get { return AppDomain.CurrentDomain.BaseDirectory; }
         }
 
-        public static void Run<T>(params string[] args) where T : ProgramRun
+        /// <summary>Runs the program; returns what the run left as the domain's data "result".</summary>
+        public static object Run<T>(params string[] args) where T : ProgramRun
         {
             var setup = new AppDomainSetup { ApplicationBase = Folder };
             AppDomain domain = AppDomain.CreateDomain(typeof(T).Name, null, setup);
-            string result;
+            string failure;
+            object result;
             try
             {
                 var run = (T)domain.CreateInstanceAndUnwrap(typeof(T).Assembly.FullName, typeof(T).FullName);
-                result = run.Execute(args);
+                failure = run.Execute(args);
+                result = domain.GetData("result");
             }
             finally
             {
                 AppDomain.Unload(domain);
             }
-            if (result != null)
+            if (failure != null)
             {
-                throw new Xunit.Sdk.XunitException(result);
+                throw new Xunit.Sdk.XunitException(failure);
             }
+            return result;
         }
 
         private string Execute(string[] args)
         {
+            Args = args;
             StartTimer();
             try
             {

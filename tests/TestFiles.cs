@@ -43,9 +43,7 @@ namespace LORDETRA.Tests
                     {
                         if (form.Modal)
                         {
-                            // Mono's message box draws its text, which it keeps in msgbox_text.
-                            var message = form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
-                            shown.Add(form.Text + "\n" + message?.GetValue(form) + "\n" + Texts(form));
+                            shown.Add(Text(form));
                             form.Close();
                         }
                     }
@@ -54,6 +52,14 @@ namespace LORDETRA.Tests
                 action();
             }
             return shown;
+        }
+
+        /// <summary>The caption and every text a window shows.</summary>
+        public static string Text(Form form)
+        {
+            // Mono's message box draws its text, which it keeps in msgbox_text.
+            var message = form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+            return form.Text + "\n" + message?.GetValue(form) + "\n" + Texts(form);
         }
 
         private static string Texts(Control control)
