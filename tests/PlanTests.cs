@@ -27,10 +27,60 @@ namespace LORDETRA.Tests
                 opened = true;
                 bool loaded = false;
                 var shown = Dialogs.Dismissing(() => loaded = modMain.LoadFile(Args[1]));
-                string[] result = Args[0] == "draw" ? new Draw2D(modMain.Draw2D, main.display.ClientSize).Results() : new[] { loaded.ToString() }.Concat(shown).ToArray();
+                string[] result;
+                if (Args[0] == "navigate")
+                    result = Navigate(main);
+                else if (Args[0] == "draw")
+                    result = new Draw2D(modMain.Draw2D, main.display.ClientSize).Results();
+                else
+                    result = new[] { loaded.ToString() }.Concat(shown).ToArray();
                 AppDomain.CurrentDomain.SetData("result", result);
                 main.Close();
                 return true;
+            }
+
+            /// <summary>
+            /// Uses the plan as the user does, through the display's and the toolbar's own events:
+            /// hover and click select, a box drag, then the Zoom tool and a scroll.
+            /// </summary>
+            private static string[] Navigate(frm_Display main)
+            {
+                var results = new List<string>();
+                drawClass2D draw = modMain.Draw2D;
+                Action<string, MouseButtons, float, float> mouse = (action, button, x, y) =>
+                    typeof(Control).GetMethod("OnMouse" + action, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                        .Invoke(main.display, new object[] { new MouseEventArgs(button, 1, (int)((x + draw.xShift) * draw.mag), (int)((y + draw.yShift) * draw.mag), 0) });
+
+                mouse("Move", MouseButtons.None, 2000, 300);
+                results.Add("hover " + main.ToolTip1.GetToolTip(main.display));
+                mouse("Down", MouseButtons.Left, 2000, 300);
+                mouse("Up", MouseButtons.Left, 2000, 300);
+                results.Add("click " + string.Join(",", modMain.Room.Contents.Where(i => i.Selected).Select(i => i.UserCode)));
+                // A box from the empty floor round the wall unit at the back wall.
+                mouse("Down", MouseButtons.Left, 500, 2600);
+                mouse("Move", MouseButtons.Left, 1500, 3050);
+                mouse("Up", MouseButtons.Left, 1500, 3050);
+                results.Add("box " + string.Join(",", modMain.Room.Contents.Where(i => i.Selected).Select(i => i.UserCode)));
+
+                float fit = draw.mag;
+                // A click on the toolbar's Zoom button.
+                Rectangle zoom = main.ToolBar1.Buttons.Cast<ToolBarButton>().First(b => (string)b.Tag == "Zoom").Rectangle;
+                foreach (string action in new[] { "Down", "Up" })
+                    typeof(Control).GetMethod("OnMouse" + action, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                        .Invoke(main.ToolBar1, new object[] { new MouseEventArgs(MouseButtons.Left, 1, zoom.X + zoom.Width / 2, zoom.Y + zoom.Height / 2, 0) });
+                mouse("Down", MouseButtons.Left, 1000, 1000);
+                mouse("Up", MouseButtons.Left, 1000, 1000);
+                results.Add("zoom in " + draw.mag / fit);
+                mouse("Down", MouseButtons.Right, 1000, 1000);
+                mouse("Up", MouseButtons.Right, 1000, 1000);
+                results.Add("zoom out " + draw.mag / fit);
+
+                float shift = draw.xShift;
+                main.scrB.Value += 10;
+                typeof(ScrollBar).GetMethod("OnScroll", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                    .Invoke(main.scrB, new object[] { new ScrollEventArgs(ScrollEventType.EndScroll, main.scrB.Value) });
+                results.Add("scroll " + (shift - draw.xShift) * draw.mag);
+                return results.ToArray();
             }
         }
 
@@ -117,6 +167,14 @@ namespace LORDETRA.Tests
                 Assert.Equal("1000,1500 144,238,144", r[6]);  // the empty floor
                 Assert.Equal("1000,2510 255,255,255", r[7]);  // the cornice
             }
+        }
+
+        [Fact]
+        public void PlanItemsAreSelectedAndThePlanZoomsAndScrolls()
+        {
+            string[] r = Run("navigate", TestFiles.Copy("Plan.vrk"));
+            Assert.Equal(new[] { "hover BASE600", "click BASE600", "box WALL500", "zoom in 2", "zoom out 1" }, r.Take(5));
+            Assert.NotEqual("scroll 0", r[5]);
         }
 
         [Fact]
