@@ -380,7 +380,15 @@ namespace LORDETRA
             lblStatus.Refresh();
             System.Windows.Forms.Application.DoEvents();
             dib.PaintDIB(ref GL.mHDC, GL.mWidth, GL.mHeight);
-            dib.SaveBitmap(@"C:\test.bmp");
+            // A copy goes to C:\test.bmp; where that can't be written (under Mono it names a folder
+            // "C:" in the working folder) the copy is skipped rather than ending the program.
+            try
+            {
+                dib.SaveBitmap(@"C:\test.bmp");
+            }
+            catch (Exception)
+            {
+            }
             dib.CleanUp();
         }
 
