@@ -1,4 +1,8 @@
+using System;
+using System.Drawing;
+using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Microsoft.VisualBasic;
 using Xunit;
@@ -53,6 +57,184 @@ namespace LORDETRA.Tests
         public void OptionsDialogSavesTheChosenSettings()
         {
             ProgramRun.Run<OptionsRun>("/nosplash");
+        }
+
+        /// <summary>
+        /// Opens the small design in the running program, presses F5, confirms the 3D options and
+        /// hands the 3D window to InView once it has drawn. The design is an archive of Plan.vrk and
+        /// the fixed textures and models, which then come only from the archive.
+        /// </summary>
+        private abstract class View3DRun : ProgramRun
+        {
+            public static readonly string Design = Path.Combine(Folder, "View3D.dzk");
+            private bool started;
+            private bool closed;
+            private bool done;
+            private Exception error;
+
+            protected abstract void InView(frm_Display3D view);
+
+            protected override bool Step(int count)
+            {
+                var main = Open<frm_Display>();
+                if (error != null)
+                    throw error;
+                if (closed)
+                {
+                    main.Close();
+                    return true;
+                }
+                if (main == null || !main.Visible)
+                    return false;
+                if (!started)
+                {
+                    started = true;
+                    Assert.True(modMain.LoadFile(Design));
+                    // The 3D window is modal: F5 goes in after this step, so steps go on in its loop.
+                    main.BeginInvoke((Action)(() =>
+                    {
+                        try { Key(main, Keys.F5); }
+                        catch (Exception e) { error = e; }
+                        closed = true;
+                    }));
+                    return false;
+                }
+                var view = Open<frm_Display3D>();
+                if (view == null)
+                {
+                    Open<frm_option3D>()?.cmdOK.PerformClick();
+                    return false;
+                }
+                if (!(bool)typeof(frm_Display3D).GetField("mfShown", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(view))
+                    return false;
+                if (!done)
+                {
+                    done = true;
+                    InView(view);
+                    // Esc is the window's Cancel button: it closes the 3D view, or the run times out.
+                    Key(view, Keys.Escape);
+                }
+                return false;
+            }
+
+            protected static void Key(Form form, Keys key)
+            {
+                // As a key press reaches a window: its command keys first, then its dialog keys.
+                Message msg = Message.Create(form.Handle, 0x100, (IntPtr)(int)key, IntPtr.Zero);
+                form.PreProcessMessage(ref msg);
+            }
+
+            protected static COpenGL GL(frm_Display3D view)
+            {
+                return (COpenGL)typeof(frm_Display3D).GetField("GL", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(view);
+            }
+
+            protected static Bitmap Screen(Control control)
+            {
+                var bitmap = new Bitmap(control.ClientSize.Width, control.ClientSize.Height);
+                using (var g = Graphics.FromImage(bitmap))
+                    g.CopyFromScreen(control.PointToScreen(Point.Empty), Point.Empty, control.ClientSize);
+                return bitmap;
+            }
+
+            /// <summary>The share of sampled pixels that are not the black background.</summary>
+            protected static double Drawn(Bitmap bitmap)
+            {
+                int all = 0, drawn = 0;
+                for (int y = 0; y < bitmap.Height; y += 8)
+                    for (int x = 0; x < bitmap.Width; x += 8, all++)
+                        if ((bitmap.GetPixel(x, y).ToArgb() & 0xFFFFFF) != 0)
+                            drawn++;
+                return drawn / (double)all;
+            }
+        }
+
+        private static void WithDesign(Action run)
+        {
+            using (var zip = new Ionic.Zip.ZipFile())
+            {
+                zip.AddFile(TestFiles.Data("Plan.vrk"), "").FileName = "Design.vrk";
+                zip.AddDirectory(Path.Combine(ProgramRun.Folder, "Styles"), "Styles");
+                zip.AddDirectory(Path.Combine(ProgramRun.Folder, "Models"), "Models");
+                zip.Save(View3DRun.Design);
+            }
+            try
+            {
+                run();
+            }
+            finally
+            {
+                File.Delete(View3DRun.Design);
+            }
+        }
+
+        private class WalkRun : View3DRun
+        {
+            protected override void InView(frm_Display3D view)
+            {
+                using (Bitmap before = Screen(view.pic3d))
+                {
+                    Assert.True(Drawn(before) > 0.5, "drawn " + Drawn(before));
+                    CViewInfo camera = GL(view).GetViewPosition();
+                    float angle = camera.AngleH;
+                    Key(view, Keys.Left);
+                    Assert.Equal(angle - 5, camera.AngleH);
+                    using (Bitmap after = Screen(view.pic3d))
+                    {
+                        int changed = 0;
+                        for (int y = 0; y < before.Height; y += 8)
+                            for (int x = 0; x < before.Width; x += 8)
+                                if (before.GetPixel(x, y) != after.GetPixel(x, y))
+                                    changed++;
+                        Assert.True(changed > 100, "changed " + changed);
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// F5 on the main window with a design loaded: the options, then the 3D window draws the
+        /// room, the left arrow turns the camera 5 degrees and the picture with it, and Esc closes.
+        /// </summary>
+        [Fact]
+        public void ThreeDViewDrawsTheDesignAndTheArrowKeysMoveTheCamera()
+        {
+            WithDesign(() => ProgramRun.Run<WalkRun>("/nosplash"));
+        }
+
+        private class EnhanceRun : View3DRun
+        {
+            protected override void InView(frm_Display3D view)
+            {
+                view.cmdEnhance.PerformClick();
+                // C:\test.bmp names the file test.bmp in a folder "C:" of the working folder here.
+                using (var image = new Bitmap(new MemoryStream(File.ReadAllBytes(Path.Combine("C:", "test.bmp")))))
+                {
+                    Assert.Equal(view.pic3d.ClientSize, image.Size);
+                    Assert.True(Drawn(image) > 0.5, "drawn " + Drawn(image));
+                }
+            }
+        }
+
+        /// <summary>
+        /// Enhance renders the view again into a bitmap of the view's size, with the room in it,
+        /// and keeps its copy as C:\test.bmp.
+        /// </summary>
+        [Fact]
+        public void EnhanceRendersAnImageOfTheViewsSize()
+        {
+            bool made = !Directory.Exists("C:");
+            Directory.CreateDirectory("C:");
+            try
+            {
+                WithDesign(() => ProgramRun.Run<EnhanceRun>("/nosplash"));
+            }
+            finally
+            {
+                File.Delete(Path.Combine("C:", "test.bmp"));
+                if (made)
+                    Directory.Delete("C:");
+            }
         }
 
         private static CPolygon Wall(float x0, float x1, float y0, float y1, short flags, short spacingX, short spacingY)
