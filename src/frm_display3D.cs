@@ -151,6 +151,17 @@ namespace LORDETRA
             return true;
         }
 
+        /// <summary>
+        /// 0x101 is WM_KEYUP. Space acts on its key-down above; its key-up is kept from the focused
+        /// control as well, so that a focused button (Close) is not clicked by it under Mono.
+        /// </summary>
+        protected override bool ProcessKeyPreview(ref Message msg)
+        {
+            if (msg.Msg == 0x101 & (Keys)msg.WParam.ToInt32() == Keys.Space)
+                return true;
+            return base.ProcessKeyPreview(ref msg);
+        }
+
         #region Camera Position
 
         protected void loadCentredCameraPosition()
