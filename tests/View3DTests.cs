@@ -189,12 +189,23 @@ namespace LORDETRA.Tests
                         Assert.True(changed > 100, "changed " + changed);
                     }
                 }
+
+                // Space turns the view on and off; its key-up reaches no focused button.
+                Key(view, Keys.Space);
+                Assert.True(view.tmrAnimate.Enabled);
+                view.cmdClose.Focus();
+                Message up = Message.Create(view.cmdClose.Handle, 0x101, (IntPtr)(int)Keys.Space, IntPtr.Zero);
+                typeof(Control).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(view.cmdClose, new object[] { up });
+                Assert.Equal(DialogResult.None, view.DialogResult);
+                Key(view, Keys.Space);
+                Assert.False(view.tmrAnimate.Enabled);
             }
         }
 
         /// <summary>
         /// F5 on the main window with a design loaded: the options, then the 3D window draws the
-        /// room, the left arrow turns the camera 5 degrees and the picture with it, and Esc closes.
+        /// room, the left arrow turns the camera 5 degrees and the picture with it, Space starts
+        /// and stops the turning, and Esc closes.
         /// </summary>
         [Fact]
         public void ThreeDViewDrawsTheDesignAndTheArrowKeysMoveTheCamera()
