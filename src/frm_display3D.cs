@@ -151,6 +151,17 @@ namespace LORDETRA
             return true;
         }
 
+        /// <summary>
+        /// 0x101 is WM_KEYUP. Space acts on its key-down above; its key-up is kept from the focused
+        /// control as well, so that a focused button (Close) is not clicked by it under Mono.
+        /// </summary>
+        protected override bool ProcessKeyPreview(ref Message msg)
+        {
+            if (msg.Msg == 0x101 & (Keys)msg.WParam.ToInt32() == Keys.Space)
+                return true;
+            return base.ProcessKeyPreview(ref msg);
+        }
+
         #region Camera Position
 
         protected void loadCentredCameraPosition()
@@ -380,7 +391,15 @@ namespace LORDETRA
             lblStatus.Refresh();
             System.Windows.Forms.Application.DoEvents();
             dib.PaintDIB(ref GL.mHDC, GL.mWidth, GL.mHeight);
-            dib.SaveBitmap(@"C:\test.bmp");
+            // A copy goes to C:\test.bmp; where that can't be written (under Mono it names a folder
+            // "C:" in the working folder) the copy is skipped rather than ending the program.
+            try
+            {
+                dib.SaveBitmap(@"C:\test.bmp");
+            }
+            catch (Exception)
+            {
+            }
             dib.CleanUp();
         }
 
