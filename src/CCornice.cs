@@ -6,7 +6,7 @@ namespace LORDETRA
 	/// CDEPTH to one side and outerPoints offset by CornWidth to the other; both must be rebuilt
 	/// whenever Points changes.
 	/// </summary>
-	public partial class CCornice : CItem
+	public class CCornice : CItem
 	{
 
 		internal int numPoints;

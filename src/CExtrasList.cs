@@ -11,7 +11,7 @@ using LORDETRA.IO.Writers;
 namespace LORDETRA;
 
 [OptionText]
-public partial class CExtrasList
+public class CExtrasList
 {
 	public struct THeader
 	{

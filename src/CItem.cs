@@ -10,7 +10,7 @@ namespace LORDETRA
 	/// Base for items placed in a room. Most members default to "not applicable", with false, zero,
 	/// an empty string or no action. Subclasses override only what applies to them.
 	/// </summary>
-	public abstract partial class CItem
+	public abstract class CItem
 	{
 
 		/// <summary>

@@ -7,7 +7,7 @@ namespace LORDETRA
 {
 	//keeps track of which items are currently selected
 
-	public partial class CSelection
+	public class CSelection
 	{
 
 		//list of selected items

@@ -10,7 +10,7 @@ namespace LORDETRA
     /// Placed catalogue unit. The plan outline, snap points, light position and 3D geometry are all
     /// built from mU and the point table in Plans.def that mU.File1 names.
     /// </summary>
-    internal partial class CUnit : CItem
+    internal class CUnit : CItem
     {
         /// <summary>
         /// Resize re-reads the outline points from this unit's data, so any change to mU needs

@@ -11,7 +11,7 @@ using LORDETRA.My;
 namespace LORDETRA
 {
     [OptionText]
-    public partial class CUnitList
+    public class CUnitList
     {
         private string mUnitFile;
 

@@ -10,7 +10,7 @@ namespace LORDETRA
 	/// Worktop drawn as a polygon of corner points, each with its own fillet radius. PF is the
 	/// filleted outline used for hit testing and 3D, and PG holds one grip point per corner.
 	/// </summary>
-	public partial class CWorkTop : CItem
+	public class CWorkTop : CItem
 	{
 
 		//Constructor

@@ -13,7 +13,7 @@ namespace LORDETRA
     using System.Windows.Forms;
 
     [DesignerGenerated]
-    internal partial class frm_Colour : Form
+    internal class frm_Colour : Form
     {
         private IContainer components;
         [AccessedThroughProperty("cmdEdit")]

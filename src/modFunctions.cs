@@ -10,7 +10,7 @@ using Microsoft.VisualBasic;
 
 namespace LORDETRA
 {
-	sealed partial class modFunctions
+	sealed class modFunctions
 	{
         private const short LB_SETTABSTOPS = 402;
 

@@ -5,7 +5,7 @@ using LORDETRA;
 
 namespace LORDETRA.IO
 {
-    public partial class ImagePreviewComponentEntry : BaseEntry
+    public class ImagePreviewComponentEntry : BaseEntry
     {
         private System.Drawing.Rectangle bounds;
         private String filename;

@@ -5,7 +5,7 @@ using LORDETRA;
 
 namespace LORDETRA.IO
 {
-    public partial class LabelPreviewComponentEntry : BaseEntry
+    public class LabelPreviewComponentEntry : BaseEntry
     {
         private System.Drawing.Rectangle bounds;
         private String text;

@@ -8,7 +8,7 @@ namespace LORDETRA.IO
     /// Serialises one measuring point of a plan view as a "LinePointEntry" element holding its
     /// bounds and the index of the previous point it joins to.
     /// </summary>
-    public partial class LinePointPreviewComponentEntry : BaseEntry
+    public class LinePointPreviewComponentEntry : BaseEntry
     {
         private Rectangle bounds;
         private int lastPointIndex;

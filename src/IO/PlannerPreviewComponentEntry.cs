@@ -7,7 +7,7 @@ namespace LORDETRA.IO
     /// Serialises one preview area of a plan view: its rectangle and the X and Y scale applied to
     /// its contents.
     /// </summary>
-    public partial class PlannerPreviewComponentEntry : BaseEntry
+    public class PlannerPreviewComponentEntry : BaseEntry
     {
         private Rectangle bounds;
         private Vec2 scale;

@@ -12,7 +12,7 @@ namespace LORDETRA.My.Resources {
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
     [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
     [global::Microsoft.VisualBasic.HideModuleNameAttribute()]
-    internal sealed partial class Resources {
+    internal sealed class Resources {
 
         private static global::System.Resources.ResourceManager resourceMan;
 
