@@ -153,9 +153,16 @@ namespace LORDETRA.Tests
                 program = Process.Start(new ProcessStartInfo("mono", "\"" + Path.Combine(ProgramRun.Folder, "LORDETRA.exe") + "\" " + args) { UseShellExecute = false });
             }
 
+            /// <summary>
+            /// A window destroyed while xdotool walks the window tree ends that search with
+            /// BadWindow and no window, so the search runs again until a window is found or the 30
+            /// seconds are up.
+            /// </summary>
             public string Window(string name)
             {
-                string found = Xdotool("search --sync --onlyvisible --name \"" + name + "\"");
+                string found = "";
+                for (var clock = Stopwatch.StartNew(); string.IsNullOrEmpty(found) && clock.Elapsed.TotalSeconds < 30;)
+                    found = Xdotool("search --sync --onlyvisible --name \"" + name + "\"", (int)Math.Ceiling(30 - clock.Elapsed.TotalSeconds));
                 Assert.False(string.IsNullOrEmpty(found), "no window " + name);
                 return found.Split('\n')[0];
             }
@@ -176,9 +183,9 @@ namespace LORDETRA.Tests
                 return program.WaitForExit(20000) && program.ExitCode == 0;
             }
 
-            private static string Xdotool(string args)
+            private static string Xdotool(string args, int seconds = 30)
             {
-                using (var xdotool = Process.Start(new ProcessStartInfo("timeout", "30 xdotool " + args) { UseShellExecute = false, RedirectStandardOutput = true }))
+                using (var xdotool = Process.Start(new ProcessStartInfo("timeout", seconds + " xdotool " + args) { UseShellExecute = false, RedirectStandardOutput = true }))
                 {
                     string output = xdotool.StandardOutput.ReadToEnd().Trim();
                     xdotool.WaitForExit();
