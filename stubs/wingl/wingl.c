@@ -1,9 +1,10 @@
 /* Stand-in for the Windows graphics host that the 3D view calls (user32 GetDC/ReleaseDC; gdi32 pixel formats,
  * SwapBuffers, DIB sections and StretchDIBits; opengl32's wgl functions; kernel32 LoadLibrary and RtlMoveMemory),
  * which Linux lacks. It forwards them to X11/GLX on its own display connection. A window DC is the control's X
- * window (Mono's Control.Handle); a memory DC with a DIB section selected renders through a GLX pbuffer whose pixels
- * are read back into the DIB bits when its context is released, deleted or swapped. Mapped by dllmap in
- * LORDETRA.exe.config and Tao.Platform.Windows.dll.config; built to libwingl.so by src/LORDETRA.csproj. */
+ * window (Mono's Control.Handle); a memory DC with a DIB section selected renders through an unmapped X window of the
+ * DIB's size, made with the chosen config's visual, whose pixels are read back into the DIB bits when its context is
+ * released, deleted or swapped (not a GLX pbuffer: on some processors llvmpipe crashes drawing into one). Mapped by
+ * dllmap in LORDETRA.exe.config and Tao.Platform.Windows.dll.config; built to libwingl.so by src/LORDETRA.csproj. */
 #include <X11/Xlib.h>
 #include <X11/Xutil.h>
 #include <GL/glx.h>
@@ -36,7 +37,7 @@ typedef struct {
 
 typedef struct { int width, height, stride; unsigned char *bits; } DIB;
 
-typedef struct dc { struct dc *next; Window window; DIB *dib; GLXFBConfig config; GLXPbuffer pbuffer; } DC;
+typedef struct dc { struct dc *next; Window window; DIB *dib; GLXFBConfig config; Window offscreen; } DC;
 
 /* The pixel formats, numbered from 1: software formats of 24-bit RGB with 8 stencil bits, as Windows' generic
  * implementation offers them. Each is realised by a GLX config holding at least its buffers. */
@@ -76,8 +77,8 @@ static int free_dc(DC *dc)
 	*p = dc->next;
 	if (dc == current)
 		current = NULL;
-	if (dc->pbuffer)
-		glXDestroyPbuffer(display(), dc->pbuffer);
+	if (dc->offscreen)
+		XDestroyWindow(display(), dc->offscreen);
 	free(dc);
 	return 1;
 }
@@ -101,7 +102,7 @@ static void read_back(void)
 static GLXFBConfig choose_config(DC *dc, int format)
 {
 	int accum = formats[format - 1].accum / 4, n, i, visual;
-	int attribs[] = { GLX_DRAWABLE_TYPE, dc->window ? GLX_WINDOW_BIT : GLX_PBUFFER_BIT, GLX_RENDER_TYPE, GLX_RGBA_BIT,
+	int attribs[] = { GLX_DRAWABLE_TYPE, GLX_WINDOW_BIT, GLX_RENDER_TYPE, GLX_RGBA_BIT,
 		GLX_DOUBLEBUFFER, (formats[format - 1].flags & PFD_DOUBLEBUFFER) != 0,
 		GLX_RED_SIZE, 8, GLX_GREEN_SIZE, 8, GLX_BLUE_SIZE, 8, GLX_DEPTH_SIZE, formats[format - 1].depth,
 		GLX_STENCIL_SIZE, 8, GLX_ACCUM_RED_SIZE, accum, GLX_ACCUM_GREEN_SIZE, accum, GLX_ACCUM_BLUE_SIZE, accum,
@@ -148,13 +149,16 @@ int ChoosePixelFormat(DC *hdc, const PIXELFORMATDESCRIPTOR *pfd)
 
 int SetPixelFormat(DC *hdc, int format, const PIXELFORMATDESCRIPTOR *pfd)
 {
-	int attribs[] = { GLX_PBUFFER_WIDTH, 0, GLX_PBUFFER_HEIGHT, 0, None };
+	XVisualInfo *vi;
+	XSetWindowAttributes swa;
 	if (format < 1 || format > FORMATS || hdc->config || !(hdc->config = choose_config(hdc, format)))
 		return 0;
-	if (!hdc->window && hdc->dib) {
-		attribs[1] = hdc->dib->width;
-		attribs[3] = hdc->dib->height;
-		hdc->pbuffer = glXCreatePbuffer(dpy, hdc->config, attribs);
+	if (!hdc->window && hdc->dib && (vi = glXGetVisualFromFBConfig(dpy, hdc->config))) {
+		swa.colormap = XCreateColormap(dpy, RootWindow(dpy, vi->screen), vi->visual, AllocNone);
+		swa.border_pixel = 0;
+		hdc->offscreen = XCreateWindow(dpy, RootWindow(dpy, vi->screen), 0, 0, hdc->dib->width, hdc->dib->height, 0,
+			vi->depth, InputOutput, vi->visual, CWColormap | CWBorderPixel, &swa);
+		XFree(vi);
 	}
 	return 1;
 }
@@ -270,7 +274,7 @@ GLXContext wglCreateContext(DC *hdc)
 
 int wglMakeCurrent(DC *hdc, GLXContext hglrc)
 {
-	GLXDrawable drawable = hglrc ? (hdc->window ? hdc->window : hdc->pbuffer) : None;
+	GLXDrawable drawable = hglrc ? (hdc->window ? hdc->window : hdc->offscreen) : None;
 	read_back();
 	current = NULL;
 	if (!glXMakeContextCurrent(display(), drawable, drawable, hglrc))
