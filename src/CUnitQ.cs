@@ -28,6 +28,77 @@ namespace LORDETRA
 		}
 
 		/// <summary>
+		/// Builds the outlines from the unit's size, unturned like CUnit's: Points and
+		/// CarcassPoints are the corners of the unit and of its carcass behind the DOORTH door,
+		/// handed through Transpose. PF, PD and PW run from the back corner round the door front,
+		/// the carcass front behind the door, and that pushed out by the worktop overhang.
+		/// </summary>
+		protected override void Resize()
+		{
+			float W = mU.Width;
+			float D = mU.Depth;
+			PointF[] PC = null;
+			PointF[] PCB = null;
+			Point3D[] NC = null;
+			Point3D[] NB = null;
+			float[] SS = null;
+			int I;
+
+			centreX = W / 2;
+			centreY = mU.OverallDepth() / 2f;
+			Points = new PointF[] { new PointF(0, 0), new PointF(W, 0), new PointF(W, D), new PointF(0, D) };
+			CarcassPoints = new PointF[] { new PointF(0, 0), new PointF(W - DOORTH, 0), new PointF(W - DOORTH, D - DOORTH), new PointF(0, D - DOORTH) };
+			if (RHUnit) {
+				Transpose(Points);
+				Transpose(CarcassPoints);
+			}
+			GetCurve(ref PC, ref NC, ref SS, 36, mU.ExtraDim3 == 1, true);
+			GetCurve(ref PCB, ref NB, ref SS, 36, mU.ExtraDim3 == 1, false);
+			PF = Outline(PC);
+			PD = Outline(PCB);
+			for (I = 0; I <= Information.UBound(PCB, 1); I++) {
+				PCB[I].X += NB[I].X * modMain.Room.WorktopOverhang;
+				PCB[I].Y += NB[I].Z * modMain.Room.WorktopOverhang;
+			}
+			PW = Outline(PCB);
+			GetLightPosition();
+		}
+
+		/// <summary>
+		/// The back corner, then the curve as GetCurve gives it, which winds the outline as the
+		/// top faces (Direction 1) and sides built from it need. A concave curve's ends run along
+		/// the back and the side, and its back curve ends behind them, so the corner moves out as
+		/// far as the curve reaches and the outline does not cross itself.
+		/// </summary>
+		private PointF[] Outline(PointF[] Curve)
+		{
+			PointF[] P = new PointF[Curve.Length + 1];
+			P[0] = new PointF(RHUnit ? mU.Width : 0, 0);
+			foreach (PointF C in Curve) {
+				P[0].X = RHUnit ? Math.Max(P[0].X, C.X) : Math.Min(P[0].X, C.X);
+				P[0].Y = Math.Min(P[0].Y, C.Y);
+			}
+			Curve.CopyTo(P, 1);
+			return P;
+		}
+
+		public override void Rotate(double rot)
+		{
+			base.Rotate(rot);
+			modFunctions.Rotate2D(ref Points, rot, centreX, centreY);
+			modFunctions.Rotate2D(ref CarcassPoints, rot, centreX, centreY);
+			modFunctions.Rotate2D(ref PF, rot, centreX, centreY);
+			modFunctions.Rotate2D(ref PD, rot, centreX, centreY);
+			modFunctions.Rotate2D(ref PW, rot, centreX, centreY);
+		}
+
+		public override void Draw(Graphics g, [System.Runtime.InteropServices.Optional, System.Runtime.InteropServices.DefaultParameterValue(null)] ref DrawingDimensions drawingDimensions, [System.Runtime.InteropServices.Optional, System.Runtime.InteropServices.DefaultParameterValue(null)] ref PartsList partsList, string category = "")
+		{
+			base.Draw(g, ref drawingDimensions, ref partsList, category);
+			DrawHinge(g);
+		}
+
+		/// <summary>
 		/// Mirrors the points across the unit width for a handed unit; reversing the array
 		/// afterwards keeps the original winding order, which a mirror alone would flip.
 		/// </summary>
@@ -383,10 +454,6 @@ namespace LORDETRA
 		}
 
 		/// <summary>
-		/// Fills from the unit top up to the room ceiling; nothing is built if the unit already
-		/// reaches above the ceiling. Room flag 8 switches the colour to the wall colour.
-		/// </summary>
-		/// <summary>
 		/// Samples the quarter curve across the unit, from the front-left point (0, Depth) to the
 		/// back-right point (Width, 0), at segments + 1 points. Convex bulges out about the back
 		/// corner, concave bows in about the front corner. The back curve (fFront false) lies
@@ -452,6 +519,10 @@ namespace LORDETRA
 			}
 		}
 
+		/// <summary>
+		/// Fills from the unit top up to the room ceiling; nothing is built if the unit already
+		/// reaches above the ceiling. Room flag 8 switches the colour to the wall colour.
+		/// </summary>
 		private void AddFiller()
 		{
 			CPolygon Face;

@@ -30,6 +30,8 @@ namespace LORDETRA.Tests
                 string[] result;
                 if (Args[0] == "navigate")
                     result = Navigate(main);
+                else if (Args[0] == "click")
+                    result = new[] { Click(main, 2110, 380), Click(main, 2150, 420) };
                 else if (Args[0] == "draw")
                     result = new Draw2D(modMain.Draw2D, main.display.ClientSize).Results();
                 else
@@ -47,9 +49,7 @@ namespace LORDETRA.Tests
             {
                 var results = new List<string>();
                 drawClass2D draw = modMain.Draw2D;
-                Action<string, MouseButtons, float, float> mouse = (action, button, x, y) =>
-                    typeof(Control).GetMethod("OnMouse" + action, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
-                        .Invoke(main.display, new object[] { new MouseEventArgs(button, 1, (int)((x + draw.xShift) * draw.mag), (int)((y + draw.yShift) * draw.mag), 0) });
+                Action<string, MouseButtons, float, float> mouse = (action, button, x, y) => Mouse(main, action, button, x, y);
 
                 mouse("Move", MouseButtons.None, 2000, 300);
                 results.Add("hover " + main.ToolTip1.GetToolTip(main.display));
@@ -81,6 +81,21 @@ namespace LORDETRA.Tests
                     .Invoke(main.scrB, new object[] { new ScrollEventArgs(ScrollEventType.EndScroll, main.scrB.Value) });
                 results.Add("scroll " + (shift - draw.xShift) * draw.mag);
                 return results.ToArray();
+            }
+
+            /// <summary>Moves to a plan point and clicks it; returns what is then selected.</summary>
+            private static string Click(frm_Display main, float x, float y)
+            {
+                foreach (string action in new[] { "Move", "Down", "Up" })
+                    Mouse(main, action, action == "Move" ? MouseButtons.None : MouseButtons.Left, x, y);
+                return string.Join(",", modMain.Room.Contents.Where(i => i.Selected).Select(i => i.UserCode));
+            }
+
+            private static void Mouse(frm_Display main, string action, MouseButtons button, float x, float y)
+            {
+                drawClass2D draw = modMain.Draw2D;
+                typeof(Control).GetMethod("OnMouse" + action, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                    .Invoke(main.display, new object[] { new MouseEventArgs(button, 1, (int)((x + draw.xShift) * draw.mag), (int)((y + draw.yShift) * draw.mag), 0) });
             }
         }
 
@@ -175,6 +190,18 @@ namespace LORDETRA.Tests
             string[] r = Run("navigate", TestFiles.Copy("Plan.vrk"));
             Assert.Equal(new[] { "hover BASE600", "click BASE600", "box WALL500", "zoom in 2", "zoom out 1" }, r.Take(5));
             Assert.NotEqual("scroll 0", r[5]);
+        }
+
+        /// <summary>
+        /// The base unit made a convex quadrant unit, its corner at the back wall: a click on its
+        /// quarter-round door front selects it, a click just outside the curve does not.
+        /// </summary>
+        [Fact]
+        public void QuadrantUnitIsSelectedWithinItsCurvedFrontOnly()
+        {
+            string design = File.ReadAllText(TestFiles.Data("Plan.vrk")).Replace("File1=\"\\tallUnit\" Face1=\"\\Plain\" Face2=\"\" DoorStyleIndex=\"0\" ExtraDim2=\"0\" ExtraDim3=\"-1\" TapOption=\"0\" ShowerOption=\"0\" CentreX=\"2000\"", "File1=\"\\Quadrant\" Face1=\"\\Plain\" Face2=\"\" DoorStyleIndex=\"0\" ExtraDim2=\"0\" ExtraDim3=\"1\" TapOption=\"0\" ShowerOption=\"0\" CentreX=\"2000\"");
+            string[] r = Run("click", TestFiles.Write("Quadrant.vrk", design));
+            Assert.Equal(new[] { "BASE600", "" }, r);
         }
 
         [Fact]
