@@ -37,7 +37,7 @@ typedef struct {
 
 typedef struct { int width, height, stride; unsigned char *bits; } DIB;
 
-typedef struct dc { struct dc *next; Window window; DIB *dib; GLXFBConfig config; Window offscreen; } DC;
+typedef struct dc { struct dc *next; Window window; DIB *dib; GLXFBConfig config; Window offscreen; Colormap colormap; } DC;
 
 /* The pixel formats, numbered from 1: software formats of 24-bit RGB with 8 stencil bits, as Windows' generic
  * implementation offers them. Each is realised by a GLX config holding at least its buffers. */
@@ -77,8 +77,10 @@ static int free_dc(DC *dc)
 	*p = dc->next;
 	if (dc == current)
 		current = NULL;
-	if (dc->offscreen)
+	if (dc->offscreen) {
 		XDestroyWindow(display(), dc->offscreen);
+		XFreeColormap(dpy, dc->colormap);
+	}
 	free(dc);
 	return 1;
 }
@@ -154,7 +156,7 @@ int SetPixelFormat(DC *hdc, int format, const PIXELFORMATDESCRIPTOR *pfd)
 	if (format < 1 || format > FORMATS || hdc->config || !(hdc->config = choose_config(hdc, format)))
 		return 0;
 	if (!hdc->window && hdc->dib && (vi = glXGetVisualFromFBConfig(dpy, hdc->config))) {
-		swa.colormap = XCreateColormap(dpy, RootWindow(dpy, vi->screen), vi->visual, AllocNone);
+		swa.colormap = hdc->colormap = XCreateColormap(dpy, RootWindow(dpy, vi->screen), vi->visual, AllocNone);
 		swa.border_pixel = 0;
 		hdc->offscreen = XCreateWindow(dpy, RootWindow(dpy, vi->screen), 0, 0, hdc->dib->width, hdc->dib->height, 0,
 			vi->depth, InputOutput, vi->visual, CWColormap | CWBorderPixel, &swa);
