@@ -77,11 +77,11 @@ namespace LORDETRA.Tests
             protected override bool Step(int count)
             {
                 var main = Open<frm_Display>();
-                if (error != null)
-                    throw error;
                 if (closed)
                 {
                     main.Close();
+                    if (error != null)
+                        throw error;
                     return true;
                 }
                 if (main == null || !main.Visible)
@@ -110,7 +110,8 @@ namespace LORDETRA.Tests
                 if (!done)
                 {
                     done = true;
-                    InView(view);
+                    try { InView(view); }
+                    catch (Exception e) { error = e; }
                     // Esc is the window's Cancel button: it closes the 3D view, or the run times out.
                     Key(view, Keys.Escape);
                 }
@@ -187,6 +188,15 @@ namespace LORDETRA.Tests
                                 if (before.GetPixel(x, y) != after.GetPixel(x, y))
                                     changed++;
                         Assert.True(changed > 100, "changed " + changed);
+                        // The base unit's door front, in the design's magenta door finish as the light shades it.
+                        bool door = false;
+                        for (int y = 0; y < after.Height; y += 4)
+                            for (int x = 0; x < after.Width; x += 4)
+                            {
+                                Color c = after.GetPixel(x, y);
+                                door |= c.R > 40 && c.G < 20 && Math.Abs(c.R - c.B) < 20;
+                            }
+                        Assert.True(door, "no door front");
                     }
                 }
 
