@@ -4348,14 +4348,18 @@ namespace LORDETRA
             }
         }
 
-        protected void AddLegs()
+        /// <summary>
+        /// The legs stand at the carcass corners, those of the Plans block unless the unit hands in
+        /// its own, shrunk by 30.
+        /// </summary>
+        protected void AddLegs(PointF[] p = null)
         {
             // Units smaller than 150 mm get no legs.
             if (mU.Depth < SPLAY | mU.Width < SPLAY)
             {
                 return;
             }
-            PointF[] p = getPoints(carcassPoints);
+            p = p ?? getPoints(carcassPoints);
             // Point 2 is removed for blind corners and "290 OE" ends.
             if (mU.BlindCorner())
             {

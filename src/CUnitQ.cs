@@ -442,8 +442,9 @@ namespace LORDETRA
 					Add1Handle(PC, SS);
 				}
 			}
+			// The carcass outline's corners: the back corner and the ends of its curve.
 			if (mU.ShowLegs()) {
-				AddLegs();
+				AddLegs(GetPointsLocal(new PointF[] { PD[0], PD[1], PD[PD.Length - 1] }));
 			}
 			if (Worktop) {
 				AddWorktop();
@@ -603,8 +604,9 @@ namespace LORDETRA
 
 			// Reuses the reversed rings for the plinth band. Each point's Y is set just before its
 			// quad is built: base units run from mDatum up to the carcass bottom, other units hang
-			// PlinthHeight below it. Flag 64 is added to the 4 used for the carcass.
-			if (mU.ShowPlinth()) {
+			// PlinthHeight below it. Flag 64 is added to the 4 used for the carcass. A unit on legs
+			// has its legs instead.
+			if (mU.ShowPlinth() & !mU.ShowLegs()) {
 				BaseP[0].Y = Convert.ToSingle(Interaction.IIf(BaseUnit, mDatum, RBase - PlinthHeight()));
 				TopP[0].Y = RBase;
 				for (int I = 0; I <= Information.UBound(PD, 1); I++) {

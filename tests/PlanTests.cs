@@ -32,6 +32,8 @@ namespace LORDETRA.Tests
                     result = Navigate(main);
                 else if (Args[0] == "click")
                     result = new[] { Click(main, 2110, 380), Click(main, 2150, 420) };
+                else if (Args[0] == "legs")
+                    result = Legs();
                 else if (Args[0] == "draw")
                     result = new Draw2D(modMain.Draw2D, main.display.ClientSize).Results();
                 else
@@ -81,6 +83,18 @@ namespace LORDETRA.Tests
                     .Invoke(main.scrB, new object[] { new ScrollEventArgs(ScrollEventType.EndScroll, main.scrB.Value) });
                 results.Add("scroll " + (shift - draw.xShift) * draw.mag);
                 return results.ToArray();
+            }
+
+            /// <summary>
+            /// Builds the room's 3D scene as the 3D view does; for each leg, whether it stands within
+            /// a unit's plan outline.
+            /// </summary>
+            private static string[] Legs()
+            {
+                modMain.Scene = new CScene();
+                modMain.FaceBuilder = new CFaceBuilder();
+                modMain.Room.Create3D();
+                return modMain.Scene.Legs.Cast<CPoint>().Select(p => modMain.Room.Contents.Cast<CItem>().Any(i => i is CUnit && i.OnMe(p.X, p.Z)).ToString()).ToArray();
             }
 
             /// <summary>Moves to a plan point and clicks it; returns what is then selected.</summary>
@@ -199,9 +213,23 @@ namespace LORDETRA.Tests
         [Fact]
         public void QuadrantUnitIsSelectedWithinItsCurvedFrontOnly()
         {
-            string design = File.ReadAllText(TestFiles.Data("Plan.vrk")).Replace("File1=\"\\tallUnit\" Face1=\"\\Plain\" Face2=\"\" DoorStyleIndex=\"0\" ExtraDim2=\"0\" ExtraDim3=\"-1\" TapOption=\"0\" ShowerOption=\"0\" CentreX=\"2000\"", "File1=\"\\Quadrant\" Face1=\"\\Plain\" Face2=\"\" DoorStyleIndex=\"0\" ExtraDim2=\"0\" ExtraDim3=\"1\" TapOption=\"0\" ShowerOption=\"0\" CentreX=\"2000\"");
-            string[] r = Run("click", TestFiles.Write("Quadrant.vrk", design));
+            string[] r = Run("click", TestFiles.Write("Quadrant.vrk", Quadrant(File.ReadAllText(TestFiles.Data("Plan.vrk")))));
             Assert.Equal(new[] { "BASE600", "" }, r);
+        }
+
+        /// <summary>A quadrant unit on legs stands on three, at its carcass's corners within its outline.</summary>
+        [Fact]
+        public void QuadrantUnitOnLegsStandsOnThemWithinItsOutline()
+        {
+            string design = File.ReadAllText(TestFiles.Data("Plan.vrk")).Replace("Flags=\"1\" File1", "Flags=\"67108865\" File1");
+            string[] r = Run("legs", TestFiles.Write("QuadrantLegs.vrk", Quadrant(design)));
+            Assert.Equal(new[] { "True", "True", "True" }, r);
+        }
+
+        /// <summary>The sample design with its base unit made a convex quadrant unit.</summary>
+        private static string Quadrant(string design)
+        {
+            return design.Replace("File1=\"\\tallUnit\" Face1=\"\\Plain\" Face2=\"\" DoorStyleIndex=\"0\" ExtraDim2=\"0\" ExtraDim3=\"-1\" TapOption=\"0\" ShowerOption=\"0\" CentreX=\"2000\"", "File1=\"\\Quadrant\" Face1=\"\\Plain\" Face2=\"\" DoorStyleIndex=\"0\" ExtraDim2=\"0\" ExtraDim3=\"1\" TapOption=\"0\" ShowerOption=\"0\" CentreX=\"2000\"");
         }
 
         [Fact]
