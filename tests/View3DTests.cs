@@ -173,9 +173,20 @@ namespace LORDETRA.Tests
         {
             protected override void InView(frm_Display3D view)
             {
+                // The first frame, drawn now rather than at the refresh timer's first tick.
+                GL(view).Update();
                 using (Bitmap before = Screen(view.pic3d))
                 {
                     Assert.True(Drawn(before) > 0.5, "drawn " + Drawn(before));
+                    // The base unit's door front, in the design's magenta door finish as the light shades it.
+                    bool door = false;
+                    for (int y = 0; y < before.Height; y += 4)
+                        for (int x = 0; x < before.Width; x += 4)
+                        {
+                            Color c = before.GetPixel(x, y);
+                            door |= c.R > 40 && c.G < 20 && Math.Abs(c.R - c.B) < 20;
+                        }
+                    Assert.True(door, "no door front");
                     CViewInfo camera = GL(view).GetViewPosition();
                     float angle = camera.AngleH;
                     Key(view, Keys.Left);
@@ -188,15 +199,6 @@ namespace LORDETRA.Tests
                                 if (before.GetPixel(x, y) != after.GetPixel(x, y))
                                     changed++;
                         Assert.True(changed > 100, "changed " + changed);
-                        // The base unit's door front, in the design's magenta door finish as the light shades it.
-                        bool door = false;
-                        for (int y = 0; y < after.Height; y += 4)
-                            for (int x = 0; x < after.Width; x += 4)
-                            {
-                                Color c = after.GetPixel(x, y);
-                                door |= c.R > 40 && c.G < 20 && Math.Abs(c.R - c.B) < 20;
-                            }
-                        Assert.True(door, "no door front");
                     }
                 }
 
