@@ -138,13 +138,14 @@ namespace LORDETRA.Tests
                 return bitmap;
             }
 
-            /// <summary>The share of sampled pixels that are not the black background.</summary>
-            protected static double Drawn(Bitmap bitmap)
+            /// <summary>The share of sampled pixels that match, by default those that are not the black background.</summary>
+            protected static double Drawn(Bitmap bitmap, Func<Color, bool> match = null)
             {
+                match = match ?? (c => (c.ToArgb() & 0xFFFFFF) != 0);
                 int all = 0, drawn = 0;
                 for (int y = 0; y < bitmap.Height; y += 8)
                     for (int x = 0; x < bitmap.Width; x += 8, all++)
-                        if ((bitmap.GetPixel(x, y).ToArgb() & 0xFFFFFF) != 0)
+                        if (match(bitmap.GetPixel(x, y)))
                             drawn++;
                 return drawn / (double)all;
             }
@@ -179,14 +180,7 @@ namespace LORDETRA.Tests
                 {
                     Assert.True(Drawn(before) > 0.5, "drawn " + Drawn(before));
                     // The base unit's door front, in the design's magenta door finish as the light shades it.
-                    bool door = false;
-                    for (int y = 0; y < before.Height; y += 4)
-                        for (int x = 0; x < before.Width; x += 4)
-                        {
-                            Color c = before.GetPixel(x, y);
-                            door |= c.R > 40 && c.G < 20 && Math.Abs(c.R - c.B) < 20;
-                        }
-                    Assert.True(door, "no door front");
+                    Assert.True(Drawn(before, c => c.R > 40 && c.G < 20 && Math.Abs(c.R - c.B) < 20) > 0, "no door front");
                     CViewInfo camera = GL(view).GetViewPosition();
                     float angle = camera.AngleH;
                     Key(view, Keys.Left);
