@@ -181,7 +181,7 @@ namespace LORDETRA.Tests
             foreach (string file in new[] { TestFiles.Copy("Plan.vrk"), Archive(TestFiles.Data("Plan.vrk")) })
             {
                 string[] r = Run("draw", file);
-                Assert.Equal("items CUnit:BASE600,CWorkTop:Worktop,CUnit:WALL500,CCornice:Cornice", r[1]);
+                Assert.Equal("items CUnit:BASE600,CUnit:BC1000,CUnit:CP,CWorkTop:Worktop,CUnit:WALL500,CCornice:Cornice", r[1]);
 
                 // Zoom All: the room's box lies inside the display and fills one side of it but for
                 // the margin.
@@ -221,7 +221,7 @@ namespace LORDETRA.Tests
         [Fact]
         public void QuadrantUnitOnLegsStandsOnThemWithinItsOutline()
         {
-            string design = File.ReadAllText(TestFiles.Data("Plan.vrk")).Replace("Flags=\"1\" File1", "Flags=\"67108865\" File1");
+            string design = File.ReadAllText(TestFiles.Data("Plan.vrk")).Replace("Flags=\"1\" File1=\"\\tallUnit", "Flags=\"67108865\" File1=\"\\tallUnit");
             string[] r = Run("legs", TestFiles.Write("QuadrantLegs.vrk", Quadrant(design)));
             Assert.Equal(new[] { "True", "True", "True" }, r);
         }

@@ -15,7 +15,7 @@ namespace LORDETRA.Tests
     public abstract class ProgramRun : MarshalByRefObject
     {
         private int count;
-        private string failure;
+        protected string failure;
         private bool done;
 
         /// <summary>The command line the program was started with.</summary>

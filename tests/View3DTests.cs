@@ -70,7 +70,6 @@ namespace LORDETRA.Tests
             private bool started;
             private bool closed;
             private bool done;
-            private Exception error;
 
             protected abstract void InView(frm_Display3D view);
 
@@ -80,8 +79,6 @@ namespace LORDETRA.Tests
                 if (closed)
                 {
                     main.Close();
-                    if (error != null)
-                        throw error;
                     return true;
                 }
                 if (main == null || !main.Visible)
@@ -94,7 +91,8 @@ namespace LORDETRA.Tests
                     main.BeginInvoke((Action)(() =>
                     {
                         try { Key(main, Keys.F5); }
-                        catch (Exception e) { error = e; }
+                        // Under Mono a failure here ends the program, so it is kept as the run's failure.
+                        catch (Exception e) { failure = failure ?? e.ToString(); }
                         closed = true;
                     }));
                     return false;
@@ -111,7 +109,7 @@ namespace LORDETRA.Tests
                 {
                     done = true;
                     try { InView(view); }
-                    catch (Exception e) { error = e; }
+                    catch (Exception e) { failure = failure ?? e.ToString(); }
                     // Esc is the window's Cancel button: it closes the 3D view, or the run times out.
                     Key(view, Keys.Escape);
                 }
