@@ -15,7 +15,7 @@ namespace LORDETRA.Tests
     public abstract class ProgramRun : MarshalByRefObject
     {
         private int count;
-        protected string failure;
+        private string failure;
         private bool done;
 
         /// <summary>The command line the program was started with.</summary>
@@ -63,7 +63,7 @@ namespace LORDETRA.Tests
             }
             catch (Exception e)
             {
-                failure = failure ?? e.ToString();
+                Fail(e);
             }
             timer.Dispose();
             return failure;
@@ -95,12 +95,18 @@ namespace LORDETRA.Tests
             catch (Exception ex)
             {
                 done = true;
-                failure = failure ?? ex.ToString();
+                Fail(ex);
                 foreach (Form form in OpenForms().Reverse())
                 {
                     form.Close();
                 }
             }
+        }
+
+        /// <summary>Keeps the run's first failure, which the test then reports.</summary>
+        protected void Fail(Exception e)
+        {
+            failure = failure ?? e.ToString();
         }
 
         /// <summary>The forms that are open, the one shown last at the end.</summary>

@@ -92,7 +92,7 @@ namespace LORDETRA.Tests
                     {
                         try { Key(main, Keys.F5); }
                         // Under Mono a failure here ends the program, so it is kept as the run's failure.
-                        catch (Exception e) { failure = failure ?? e.ToString(); }
+                        catch (Exception e) { Fail(e); }
                         closed = true;
                     }));
                     return false;
@@ -109,7 +109,7 @@ namespace LORDETRA.Tests
                 {
                     done = true;
                     try { InView(view); }
-                    catch (Exception e) { failure = failure ?? e.ToString(); }
+                    catch (Exception e) { Fail(e); }
                     // Esc is the window's Cancel button: it closes the 3D view, or the run times out.
                     Key(view, Keys.Escape);
                 }
