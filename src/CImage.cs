@@ -197,6 +197,7 @@ namespace LORDETRA
 		public void BrickTile()
 		{
 			System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap((int)this.bitmapWidth, (int)this.bitmapHeight, CImage.GetPixelFormat(this.bytesPP));
+			CImage.SetGreyPalette(bitmap);
 			System.Drawing.Bitmap source = bitmap;
 			System.Drawing.Rectangle rect = new System.Drawing.Rectangle(0, 0, bitmap.Width, bitmap.Height);
 			System.Drawing.Imaging.BitmapData bitmapData = source.LockBits(rect, System.Drawing.Imaging.ImageLockMode.WriteOnly, bitmap.PixelFormat);
@@ -237,6 +238,7 @@ namespace LORDETRA
                 if ((double)leftHeight != 1.0 || (double)rightHeight != 1.0)
                 {
 				    System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap((int)this.bitmapWidth, (int)this.bitmapHeight, CImage.GetPixelFormat(this.bytesPP));
+				    CImage.SetGreyPalette(bitmap);
 				    // top is the row where the lower of the two heights starts. Example: heights
 				    // 0.8 and 0.6 on 256 rows give top = round(0.4*256) = 102.
 				    int top = (int)System.Math.Round((double)(1f - System.Math.Min(leftHeight, rightHeight)) * (double)bitmap.Height);
@@ -285,10 +287,39 @@ namespace LORDETRA
 				    graphics.Dispose();
 				    // Converts back to the original pixel size so the buffer keeps the same bytes
 				    // per pixel.
-				    bitmap2 = CImage.ConvertPixelFormat(bitmap2, CImage.GetPixelFormat(this.bytesPP));
+				    short bytesPerPixel = this.bytesPP;
+				    if (bytesPerPixel != 1)
+				    {
+				        bitmap2 = CImage.ConvertPixelFormat(bitmap2, CImage.GetPixelFormat(this.bytesPP));
+				    }
 				    this.LoadFromBitmap(bitmap2);
+				    if (bytesPerPixel == 1)
+				    {
+				        byte[] grey = new byte[(int)this.bitmapWidth * (int)this.bitmapHeight];
+				        for (int i = 0; i < grey.Length; i++)
+				        {
+				            grey[i] = this.imageData[i * 3];
+				        }
+				        this.imageData = grey;
+				        this.bytesPP = 1;
+				        this.bitmapSize = grey.Length;
+				    }
 			    }
             }
+		}
+
+		private static void SetGreyPalette(System.Drawing.Bitmap bitmap)
+		{
+			if (bitmap.PixelFormat != System.Drawing.Imaging.PixelFormat.Format8bppIndexed)
+			{
+				return;
+			}
+			System.Drawing.Imaging.ColorPalette palette = bitmap.Palette;
+			for (int i = 0; i < palette.Entries.Length; i++)
+			{
+				palette.Entries[i] = System.Drawing.Color.FromArgb(i, i, i);
+			}
+			bitmap.Palette = palette;
 		}
 
 		public static System.Drawing.Bitmap ConvertPixelFormat(System.Drawing.Bitmap image, System.Drawing.Imaging.PixelFormat pixelFmt)
