@@ -208,10 +208,10 @@ namespace LORDETRA
 					bool heightCorrect = this.heightCorrect;
 					if (heightCorrect)
 					{
-						// T is parsed here with float.Parse, so a named token such as "TD" throws
-						// in this branch. Outside heightCorrect it goes through GetDim, where
-						// named tokens are accepted.
-						bool flag2 = (double)float.Parse(this.T) == 0.0;
+						// T is read here with Val, and a named token such as "TD" counts as
+						// non-zero. The heights themselves go through GetDim, where named tokens
+						// are accepted.
+						bool flag2 = Versioned.IsNumeric(this.T) && Conversion.Val(this.T) == 0.0;
 						if (flag2)
 						{
 							array2[i].Y = tv[i].Y - this.GetDim(tv[i].Y - bv[i].Y, this.T);
@@ -354,7 +354,7 @@ namespace LORDETRA
 				// 100 and fasciaOffset 1, it stays 900.
 				num3 = (num3 - bv[1].Y) / fasciaOffset + bv[1].Y;
 				int num6 = 0;
-				int num7 = this.NumHandles - 1;
+				int num7 = forceHandleOff ? -1 : this.NumHandles - 1;
 				for (int j = num6; j <= num7; j++)
 				{
 					int num8 = j;
@@ -1087,7 +1087,7 @@ namespace LORDETRA
 					{
 						cPolygon.Graphic = FrontGraphic;
 						float num12 = (Math.Max(tv[num11].Y, tv[i].Y) - bv[i].Y) / fasciaOffset + bv[i].Y;
-						bool flag8 = num2 > 3;
+						bool flag8 = num2 > 3 && i < num2 - 1;
 						if (flag8)
 						{
 							cPolygon.SetSegment(array[i], array[num11]);
