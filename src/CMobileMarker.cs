@@ -126,11 +126,11 @@ namespace LORDETRA
         private void Init(TUnit U, float XV, float YV, double rot, short Datum, int Flags)
         {
             mU = U;
+            mOptionFlags = Flags;
             ReadDims();
             Resize(); // calculate Points
             X = XV;
             Y = YV;
-            mOptionFlags = Flags;
             mDatum = Datum;
             // Orientation is still 0 here, so the freshly seeded outline is turned by the full
             // stored angle.
@@ -171,6 +171,7 @@ namespace LORDETRA
             // reapplied to put the new unit at the same heading.
             double oldOrientation = unitOrientation;
             unitOrientation = 0.0; // Sign of trouble as we call rotate with this value ?
+            ReadDims();
             Resize();
             Rotate(oldOrientation);
             Def.Dirty = true;
@@ -1147,9 +1148,12 @@ namespace LORDETRA
             mOptionFlags = ((mOptionFlags & ofHAND) <= 0) ? (mOptionFlags | ofHAND) : (mOptionFlags & ~ofHAND);
             if (mU.ShowerOptions() > 0)
             {
+                double oldOrientation = unitOrientation;
+                unitOrientation = 0.0;
                 GetShowerHeadPoints();
                 Rotate2D(ref PolyShower.P, unitOrientation, 0.0, 0.0);
                 Resize();
+                Rotate(oldOrientation);
             }
             Def.Dirty = true;
         }
