@@ -150,6 +150,7 @@ namespace LORDETRA
             mU = U;
             double rot = unitOrientation;
             unitOrientation = 0.0d;
+            ReadDims();
             Resize();
             Rotate(rot);
             modMain.Def.Dirty = true;
@@ -1071,11 +1072,10 @@ namespace LORDETRA
                 float W = 50f;
                 float D = 25f;
                 P1[0] = modFunctions.SetPoint(0f, mDatum, 0f);
-                // Only the first point of the base carries the datum height; the rest start at
-                // zero before the bar is built.
-                P1[1] = modFunctions.SetPoint(0f, 0f, D);
-                P1[2] = modFunctions.SetPoint(W, 0f, D);
-                P1[3] = modFunctions.SetPoint(W, 0f, 0f);
+                // Every point of the base carries the datum height before the bar is built.
+                P1[1] = modFunctions.SetPoint(0f, mDatum, D);
+                P1[2] = modFunctions.SetPoint(W, mDatum, D);
+                P1[3] = modFunctions.SetPoint(W, mDatum, 0f);
                 float cX, cZ;
                 if ((mOptionFlags & ofHAND) > 0)
                 {
