@@ -202,6 +202,7 @@ namespace LORDETRA {
 				Gl.glEnable(Gl.GL_TEXTURE_2D);
 				DrawTexturedFaces(TexturedFaces, Alpha);
 				DrawGraphicFaces(GraphicFaces);
+				DrawGraphicFaces(HandleFaces);
 				DrawGlassFaces(GlassFaces);
 				DrawBlendedFaces(BlendedFaces);
 				DrawUnitFaces(UnitFaces, Alpha, DisableReflection);
