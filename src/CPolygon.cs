@@ -677,8 +677,8 @@ namespace LORDETRA
                 segE = mSegEnd;
             }
             // Writes four entries, so this assumes a quad; CalcData only calls it when numPts is 4
-            // or less, and a triangle here would overrun the array.
-            TCG = new Point2D[checked(numPts - 1 + 1)];
+            // or less, and the array always has at least four slots.
+            TCG = new Point2D[Math.Max(numPts, 4)];
             // PF_HAND_TEXTURE maps the whole image mirrored horizontally and ignores the segment
             // range.
             if ((Flags & 32) > 0)
@@ -1157,7 +1157,7 @@ namespace LORDETRA
         private void SubDivide(Point3D a, Point3D b, Point3D c, int Level)
         {
             // Level 0 emits the triangle; Level n emits 4^n triangles, e.g. 64 at the default 3.
-            if (Level == 0)
+            if (Level <= 0)
             {
                 Gl.glNormal3fv(ref mNormal.X);
                 Gl.glVertex3fv(ref a.X);
