@@ -177,7 +177,7 @@ namespace LORDETRA
 						else {
 							// Unit prices come first; a zero unit price falls back to the light
 							// list.
-							p1 = modMain.UnitList.Price(c.Code, modMain.Room.PriceGroupIndex);
+							p1 = modMain.UnitList.Price(c.Code, RangeIndex);
 							if(p1 == 0 ) p1 = modMain.LightList.Price(c.Code, modMain.Room.PriceGroupIndex);
 						}
 
@@ -187,7 +187,7 @@ namespace LORDETRA
 							p2 = best.Price;
 						}
 						else {
-							p2 = modMain.UnitList.Price(best.Code, modMain.Room.PriceGroupIndex);
+							p2 = modMain.UnitList.Price(best.Code, RangeIndex);
 							if(p2 == 0 ) p2 = modMain.LightList.Price(best.Code, modMain.Room.PriceGroupIndex);
 						}
 
