@@ -62,7 +62,7 @@ internal class CSnap
 	}
 
 	/// <summary>
-	/// Wall points are not reset here, so they build up across calls to Clear.
+	/// Resets the general, priority and wall point lists.
 	/// </summary>
 	public void Clear()
 	{
@@ -70,6 +70,8 @@ internal class CSnap
 		SnapPoints = null;
 		numPriorityPts = 0;
 		PriorityPoints = null;
+		numWallPts = 0;
+		WallPoints = null;
 	}
 
 	public void SetTolerance()
@@ -175,6 +177,7 @@ internal class CSnap
 		{
 			rangeX = mTolerance;
 			rangeY = mTolerance;
+			maxDist = mTolerance;
 		}
 		var minLen = 999999999.0;
 		float bestX = default, bestY = default;
