@@ -313,9 +313,10 @@ namespace LORDETRA
 			{
 				Gl.glTexParameteri(Gl.GL_TEXTURE_2D, Gl.GL_TEXTURE_MAG_FILTER, Gl.GL_LINEAR);
 				Gl.glTexParameteri(Gl.GL_TEXTURE_2D, Gl.GL_TEXTURE_MIN_FILTER, Gl.GL_LINEAR_MIPMAP_LINEAR);
-				// The mipmap path always uploads single-channel luminance data, whatever
-				// img.BytesPerPixel is.
-				Glu.gluBuild2DMipmaps(Gl.GL_TEXTURE_2D, 1, (int)img.Width, (int)img.Height, Gl.GL_LUMINANCE, Gl.GL_UNSIGNED_BYTE, img.BitmapData);
+				// The mipmap path uploads data in the format given by img.BytesPerPixel.
+				int mipFormat = img.BytesPerPixel == 1 ? Gl.GL_LUMINANCE : img.BytesPerPixel == 2 ? Gl.GL_LUMINANCE_ALPHA : img.BytesPerPixel == 3 ? Gl.GL_RGB : Gl.GL_RGBA;
+				int mipComponents = mipFormat == Gl.GL_RGBA ? 4 : (int)img.BytesPerPixel;
+				Glu.gluBuild2DMipmaps(Gl.GL_TEXTURE_2D, mipComponents, (int)img.Width, (int)img.Height, mipFormat, Gl.GL_UNSIGNED_BYTE, img.BitmapData);
 			}
 			else
 			{
