@@ -339,6 +339,9 @@ namespace LORDETRA
 
 			HttpWebRequest request = (HttpWebRequest)WebRequest.Create(url);
 			UploadData(request, buffer, "Design.png");
+			using (WebResponse response = request.GetResponse())
+			{
+			}
 		}
 
         public void RedirectToWebsite()
