@@ -108,6 +108,8 @@ namespace LORDETRA.IO.Base
             else
             {
                 Microsoft.VisualBasic.Interaction.MsgBox("An attempt has been made to open a file with an unknown format", Microsoft.VisualBasic.MsgBoxStyle.OkOnly, "Error");
+                fileReader.Close();
+                return;
             }
 
             ReadFile(ref reader);
