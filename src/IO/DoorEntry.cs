@@ -41,13 +41,13 @@ namespace LORDETRA.IO
             int cnt = 0;
             foreach (var item in point)
             {
-                points.Add(new StandardPoint(cnt, item.X, item.Y, "Point"));
+                points.Add(new StandardPoint(cnt++, item.X, item.Y, "Point"));
             }
 
             cnt = 0;
             foreach (var item in hPoint)
             {
-                hPoints.Add(new StandardPoint(cnt, item.X, item.Y, "HPoint"));
+                hPoints.Add(new StandardPoint(cnt++, item.X, item.Y, "HPoint"));
             }
         }
 
