@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Xml;
 
 
@@ -18,6 +19,17 @@ namespace LORDETRA.IO
         protected String CorrectHex(String inStr)
         {
             return inStr.Replace(new string('\0', 1), "");
+        }
+
+        // Values are written without group separators, so a comma can only be the decimal separator.
+        protected static float ParseStoredFloat(string value)
+        {
+            return float.Parse(value.Replace(',', '.'), NumberStyles.Float, CultureInfo.InvariantCulture);
+        }
+
+        protected static double ParseStoredDouble(string value)
+        {
+            return double.Parse(value.Replace(',', '.'), NumberStyles.Float, CultureInfo.InvariantCulture);
         }
     }
 }

@@ -204,19 +204,19 @@ namespace LORDETRA.IO
 
         private void getPlannerViewVariables(ref XmlReader reader)
         {
-            // Numbers are parsed with the current culture, matching how SaveEntry writes them with
-            // ToString. A missing attribute makes Parse throw.
-            m_translation.X = float.Parse(reader.GetAttribute("TranslationX"));
-            m_translation.Y = float.Parse(reader.GetAttribute("TranslationY"));
-            m_translation.Z = float.Parse(reader.GetAttribute("TranslationZ"));
-            m_rotation = float.Parse(reader.GetAttribute("Rotation"));
-            m_lineSize = double.Parse(reader.GetAttribute("lineSize"));
+            // SaveEntry writes the numbers with ToString in the saving machine's culture, so a
+            // comma or a dot is read as the decimal separator. A missing attribute throws.
+            m_translation.X = ParseStoredFloat(reader.GetAttribute("TranslationX"));
+            m_translation.Y = ParseStoredFloat(reader.GetAttribute("TranslationY"));
+            m_translation.Z = ParseStoredFloat(reader.GetAttribute("TranslationZ"));
+            m_rotation = ParseStoredFloat(reader.GetAttribute("Rotation"));
+            m_lineSize = ParseStoredDouble(reader.GetAttribute("lineSize"));
             m_sideview = bool.Parse(reader.GetAttribute("SideView"));
 
 
-            scale = float.Parse(reader.GetAttribute("Scale"));
-            xOffset = float.Parse(reader.GetAttribute("xOffset"));
-            yOffset = float.Parse(reader.GetAttribute("yOffset"));
+            scale = ParseStoredFloat(reader.GetAttribute("Scale"));
+            xOffset = ParseStoredFloat(reader.GetAttribute("xOffset"));
+            yOffset = ParseStoredFloat(reader.GetAttribute("yOffset"));
 
             m_title = reader.GetAttribute("Title");
             m_description = reader.GetAttribute("Description");
