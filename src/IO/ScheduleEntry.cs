@@ -22,8 +22,8 @@ namespace LORDETRA.IO
         {
             this.Code = reader.GetAttribute("Code");
             this.Description = reader.GetAttribute("Description");
-            this.Quantity = float.Parse(reader.GetAttribute("Quantity"));
-            this.Price = float.Parse(reader.GetAttribute("Price"));
+            this.Quantity = ParseStoredFloat(reader.GetAttribute("Quantity"));
+            this.Price = ParseStoredFloat(reader.GetAttribute("Price"));
             this.isExtra = bool.Parse(reader.GetAttribute("isExtra"));
         }
 
@@ -55,8 +55,8 @@ namespace LORDETRA.IO
             // Code and Description must be non-null here, or ToString throws.
             writer.WriteAttributeString("Code", this.Code.ToString());
             writer.WriteAttributeString("Description", this.Description.ToString());
-            // Quantity and Price are written in the current culture format, which is also the
-            // format float.Parse expects on reload.
+            // Quantity and Price are written in the current culture format; on reload either a
+            // comma or a dot is accepted as the decimal separator.
             writer.WriteAttributeString("Quantity", this.Quantity.ToString());
             writer.WriteAttributeString("Price", this.Price.ToString());
             writer.WriteAttributeString("isExtra", this.isExtra.ToString());
