@@ -763,6 +763,14 @@ namespace LORDETRA
         /// </summary>
         public void removeLinePoint(ref LinePointPreviewComponent linePoint)
         {
+            foreach (LinePointPreviewComponent l in linePoints)
+            {
+                if (l.getLastPoint() == linePoint)
+                {
+                    LinePointPreviewComponent noPoint = null;
+                    l.setLastPoint(ref noPoint);
+                }
+            }
             linePoints.Remove(linePoint);
             cleanLinePointEnds();
         }
