@@ -639,10 +639,10 @@ namespace LORDETRA {
 				xDim = (int)Math.Round(xDim + dimensionLevel * X_SPACING*2 * dimensionDirection);
 
 				// Draws the dimension line and the small left/right perpendiculars.
-				g.DrawLine(Pens.Black, new Point(xDim, (int)Math.Round(lowestVertical)), 
+				g.DrawLine(Pens.Black, new Point(xDim, (int)Math.Round(-lowestVertical)), 
 					new Point(xDim, (int)Math.Round(-dimension.verticalDimension)));
-				g.DrawLine(Pens.Black, new Point((int)Math.Round(xDim - X_SPACING), (int)Math.Round(lowestVertical)), 
-					new Point((int)Math.Round(xDim + X_SPACING), (int)Math.Round(lowestVertical)));
+				g.DrawLine(Pens.Black, new Point((int)Math.Round(xDim - X_SPACING), (int)Math.Round(-lowestVertical)), 
+					new Point((int)Math.Round(xDim + X_SPACING), (int)Math.Round(-lowestVertical)));
 				g.DrawLine(Pens.Black, new Point((int)Math.Round(xDim - X_SPACING), (int)Math.Round(-dimension.verticalDimension)),
 					new Point((int)Math.Round(xDim + X_SPACING), (int)Math.Round(-dimension.verticalDimension)));
 				
