@@ -309,6 +309,9 @@ namespace LORDETRA
                     Grid.Draw(g, -5000, -4000, (float)rDisplay.ClientRectangle.Width / mMag, (float)rDisplay.ClientRectangle.Height / mMag);
             }
 
+            if (saveRoom != null)
+                modMain.Room = saveRoom;
+
         }
 
         private void renderDimensions(Graphics g, ref List<float> dimensions)
