@@ -121,7 +121,7 @@ namespace LORDETRA
 			tmrConvert.Enabled = false;
 			Process convertor = new Process();
 			convertor.StartInfo.FileName = convertorPath;
-			convertor.StartInfo.Arguments = filename;
+			convertor.StartInfo.Arguments = "\"" + filename + "\"";
 			convertor.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
 			convertor.StartInfo.CreateNoWindow = true;
 			convertor.Start();
