@@ -1071,7 +1071,7 @@ namespace LORDETRA
             }
             int i = checked((int)modMain.XList.AddExtra(tEmpty));
             {
-                var withBlock1 = ListView1.Items.Insert(ListView1.SelectedItems[0].Index, tEmpty.Code);
+                var withBlock1 = ListView1.Items.Insert(i - 1, tEmpty.Code);
                 withBlock1.SubItems.Add(tEmpty.Description);
                 withBlock1.SubItems.Add(modFunctions.Format2DP(tEmpty.Cost));
                 withBlock1.SubItems.Add(Interaction.IIf(tEmpty.FixedCost, "Y", "N").ToString());
