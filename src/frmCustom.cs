@@ -829,6 +829,10 @@ namespace LORDETRA
 			object tempLateUseVar = lstUnits.SelectedItem;
 			int recNo = ((modMain.TListItem) ((tempLateUseVar == null) ? U : tempLateUseVar)).RecNo;
 			
+			if (oldIndex == -1)
+			{
+				return;
+			}
 			TUnit aUnit = currentList.GetUnit(recNo, false);
 			
 			frmProperties frm = new frmProperties();
