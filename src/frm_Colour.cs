@@ -1349,7 +1349,7 @@ namespace LORDETRA
                 rtNONE = reflect;
                 if (rtNONE == CStyleManager.reflectType.rtNONE)
                 {
-                    this.cboGloss.Enabled = true;
+                    this.cboGloss.Enabled = false;
                     this.cboGloss.SelectedIndex = 0;
                 }
                 else
@@ -1497,9 +1497,9 @@ namespace LORDETRA
                 this.glossList.Add(CStyleManager.reflectType.rtMIRROR, "Mirror");
                 // The dictionary is bound through a BindingSource, so SelectedValue is the
                 // reflectType key and the combo shows the text.
-                this.cboGloss.DataSource = new BindingSource(this.glossList, null);
                 this.cboGloss.DisplayMember = "Value";
                 this.cboGloss.ValueMember = "Key";
+                this.cboGloss.DataSource = new BindingSource(this.glossList, null);
             }
             else
             {
