@@ -674,7 +674,7 @@ namespace LORDETRA
 			{
 				// Delete removes the selection only in the editor; in the viewer the key falls
 				// through to the base handling.
-				if (!modMain.IsViewer() && keyData == Keys.Delete)
+				if (!modMain.IsViewer() && keyData == Keys.Delete && !txtSearch.Focused)
 				{
 					modMain.Draw2D.DeleteSelection();
 					return true;
