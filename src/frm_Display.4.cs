@@ -258,9 +258,9 @@ namespace LORDETRA
                     if (result == MsgBoxResult.Yes)
                     {
                         FileSave();
-                        // This check covers only the unnamed case; for a named file the result of
-                        // SaveFile is not checked here.
-                        if (string.IsNullOrEmpty(msFilename))
+                        // A design still marked modified after the save, named or not, also
+                        // cancels closing.
+                        if (string.IsNullOrEmpty(msFilename) || modMain.Def.Dirty)
                             e.Cancel = true;
                     }
                 }
