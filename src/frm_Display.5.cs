@@ -738,12 +738,13 @@ namespace LORDETRA
 			}
 			string fileName = modFunctions.GetFileName(modMain.Def.StorePath);
 			string text = BrowseFolderDialog.SelectedPath;
-			// DriveInfo is built from the folder the user picked, before the folder name is
-			// appended.
-			DriveInfo driveInfo = new DriveInfo(text);
+			// DriveInfo is built from the folder the user picked, without the appended folder
+			// name.
+			string pickedFolder = text;
 			text = GetBackupFolderName(text, fileName);
 			try
 			{
+				DriveInfo driveInfo = new DriveInfo(pickedFolder);
 				if (driveInfo.DriveType == DriveType.CDRom)
 				{
 					throw new global::System.Exception("VR cannot backup directly to a CD Drive.");
