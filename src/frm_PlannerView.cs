@@ -197,8 +197,12 @@ namespace LORDETRA {
                 fullRender = true;
                 drawView(gfx, false);
 
-                images.Images.Add(backBuffer);
-                ListViews.Items.Add(kvp.Key, images.Images.Count - 1);
+                if (ListViews.Items.Count < count)
+                {
+                    images.Images.Add(backBuffer);
+                    ListViews.Items.Add(kvp.Key, images.Images.Count - 1);
+                    kvp.Value.setIconIndex(images.Images.Count - 1);
+                }
 
                 //generate print preview windows components
                 updatePrintPreviewComponents();
@@ -433,17 +437,16 @@ namespace LORDETRA {
 
             fullRender = true;
             drawView(gfx, false);
-            images.Images.Add(backBuffer);
+            int iconIndex = views[key].getIconIndex();
 
-            // The new icon is added before the old one is disposed, and the old slot is not
-            // removed. ImageList indices of other items therefore stay valid, while images.Images
-            // keeps growing with each save.
-            images.Images[views[key].getIconIndex()].Dispose();
+            // The new icon replaces the old one in the view's existing slot. ImageList indices of
+            // other items therefore stay valid, and images.Images does not grow with each save.
+            images.Images[iconIndex] = backBuffer;
 
             // activekey is the ListView index last set in loadView, so it must refer to the same
             // item as activeViewKey.
-            ListViews.Items[activekey].ImageIndex = images.Images.Count - 1;
-            views[key].setIconIndex(images.Images.Count - 1);
+            ListViews.Items[activekey].ImageIndex = iconIndex;
+            views[key].setIconIndex(iconIndex);
         }
 
         private void addPlannerPreview(PlannerView view, string key)
@@ -478,7 +481,7 @@ namespace LORDETRA {
             ListViews.Items.Add(key, images.Images.Count - 1);
 
             // The new view records the index of the icon just added as its icon. update_plan_view
-            // later replaces that index.
+            // later replaces the icon in that slot.
             PlannerView newView = new PlannerView(activeView, images.Images.Count - 1);
             views.Add(key, newView);
 
@@ -511,6 +514,10 @@ namespace LORDETRA {
             {
                 activeViewKey = key;
                 activekey = ListViews.SelectedIndices[0];
+                for (int i = 0; i < ListViews.Items.Count; i++)
+                {
+                    if (ListViews.Items[i].Text == key) activekey = i;
+                }
             }
             if (activeView.sideView)
             {
@@ -919,6 +926,11 @@ namespace LORDETRA {
             }
         }
 
+        private void queryPageSettings(object sender, QueryPageSettingsEventArgs e)
+        {
+            e.PageSettings.Landscape = !partsListPrint;
+        }
+
         private void ButtonPrintAll_Click(object sender, System.EventArgs e)
         {
             modMain.Printing = true;
@@ -945,6 +957,7 @@ namespace LORDETRA {
                     // landscape once they are done.
                     printerDocument.DefaultPageSettings.Landscape = false;
                     printerDocument.PrintPage += printPage;
+                    printerDocument.QueryPageSettings += queryPageSettings;
 
                     printerDocument.Print();
                 }
@@ -956,6 +969,7 @@ namespace LORDETRA {
                     // The handler is detached in finally so that a later Print All does not attach
                     // printPage twice and draw each page twice.
                     printerDocument.PrintPage -= printPage;
+                    printerDocument.QueryPageSettings -= queryPageSettings;
                     this.Cursor = Cursors.Default;
                 }
             }
