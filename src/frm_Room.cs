@@ -1274,6 +1274,12 @@ using System.Windows.Forms;
 			double x2 = (this.curX + this.curL * Math.Cos(a * Math.PI / 180.0));
 			double y2 = (this.curY + this.curL * Math.Sin(a * Math.PI / 180.0));
 
+			// A wall that ends on the room's start meets the first wall there without crossing it.
+			if (this.WallCrosses(x2, y2) && (Math.Round(x2 - this.startx) != 0 || Math.Round(y2 - this.starty) != 0)) {
+				this.ShowCrossMessage();
+				return;
+			}
+
 			// multi-wall test ?
 			if (((this.numWalls > 0)) && Math.Abs(a - this.Walls[this.numWalls].angle) < 0.01) {
 				this.Walls[this.numWalls].x2 = x2;
@@ -1343,6 +1349,11 @@ using System.Windows.Forms;
             // If the rounded gap is zero, the last wall already ends at the start point, so no
             // wall is added but the room is still marked complete.
             if ((System.Convert.ToInt32(Math.Round(curLength)) > 0)) {
+
+                if (this.LastWallCrosses()) {
+                    this.ShowCrossMessage();
+                    return;
+                }
 
                 // multi-wall test ?
                 if (Math.Abs(Angle - this.Walls[this.numWalls].angle) < 0.01) {
