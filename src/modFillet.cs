@@ -190,7 +190,8 @@ namespace LORDETRA
                 else
                     AddPoint(ref Poly, p22);
 
-                AddPoint(ref Poly, p22);
+                if (R[0] > 0)
+                    AddPoint(ref Poly, p22);
             }
             else
             {
