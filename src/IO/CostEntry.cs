@@ -16,7 +16,7 @@ namespace LORDETRA.IO
         public CostEntry(XmlReader reader)
         {
             index = int.Parse(reader.GetAttribute("Index"));
-            value = float.Parse(reader.GetAttribute("Value"));
+            value = ParseStoredFloat(reader.GetAttribute("Value"));
         }
 
         protected override void SaveEntry(ref XmlWriter writer)

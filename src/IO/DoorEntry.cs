@@ -22,7 +22,7 @@ namespace LORDETRA.IO
             hPoints = new List<StandardPoint>();
             DoorSide = int.Parse(reader.GetAttribute("DoorSide"));
             doorType = Int16.Parse(reader.GetAttribute("DoorType"));
-            Height = float.Parse(reader.GetAttribute("Height"));
+            Height = ParseStoredFloat(reader.GetAttribute("Height"));
         }
 
         public DoorEntry(CDoor d)

@@ -25,7 +25,7 @@ namespace LORDETRA.IO
             RecNo = Int64.Parse(reader.GetAttribute("RecNo"));
             Code = reader.GetAttribute("Code");
             Description = reader.GetAttribute("Description");
-            Cost = float.Parse(reader.GetAttribute("Cost"));
+            Cost = ParseStoredFloat(reader.GetAttribute("Cost"));
             FixedCost = bool.Parse(reader.GetAttribute("FixedCost"));
         }
 

@@ -25,7 +25,7 @@ namespace LORDETRA.IO
         {
             filename = reader.GetAttribute("filename");
             bounds = new System.Drawing.Rectangle(int.Parse(reader.GetAttribute("X")), int.Parse(reader.GetAttribute("Y")), int.Parse(reader.GetAttribute("Width")), int.Parse(reader.GetAttribute("Height")));
-            scale = new Vec2(float.Parse(reader.GetAttribute("scaleX")), float.Parse(reader.GetAttribute("scaleY")));
+            scale = new Vec2(ParseStoredFloat(reader.GetAttribute("scaleX")), ParseStoredFloat(reader.GetAttribute("scaleY")));
         }
 
         protected override void SaveEntry(ref XmlWriter writer)

@@ -24,7 +24,7 @@ namespace LORDETRA.IO
         public PlannerPreviewComponentEntry(ref XmlReader reader)
         {
             bounds = new Rectangle(int.Parse(reader.GetAttribute("X")), int.Parse(reader.GetAttribute("Y")), int.Parse(reader.GetAttribute("Width")), int.Parse(reader.GetAttribute("Height")));
-            scale = new Vec2(float.Parse(reader.GetAttribute("scaleX")), float.Parse(reader.GetAttribute("scaleY")));
+            scale = new Vec2(ParseStoredFloat(reader.GetAttribute("scaleX")), ParseStoredFloat(reader.GetAttribute("scaleY")));
         }
 
         protected override void SaveEntry(ref XmlWriter writer)
@@ -34,8 +34,8 @@ namespace LORDETRA.IO
             writer.WriteAttributeString("Y", bounds.Y.ToString());
             writer.WriteAttributeString("Width", bounds.Width.ToString());
             writer.WriteAttributeString("Height", bounds.Height.ToString());
-            // The scale is written with the current culture's number format, so reading it back
-            // relies on the same culture.
+            // The scale is written with the current culture's number format; on reload either a
+            // comma or a dot is accepted as the decimal separator.
             writer.WriteAttributeString("scaleX", scale.X.ToString());
             writer.WriteAttributeString("scaleY", scale.Y.ToString());
             writer.WriteEndElement();

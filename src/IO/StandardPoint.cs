@@ -28,8 +28,8 @@ namespace LORDETRA.IO
             this.index = int.Parse(reader.GetAttribute("Index"));
             // Parsed as float and then widened to double, so saved values are kept only to single
             // precision.
-            this.X = float.Parse(reader.GetAttribute("X"));
-            this.Y = float.Parse(reader.GetAttribute("Y"));
+            this.X = ParseStoredFloat(reader.GetAttribute("X"));
+            this.Y = ParseStoredFloat(reader.GetAttribute("Y"));
         }
 
         protected override void SaveEntry(ref XmlWriter writer)

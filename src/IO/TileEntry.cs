@@ -36,9 +36,9 @@ namespace LORDETRA.IO
         public TileEntry(XmlReader reader)
         {
             points = new List<StandardPoint>();
-            this.Width = double.Parse(reader.GetAttribute("Width"));
-            this.Height = float.Parse(reader.GetAttribute("Height"));
-            this.distFromFl = float.Parse(reader.GetAttribute("distFromFl"));
+            this.Width = ParseStoredDouble(reader.GetAttribute("Width"));
+            this.Height = ParseStoredFloat(reader.GetAttribute("Height"));
+            this.distFromFl = ParseStoredFloat(reader.GetAttribute("distFromFl"));
         }
 
         public TileEntry(CTiling t) : this(t.myWidth,t.myheight,t.distFromFl,t.point){}

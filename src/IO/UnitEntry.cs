@@ -105,7 +105,7 @@ namespace LORDETRA.IO
             this.Depth = short.Parse(reader.GetAttribute("Depth"));
             this.Height = short.Parse(reader.GetAttribute("Height"));
             this.ExtraDim = short.Parse(reader.GetAttribute("ExtraDim"));
-            this.Price = float.Parse(reader.GetAttribute("Price"));
+            this.Price = ParseStoredFloat(reader.GetAttribute("Price"));
             this.Flags = int.Parse(reader.GetAttribute("Flags"));
             this.File1 = reader.GetAttribute("File1");
             this.Face1 = reader.GetAttribute("Face1");
@@ -119,11 +119,11 @@ namespace LORDETRA.IO
             // the following are added for version 2004 support
             string str = reader.GetAttribute("CentreX");
             if (str != null)
-                mCentreX = double.Parse(str);
+                mCentreX = ParseStoredDouble(str);
 
             str = reader.GetAttribute("CentreY");
             if (str != null)
-                mCentreY = double.Parse(str);
+                mCentreY = ParseStoredDouble(str);
 
             str = reader.GetAttribute("Datum");
             if (str != null)
@@ -131,7 +131,7 @@ namespace LORDETRA.IO
 
             str = reader.GetAttribute("UnitOrientation");
             if (str != null)
-                mUnitOrientation = double.Parse(str);
+                mUnitOrientation = ParseStoredDouble(str);
 
             str = reader.GetAttribute("OptionFlags");
             if (str != null)

@@ -50,10 +50,10 @@ namespace LORDETRA.IO
         }
 
         public WallEntry(XmlReader reader) {
-            height = double.Parse(reader.GetAttribute("Height"));
-            width = double.Parse(reader.GetAttribute("Width"));
-            length = double.Parse(reader.GetAttribute("Length"));
-            angle = double.Parse(reader.GetAttribute("Angle"));
+            height = ParseStoredDouble(reader.GetAttribute("Height"));
+            width = ParseStoredDouble(reader.GetAttribute("Width"));
+            length = ParseStoredDouble(reader.GetAttribute("Length"));
+            angle = ParseStoredDouble(reader.GetAttribute("Angle"));
         }
 
         public WallEntry(CWall w) 
@@ -195,10 +195,10 @@ namespace LORDETRA.IO
 
         public WallPoint(ref XmlReader reader) {
             index = int.Parse(reader.GetAttribute("Index"));
-            insideX = double.Parse(reader.GetAttribute("InsideX"));
-            insideY = double.Parse(reader.GetAttribute("InsideY"));
-            outsideX = double.Parse(reader.GetAttribute("OutsideX"));
-            outsideY = double.Parse(reader.GetAttribute("OutsideY"));
+            insideX = ParseStoredDouble(reader.GetAttribute("InsideX"));
+            insideY = ParseStoredDouble(reader.GetAttribute("InsideY"));
+            outsideX = ParseStoredDouble(reader.GetAttribute("OutsideX"));
+            outsideY = ParseStoredDouble(reader.GetAttribute("OutsideY"));
         }
 
         public WallPoint(float insideX, float insideY, float outsideX, float outsideY) {

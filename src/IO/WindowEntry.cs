@@ -40,9 +40,9 @@ namespace LORDETRA.IO
         }
 
         public WindowEntry(XmlReader reader) {
-            Width = double.Parse(reader.GetAttribute("Width"));
-            Height = float.Parse(reader.GetAttribute("Height"));
-            distFromFl = float.Parse(reader.GetAttribute("DistFromFl"));
+            Width = ParseStoredDouble(reader.GetAttribute("Width"));
+            Height = ParseStoredFloat(reader.GetAttribute("Height"));
+            distFromFl = ParseStoredFloat(reader.GetAttribute("DistFromFl"));
             selectedView = short.Parse(reader.GetAttribute("SelectedView"));
         }
 
