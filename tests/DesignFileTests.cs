@@ -67,7 +67,7 @@ namespace LORDETRA.Tests
         {
             public string[] Open(string file)
             {
-                return Dialogs.Dismissing(() => Assert.ThrowsAny<Exception>(() => new DesignFile(file))).ToArray();
+                return Dialogs.Dismissing(() => new DesignFile(file)).ToArray();
             }
         }
 
@@ -91,6 +91,8 @@ namespace LORDETRA.Tests
                 string design = File.ReadAllText(TestFiles.Data("Room.vrk")).Replace("FileVersion=\"10\"", "FileVersion=\"" + version + "\"");
                 ProgramRun.Run<RefusedRun>(TestFiles.Write("Version.vrk", design), "Open File\nVersion 0.0 file cannot be opened");
             }
+            // A design header of an unknown format is refused before anything is read, as a file of no version.
+            ProgramRun.Run<RefusedRun>(TestFiles.Write("Unknown.vrk", "NVRx<Camouflage Type=\"Design\"></Camouflage>"), "Open File\nVersion 0.0 file cannot be opened");
         }
     }
 }

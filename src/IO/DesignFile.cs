@@ -44,8 +44,9 @@ namespace LORDETRA.IO
 			reader.Close();
 
 			// The reader is already closed here because Save rewrites the same file. A mismatch
-			// with modMain.Encrypt converts the file once.
-			if (reader.Encrypted != modMain.Encrypt) {
+			// with modMain.Encrypt converts the file once; a file the reader refused has no room to
+			// save.
+			if (room != null && reader.Encrypted != modMain.Encrypt) {
 				if (reader.Encrypted) {
 					modMain.LogMessage("File is encrypted but should not be, decrypting...");
 				} else {
