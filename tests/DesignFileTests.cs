@@ -33,6 +33,9 @@ namespace LORDETRA.Tests
                 // Reading a plain file saves it again in the encrypted form (DesignFile.Read).
                 Assert.Equal("NVRe", Encoding.ASCII.GetString(File.ReadAllBytes(file), 0, 4));
             }
+            // A design saved where the decimal separator is a comma opens with the same sizes.
+            var comma = new DesignFile(TestFiles.Write("Comma.vrk", File.ReadAllText(TestFiles.Data("Room.vrk")).Replace("Height=\"2000\"", "Height=\"2000,5\"")));
+            Assert.Equal(2000.5f, comma.room.GetCWalls()[3].Doors[0].Height);
         }
 
         /// <summary>
