@@ -292,6 +292,15 @@ namespace LORDETRA.Tests
             var stretched = Wall(0, 1234, 0, 567, 4, 0, 0).TextureCoords;
             Assert.Equal(new[] { 0.0, 1.0, 1.0, 0.0 }, stretched.Select(t => t.X));
             Assert.Equal(new[] { 0.0, 0.0, 1.0, 1.0 }, stretched.Select(t => t.Y));
+
+            // A triangle with a face graphic takes the graphic like a four-cornered face.
+            var triangle = new CPolygon();
+            triangle.AddPoint(0, 0, 0);
+            triangle.AddPoint(600, 0, 0);
+            triangle.AddPoint(0, 600, 0);
+            triangle.Graphic = "\\Door";
+            triangle.CalcData();
+            Assert.Equal(1.0, triangle.GraphicCoords[1].X, 3);
         }
     }
 }
