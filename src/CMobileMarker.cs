@@ -946,6 +946,26 @@ namespace LORDETRA
             return points;
         }
 
+        /// <summary>
+        /// Turns the outline, the 2D polylines, the tap, shower, snap and light points about the
+        /// centre and adds rot to the orientation.
+        /// </summary>
+        public override void Rotate(double rot)
+        {
+            unitOrientation = ModDbl(unitOrientation + rot, 360);
+            Rotate2D(ref Points, rot, 0.0, 0.0);
+            Rotate2D(ref Poly.P, rot, 0.0, 0.0);
+            if (Polylines != null)
+            {
+                for (int i = 0; i <= Polylines.Length - 1; i++)
+                    Rotate2D(ref Polylines[i].P, rot, 0.0, 0.0);
+            }
+            Rotate2D(ref PolyShower.P, rot, 0.0, 0.0);
+            Rotate2D(ref TapPoints, rot, 0.0, 0.0);
+            Rotate2D(ref SnapPoints, rot, 0.0, 0.0);
+            Rotate2D(ref LP, rot, 0.0, 0.0);
+        }
+
         public override void RotateAt(double rot, float XC, float YC)
         {
             // The centre moves about (XC, YC), and then the outline turns by the same angle about

@@ -143,7 +143,7 @@ namespace LORDETRA.Tests
                         PartsList parts = null;
                         draw.Draw(g, false, true, true, ref parts);
                     }
-                    foreach (var probe in new[] { new PointF(-50, 1000), new PointF(2000, 300), new PointF(1000, 2900), new PointF(3300, 300), new PointF(1000, 1500), new PointF(1000, 2510) })
+                    foreach (var probe in new[] { new PointF(-50, 1000), new PointF(2000, 300), new PointF(1000, 2900), new PointF(3300, 300), new PointF(1000, 1500), new PointF(1000, 2510), new PointF(2800, 1650) })
                     {
                         PointF p = Pixel(probe.X, probe.Y);
                         Color c = bmp.GetPixel((int)p.X, (int)p.Y);
@@ -196,6 +196,9 @@ namespace LORDETRA.Tests
                 Assert.Equal("1000,1500 144,238,144", r[6]);  // the empty floor
                 Assert.Equal("1000,2510 255,255,255", r[7]);  // the cornice
             }
+            // A view marker turned a quarter turn is drawn turned.
+            string marker = File.ReadAllText(TestFiles.Data("Plan.vrk")).Replace("<Unit RecNo=\"2\"", "<Unit RecNo=\"5\" Code=\"MARK\" UserCode=\"MARK\" Description=\"Marker\" Width=\"400\" Depth=\"600\" Height=\"2200\" ExtraDim=\"0\" Price=\"0\" Flags=\"2621440\" File1=\"\\OBJ\\AER\" Face1=\"\" Face2=\"\" DoorStyleIndex=\"0\" ExtraDim2=\"0\" ExtraDim3=\"-1\" TapOption=\"0\" ShowerOption=\"0\" CentreX=\"2800\" CentreY=\"1500\" Datum=\"0\" UnitOrientation=\"90\" OptionFlags=\"0\"><Finishes><Finish Colour=\"0\" Texture=\"\" SpacingX=\"0\" SpacingY=\"0\" Reflects=\"0\" Rotated=\"0\" BrickTile=\"0\" id=\"Finish\" /></Finishes></Unit><Unit RecNo=\"2\"");
+            Assert.Equal("2800,1650 255,160,122", Run("draw", TestFiles.Write("Marker.vrk", marker))[8]);
         }
 
         [Fact]
