@@ -14,3 +14,6 @@ using System.Security.Permissions;
 [assembly: System.Runtime.InteropServices.ComVisible(false)]
 [assembly: System.Reflection.AssemblyFileVersion("9.6.0.0")]
 [assembly: System.Reflection.AssemblyVersion("9.6.0.0")]
+[assembly: System.Reflection.AssemblyConfiguration("")]
+[assembly: System.Resources.NeutralResourcesLanguage("en")]
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("LORDETRA.Tests")]
