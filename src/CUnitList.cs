@@ -170,17 +170,17 @@ namespace LORDETRA
                         {
                             CHobSink cHobSink;
                             Bitmap flag1;
-                            // The flag bits are tested in a fixed order: 4, then 268435456, then
-                            // 32768, then 524288. The first bit that is set picks the item class
+                            // The flag bits are tested in a fixed order: ufHOBSINK, then ufLIGHT, then
+                            // ufMODEL, then ufMobileMarker. The first bit that is set picks the item class
                             // used for the thumbnail. A record with several of these bits set is
                             // drawn by the first class in that order.
-                            if ((tUnit.Flags & 4) <= 0)
+                            if ((tUnit.Flags & modUnit.ufHOBSINK) <= 0)
                             {
-                                if ((tUnit.Flags & 268435456) <= 0)
+                                if ((tUnit.Flags & modUnit.ufLIGHT) <= 0)
                                 {
-                                    if ((tUnit.Flags & 32768) <= 0)
+                                    if ((tUnit.Flags & modUnit.ufMODEL) <= 0)
                                     {
-                                        if ((tUnit.Flags & 524288) <= 0)
+                                        if ((tUnit.Flags & modUnit.ufMobileMarker) <= 0)
                                         {
                                             // The Quadrant file name selects the quadrant unit
                                             // class. The comparison ignores case.

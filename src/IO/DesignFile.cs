@@ -163,21 +163,21 @@ namespace LORDETRA.IO
 			CItem item = null;
 			foreach (UnitEntry entry in room.GetUnitEntries().Values) {
 				TUnit unit = ReadUnit(entry.RecNo);
-				// The first matching flag bit decides the type, so a unit with both 32768 and 4
+				// The first matching flag bit decides the type, so a unit with both ufMODEL and ufHOBSINK
 				// set becomes a CModel. Quadrant units are recognised only by File1.
-				if ((unit.Flags & 32768) > 0) {
+				if ((unit.Flags & modUnit.ufMODEL) > 0) {
 					CModel cm = new CModel();
 					cm.FileRead(entry, unit);
 					item = cm;
-				} else if ((unit.Flags & 4) > 0) {
+				} else if ((unit.Flags & modUnit.ufHOBSINK) > 0) {
 					CHobSink chs = new CHobSink();
 					chs.FileRead(entry, unit);
 					item = chs;
-				} else if ((unit.Flags & 268435456) > 0) {
+				} else if ((unit.Flags & modUnit.ufLIGHT) > 0) {
 					CLight cl = new CLight();
 					cl.FileRead(entry, unit);
 					item = cl;
-				} else if ((unit.Flags & 524288) > 0) {
+				} else if ((unit.Flags & modUnit.ufMobileMarker) > 0) {
 					CMobileMarker mm = new CMobileMarker();
 					mm.FileRead(entry, unit);
 					item = mm;
