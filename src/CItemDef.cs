@@ -80,8 +80,7 @@ namespace LORDETRA
 			this.W = collection[2];
 			this.H = collection[3];
 			this.NumHandles = Conversions.ToInteger(sr.ReadLine());
-			bool flag = this.NumHandles < 0;
-			if (flag)
+			if (this.NumHandles < 0)
 			{
 				this.forceHandles = true;
 				this.NumHandles = 0;
@@ -90,8 +89,7 @@ namespace LORDETRA
 			{
 				this.forceHandles = false;
 			}
-			bool flag2 = Conversions.ToInteger(sr.ReadLine()) == 1;
-			if (flag2)
+			if (Conversions.ToInteger(sr.ReadLine()) == 1)
 			{
 				this.hideable = true;
 			}
@@ -102,8 +100,7 @@ namespace LORDETRA
 			int num = Conversions.ToInteger(sr.ReadLine());
 			checked
 			{
-				bool flag3 = num == 1;
-				if (flag3)
+				if (num == 1)
 				{
 					this.offset = true;
 				}
@@ -112,8 +109,7 @@ namespace LORDETRA
 					this.offset = false;
 				}
 				int num2 = Conversions.ToInteger(sr.ReadLine());
-				bool flag4 = num2 == 1;
-				if (flag4)
+				if (num2 == 1)
 				{
 					this.heightCorrect = true;
 				}
@@ -128,8 +124,7 @@ namespace LORDETRA
 				{
 					string[] array = Strings.Split(sr.ReadLine(), " ", 4, CompareMethod.Text);
 					int num5 = i;
-					bool flag5 = Conversions.ToInteger(array[0]) == 1;
-					if (flag5)
+					if (Conversions.ToInteger(array[0]) == 1)
 					{
 						this.HandlesA[num5].DrawerHandle = true;
 					}
@@ -190,8 +185,7 @@ namespace LORDETRA
 				int num3 = num - 1;
 				for (int i = num2; i <= num3; i++)
 				{
-					bool flag = i == 1;
-					if (flag)
+					if (i == 1)
 					{
 						// L is a fraction of the run from point 1 to point num-1. With L = 0.5 on
 						// a 600 run, the front starts 300 along.
@@ -211,8 +205,7 @@ namespace LORDETRA
 						// T is read here with Val, and a named token such as "TD" counts as
 						// non-zero. The heights themselves go through GetDim, where named tokens
 						// are accepted.
-						bool flag2 = Versioned.IsNumeric(this.T) && Conversion.Val(this.T) == 0.0;
-						if (flag2)
+						if (Versioned.IsNumeric(this.T) && Conversion.Val(this.T) == 0.0)
 						{
 							array2[i].Y = tv[i].Y - this.GetDim(tv[i].Y - bv[i].Y, this.T);
 							// With T = 0 the bottom is pinned at 845.5 and the top stays at the
@@ -249,8 +242,7 @@ namespace LORDETRA
 				array2[num].Y = array2[num - 1].Y;
 				array2[0] = array[0];
 				array2[0].Y = array2[1].Y;
-				bool flag3 = unit != null && this.offset;
-				if (flag3)
+				if (unit != null && this.offset)
 				{
 					// Offset fronts move 20 forward along the unit's facing. The vector (0,20) is
 					// rotated by the orientation in degrees times pi/180.
@@ -266,8 +258,7 @@ namespace LORDETRA
 						array2[j].Z += vec.Y;
 					}
 				}
-				bool flag4 = slidingdoor;
-				if (flag4)
+				if (slidingdoor)
 				{
 					// The sliding-door separator is sized from the unit width times W, plus 1, and
 					// from the front height plus 1. It is centred on the X/Z centroid of the
@@ -280,8 +271,7 @@ namespace LORDETRA
 					float num11 = array2[0].Y - array[0].Y + 1f;
 					cModel.CreateAsSubModel("\\OBJ\\slidingSeperatorHorizontal", (short)Math.Round((double)num10), 40, (short)Math.Round((double)num11), vec2.X, vec2.Y, (int)Math.Round((double)array[0].Y), unit.unitOrientation, finishSlidingDoorFrame.Colour, finishSlidingDoorFrame.Texture, "robe", 16384, 0f, 0f, 0f);
 				}
-				bool flag5 = unit != null && unit.ceilingIntersect(ref array, ref array2);
-				if (flag5)
+				if (unit != null && unit.ceilingIntersect(ref array, ref array2))
 				{
 					result = true;
 				}
@@ -293,25 +283,20 @@ namespace LORDETRA
 		private void BuildItem(Point3D[] bv, Point3D[] tv, bool fHand, bool ShowReflections, float fasciaOffset, int top, int bot, bool toggleable = false, bool forceHandleOff = false, bool forceBackFascia = false)
 		{
 			// A front whose bottom is at or above its top has no height and draws nothing.
-			bool flag = bv[0].Y >= tv[0].Y;
-			if (!flag)
+			if (!(bv[0].Y >= tv[0].Y))
 			{
 				bool flag2 = false;
-				bool flag3 = toggleable && this.hideable;
-				if (flag3)
+				if (toggleable && this.hideable)
 				{
 					flag2 = true;
 				}
-				bool flag4 = this.NumHandles > 0;
-				if (flag4)
+				if (this.NumHandles > 0)
 				{
 					// Door style 2 turns handles into handle strips, except on the aluminium
 					// doors. Flags bit 1 selects the vertical strip.
-					bool flag5 = this.mDoorStyleIndex == 2 && Operators.CompareString(this.Graphic, "\\alDoor", true) != 0 && Operators.CompareString(this.Graphic, "\\alBDoor", true) != 0;
-					if (flag5)
+					if (this.mDoorStyleIndex == 2 && Operators.CompareString(this.Graphic, "\\alDoor", true) != 0 && Operators.CompareString(this.Graphic, "\\alBDoor", true) != 0)
 					{
-						bool flag6 = (this.Flags & 1) > 0;
-						if (flag6)
+						if ((this.Flags & 1) > 0)
 						{
 							this.BuildStripItemV(bv, tv, fHand, ShowReflections, flag2);
 						}
@@ -361,20 +346,17 @@ namespace LORDETRA
 					int num9 = Conversions.ToInteger(Interaction.IIf(this.HandlesA[num8].DrawerHandle, modMain.cMan.DrawerHandleIndex, modMain.cMan.DoorHandleIndex));
 					// Handle type 5 falls back to type 4 when it would not fit: vertical on a
 					// front narrower than 400, or horizontal on a front shorter than 400.
-					bool flag3 = num9 == 5 & (double)this.HandlesA[num8].Az == 90.0 & (double)modFunctions.Distance2D(bv[num], bv[1]) < 400.0;
-					if (flag3)
+					if (num9 == 5 & (double)this.HandlesA[num8].Az == 90.0 & (double)modFunctions.Distance2D(bv[num], bv[1]) < 400.0)
 					{
 						num9 = 4;
 					}
-					bool flag4 = num9 == 5 & (double)this.HandlesA[num8].Az == 0.0 & Math.Abs(tv[0].Y - bv[0].Y) < 400f;
-					if (flag4)
+					if (num9 == 5 & (double)this.HandlesA[num8].Az == 0.0 & Math.Abs(tv[0].Y - bv[0].Y) < 400f)
 					{
 						num9 = 4;
 					}
 					this.GetPos(ref this.HandlesA[j], num9);
 					float num10 = this.HandlesA[num8].L1;
-					bool flag5 = fHand;
-					if (flag5)
+					if (fHand)
 					{
 						num10 = 1f - num10;
 					}
@@ -384,36 +366,31 @@ namespace LORDETRA
 					// T1 is a fraction down from the top. With top 900, bottom 100 and T1 0.25,
 					// the handle sits at 700.
 					point.Y = num3 - this.HandlesA[num8].T1 * (num3 - bv[1].Y);
-					bool flag6 = this.HandlesA[num8].Align == CItemDef.HAlign.Bottom;
-					if (flag6)
+					if (this.HandlesA[num8].Align == CItemDef.HAlign.Bottom)
 					{
 						// VADJ is indexed by handle type 0..6, so handle indices outside that
 						// range would fail. It moves the handle by half of its type's length to
 						// keep its end on the edge.
 						point.Y += this.VADJ[num9];
 					}
-					bool flag7 = this.HandlesA[num8].Align == CItemDef.HAlign.Top;
-					if (flag7)
+					if (this.HandlesA[num8].Align == CItemDef.HAlign.Top)
 					{
 						point.Y -= this.VADJ[num9];
 					}
 					float ang = (float)(57.295779513082323 * modFunctions.FindAngle(bv[num].X, bv[num].Z, bv[1].X, bv[1].Z));
-					bool flag8 = flag;
-					if (flag8)
+					if (flag)
 					{
 						modMain.Scene.AddWCHandle(point.X, point.Y, point.Z, ang);
 					}
 					else
 					{
-						bool flag9 = flag2;
-						if (flag9)
+						if (flag2)
 						{
 							modMain.Scene.AddHandle(point.X, point.Y, point.Z, ang, 0f, false, true, false, toggleable);
 						}
 						else
 						{
-							bool flag10 = num9 == 4;
-							if (flag10)
+							if (num9 == 4)
 							{
 								modMain.Scene.AddHandle(point.X, point.Y, point.Z, ang, this.HandlesA[num8].Az, this.HandlesA[num8].DrawerHandle, true, true, toggleable);
 							}
@@ -437,8 +414,7 @@ namespace LORDETRA
 				int num = (int)Math.Round((double)tv[0].Y);
 				int num2 = (int)Math.Round((double)bv[0].Y);
 				this.GetPos(ref this.HandlesA[0], 0);
-				bool flag = (double)this.HandlesA[0].T1 < 0.6;
-				if (flag)
+				if ((double)this.HandlesA[0].T1 < 0.6)
 				{
 					this.SetSlice(ref bv, ref tv, num - 40, num);
 					this.AddObject(bv, tv, colType.colUHANDLE, "\\StripT", false, false, false, 1f, toggle);
@@ -626,8 +602,7 @@ namespace LORDETRA
 					{
 						num3 = 0.92f;
 					}
-					bool flag2 = fHand;
-					if (flag2)
+					if (fHand)
 					{
 						num3 = 1f - num3;
 					}
@@ -660,8 +635,7 @@ namespace LORDETRA
 		{
 			bool result = false;
 			// Only handles whose T is "B" are placed here, and the method returns false otherwise.
-			bool flag = Operators.CompareString(this.HandlesA[0].T, "B", true) != 0;
-			if (!flag)
+			if (!(Operators.CompareString(this.HandlesA[0].T, "B", true) != 0))
 			{
 				result = true;
 				float num;
@@ -673,8 +647,7 @@ namespace LORDETRA
 				{
 					num = 0.92f;
 				}
-				bool flag2 = fHand;
-				if (flag2)
+				if (fHand)
 				{
 					num = 1f - num;
 				}
@@ -713,13 +686,11 @@ namespace LORDETRA
 					point.X = bv[1].X + (bv[2].X - bv[1].X) * num;
 					point.Z = bv[1].Z + (bv[2].Z - bv[1].Z) * num;
 					point.Y = top - num2 * (top - bot);
-					bool flag3 = this.HandlesA[0].Align == CItemDef.HAlign.Bottom;
-					if (flag3)
+					if (this.HandlesA[0].Align == CItemDef.HAlign.Bottom)
 					{
 						point.Y += this.VADJ[num5];
 					}
-					bool flag4 = this.HandlesA[0].Align == CItemDef.HAlign.Top;
-					if (flag4)
+					if (this.HandlesA[0].Align == CItemDef.HAlign.Top)
 					{
 						point.Y -= this.VADJ[num5];
 					}
@@ -907,8 +878,7 @@ namespace LORDETRA
 				}
 				else if (Operators.CompareString(text2, "\\2Door", true) == 0 || Operators.CompareString(text2, "\\2DLine", true) == 0 || Operators.CompareString(text2, "\\gDoor2", true) == 0)
 				{
-					bool flag = num2 < 900;
-					if (flag)
+					if (num2 < 900)
 					{
 						text += "N";
 						this.mfNarrow = true;
@@ -1017,13 +987,11 @@ namespace LORDETRA
 				};
 				cPolygon.SetFinish(finish, true, true);
 				cPolygon.Flags = (short)(cPolygon.Flags | 4);
-				bool flag = toggleable;
-				if (flag)
+				if (toggleable)
 				{
 					cPolygon.Flags = (short)(cPolygon.Flags | 16384);
 				}
-				bool flag2 = (int)finish.Rotated == 2 | RotateTexture;
-				if (flag2)
+				if ((int)finish.Rotated == 2 | RotateTexture)
 				{
 					cPolygon.Flags = (short)(cPolygon.Flags | 64);
 				}
@@ -1041,13 +1009,11 @@ namespace LORDETRA
 				};
 				cPolygon.SetFinish(finish, true, true);
 				cPolygon.Flags = (short)(cPolygon.Flags | 4);
-				bool flag3 = toggleable;
-				if (flag3)
+				if (toggleable)
 				{
 					cPolygon.Flags = (short)(cPolygon.Flags | 16384);
 				}
-				bool flag4 = (int)finish.Rotated == 2 | RotateTexture;
-				if (flag4)
+				if ((int)finish.Rotated == 2 | RotateTexture)
 				{
 					cPolygon.Flags = (short)(cPolygon.Flags | 64);
 				}
@@ -1077,18 +1043,15 @@ namespace LORDETRA
 						flag5 = (i > 2 & i < num2 + 1);
 					}
 					cPolygon = new CPolygon(bv[i], bv[num11], tv[num11], tv[i]);
-					bool flag6 = toggleable;
-					if (flag6)
+					if (toggleable)
 					{
 						cPolygon.Flags = (short)(cPolygon.Flags | 16384);
 					}
-					bool flag7 = flag5;
-					if (flag7)
+					if (flag5)
 					{
 						cPolygon.Graphic = FrontGraphic;
 						float num12 = (Math.Max(tv[num11].Y, tv[i].Y) - bv[i].Y) / fasciaOffset + bv[i].Y;
-						bool flag8 = num2 > 3 && i < num2 - 1;
-						if (flag8)
+						if (num2 > 3 && i < num2 - 1)
 						{
 							cPolygon.SetSegment(array[i], array[num11]);
 						}
@@ -1137,21 +1100,18 @@ namespace LORDETRA
 						cPolygon.Flags = (short)(cPolygon.Flags | 4);
 						cPolygon.SetFinish(finish, true, true);
 					}
-					bool flag9 = (int)finish.Rotated == 2 | RotateTexture;
-					if (flag9)
+					if ((int)finish.Rotated == 2 | RotateTexture)
 					{
 						cPolygon.Flags = (short)(cPolygon.Flags | 64);
 					}
 					// Faces with flag 256 carry the door style so that style-specific rendering
 					// applies.
-					bool flag10 = (cPolygon.Flags & 256) > 0;
-					if (flag10)
+					if ((cPolygon.Flags & 256) > 0)
 					{
 						cPolygon.DoorStyleIndex = this.mDoorStyleIndex;
 					}
 					modMain.Scene.AddFace(cPolygon, true);
-					bool flag11 = flag5 && ShowHandleShadows;
-					if (flag11)
+					if (flag5 && ShowHandleShadows)
 					{
 						modMain.Scene.AddShadowPlane(cPolygon);
 					}
@@ -1347,15 +1307,13 @@ namespace LORDETRA
 		private void GetPos(ref CItemDef.HandleDef HDef, int hIndex)
 		{
 			bool flag = false;
-			bool flag2 = Versioned.IsNumeric(HDef.T);
-			if (flag2)
+			if (Versioned.IsNumeric(HDef.T))
 			{
 				HDef.T1 = (float)Conversion.Val(HDef.T);
 				flag = true;
 			}
 			bool flag3 = false;
-			bool flag4 = Versioned.IsNumeric(HDef.L);
-			if (flag4)
+			if (Versioned.IsNumeric(HDef.L))
 			{
 				HDef.L1 = (float)Conversion.Val(HDef.L);
 				flag3 = true;
@@ -1370,50 +1328,42 @@ namespace LORDETRA
 					while (srFaces.Peek() != -1)
 					{
 						string a = srFaces.ReadLine();
-						bool flag6 = Operators.CompareString(a, HDef.T, true) == 0;
-						if (flag6)
+						if (Operators.CompareString(a, HDef.T, true) == 0)
 						{
 							string[] array = Strings.Split(srFaces.ReadLine(), " ", 6, CompareMethod.Text);
-							bool flag7 = this.mfShort;
-							if (flag7)
+							if (this.mfShort)
 							{
 								// Columns hold values for normal, short (2) and tall (4) fronts.
 								// Door handles read the next column over, and its suffix letter B
 								// or T sets the alignment.
 								num = 2;
 							}
-							bool flag8 = this.mfTall;
-							if (flag8)
+							if (this.mfTall)
 							{
 								num = 4;
 							}
-							bool flag9 = hIndex == 0;
-							if (flag9)
+							if (hIndex == 0)
 							{
 								HDef.T1 = (float)Conversion.Val(array[(int)num]);
 							}
 							else
 							{
 								HDef.T1 = (float)Conversion.Val(array[(int)(num + 1)]);
-								bool flag10 = Operators.CompareString(Strings.Right(array[1], 1), "B", true) == 0;
-								if (flag10)
+								if (Operators.CompareString(Strings.Right(array[1], 1), "B", true) == 0)
 								{
 									HDef.Align = CItemDef.HAlign.Bottom;
 								}
-								bool flag11 = Operators.CompareString(Strings.Right(array[1], 1), "T", true) == 0;
-								if (flag11)
+								if (Operators.CompareString(Strings.Right(array[1], 1), "T", true) == 0)
 								{
 									HDef.Align = CItemDef.HAlign.Top;
 								}
 							}
 							flag = true;
 						}
-						bool flag12 = Operators.CompareString(a, HDef.L, true) == 0;
-						if (flag12)
+						if (Operators.CompareString(a, HDef.L, true) == 0)
 						{
 							string[] array2 = Strings.Split(srFaces.ReadLine(), " ", 2, CompareMethod.Text);
-							bool flag13 = this.mfNarrow;
-							if (flag13)
+							if (this.mfNarrow)
 							{
 								HDef.L1 = (float)Conversion.Val(array2[1]);
 							}
@@ -1423,8 +1373,7 @@ namespace LORDETRA
 							}
 							flag3 = true;
 						}
-						bool flag14 = flag3 && flag;
-						if (flag14)
+						if (flag3 && flag)
 						{
 							break;
 						}

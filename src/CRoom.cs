@@ -1303,8 +1303,7 @@ namespace LORDETRA
             {
                 // The cost view uses Costed and the printed schedule uses Scheduled. In both,
                 // items are ordered base units, then wall units, then everything else.
-                bool flag = fCost ? Item.Costed : Item.Scheduled;
-                if (flag)
+                if (fCost ? Item.Costed : Item.Scheduled)
                 {
                     if (Item.BaseUnit)
                     {
