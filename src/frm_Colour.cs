@@ -1326,8 +1326,6 @@ namespace LORDETRA
 
         private void SetOptions(short spacingX, short spacingY, CStyleManager.reflectType reflect, CStyleManager.statusType rotated, CStyleManager.statusType brickTile)
         {
-            CStyleManager.reflectType rtNONE;
-            CStyleManager.statusType type2;
             if (this.radSystem.Checked)
             {
                 // This undoes the doubling in cmdOK_Click for built-in textures. A stored 600
@@ -1346,8 +1344,7 @@ namespace LORDETRA
             }
             if (this.mShowGlossOptions)
             {
-                rtNONE = reflect;
-                if (rtNONE == CStyleManager.reflectType.rtNONE)
+                if (reflect == CStyleManager.reflectType.rtNONE)
                 {
                     this.cboGloss.Enabled = false;
                     this.cboGloss.SelectedIndex = 0;
@@ -1370,8 +1367,7 @@ namespace LORDETRA
             }
             else
             {
-                rtNONE = reflect;
-                if (rtNONE == CStyleManager.reflectType.rtNONE)
+                if (reflect == CStyleManager.reflectType.rtNONE)
                 {
                     this.chkReflect.Enabled = false;
                     this.chkReflect.Checked = false;
@@ -1394,8 +1390,7 @@ namespace LORDETRA
                     this.chkRotated.Checked = rotated != CStyleManager.statusType.rtOFF;
                     break;
             }
-            type2 = brickTile;
-            if (type2 == CStyleManager.statusType.rtNONE)
+            if (brickTile == CStyleManager.statusType.rtNONE)
             {
                 this.chkBrickwork.Enabled = false;
                 this.chkBrickwork.Checked = false;
@@ -1431,41 +1426,41 @@ namespace LORDETRA
                     TTextureItem item = (TTextureItem)this.cboTexture.Items[i];
                     if (Operators.CompareString(item.Texture, F.Texture, true) == 0)
                     {
-                        CStyleManager.reflectType type;
-                        CStyleManager.statusType type2;
-                        CStyleManager.statusType type3;
+                        CStyleManager.reflectType reflect;
+                        CStyleManager.statusType rotated;
+                        CStyleManager.statusType brickTile;
                         this.cboTexture.SelectedIndex = i;
                         // A stored 0 means the option was disabled when the finish was saved. If
                         // the texture now offers the option, its own default is used instead.
                         // Rotated and BrickTile below follow the same rule.
-                        if ((F.Reflects == 0) && (((TTextureItem)this.cboTexture.Items[i]).Reflect != CStyleManager.reflectType.rtNONE))
+                        if ((F.Reflects == 0) && (item.Reflect != CStyleManager.reflectType.rtNONE))
                         {
-                            type = ((TTextureItem)this.cboTexture.Items[i]).Reflect;
+                            reflect = item.Reflect;
                         }
                         else
                         {
-                            type = (CStyleManager.reflectType)F.Reflects;
+                            reflect = (CStyleManager.reflectType)F.Reflects;
                         }
-                        if ((F.Rotated == 0) && (((TTextureItem)this.cboTexture.Items[i]).Rotated != CStyleManager.statusType.rtNONE))
+                        if ((F.Rotated == 0) && (item.Rotated != CStyleManager.statusType.rtNONE))
                         {
-                            type2 = ((TTextureItem)this.cboTexture.Items[i]).Rotated;
-                        }
-                        else
-                        {
-                            type2 = (CStyleManager.statusType)F.Rotated;
-                        }
-                        if ((F.BrickTile == 0) && (((TTextureItem)this.cboTexture.Items[i]).BrickTile != CStyleManager.statusType.rtNONE))
-                        {
-                            type3 = ((TTextureItem)this.cboTexture.Items[i]).BrickTile;
+                            rotated = item.Rotated;
                         }
                         else
                         {
-                            type3 = (CStyleManager.statusType)F.BrickTile;
+                            rotated = (CStyleManager.statusType)F.Rotated;
+                        }
+                        if ((F.BrickTile == 0) && (item.BrickTile != CStyleManager.statusType.rtNONE))
+                        {
+                            brickTile = item.BrickTile;
+                        }
+                        else
+                        {
+                            brickTile = (CStyleManager.statusType)F.BrickTile;
                         }
                         // CurrentItem must be set before SetOptions and DrawTexture, because both
                         // read it.
                         this.CurrentItem = (this.cboTexture.SelectedItem == null) ? default(TTextureItem) : (TTextureItem)this.cboTexture.SelectedItem;
-                        this.SetOptions(F.SpacingX, F.SpacingY, type, type2, type3);
+                        this.SetOptions(F.SpacingX, F.SpacingY, reflect, rotated, brickTile);
                         break;
                     }
                 }
