@@ -542,21 +542,9 @@ namespace LORDETRA
                 }
             }
 
-            // Before a hit point is removed, every point that linked to it has its link cleared.
-            // This keeps chains from holding a reference to a point that is gone.
             foreach (LinePointPreviewComponent lpc in controlsHit)
             {
-                foreach (LinePointPreviewComponent l in linePoints)
-                {
-                    if (l.getLastPoint() == lpc)
-                    {
-                        LinePointPreviewComponent noPoint = null;
-                        // setLastPoint takes its argument by ref, so null has to be passed through
-                        // a local.
-                        l.setLastPoint(ref noPoint);
-                    }
-                }
-                linePoints.Remove(lpc);
+                unlinkAndRemove(lpc);
                 removeAndCleanLines = true;
             }
 
@@ -763,16 +751,27 @@ namespace LORDETRA
         /// </summary>
         public void removeLinePoint(ref LinePointPreviewComponent linePoint)
         {
+            unlinkAndRemove(linePoint);
+            cleanLinePointEnds();
+        }
+
+        /// <summary>
+        /// Before a point is removed, every point that linked to it has its link cleared. This keeps
+        /// chains from holding a reference to a point that is gone.
+        /// </summary>
+        private void unlinkAndRemove(LinePointPreviewComponent linePoint)
+        {
             foreach (LinePointPreviewComponent l in linePoints)
             {
                 if (l.getLastPoint() == linePoint)
                 {
                     LinePointPreviewComponent noPoint = null;
+                    // setLastPoint takes its argument by ref, so null has to be passed through a
+                    // local.
                     l.setLastPoint(ref noPoint);
                 }
             }
             linePoints.Remove(linePoint);
-            cleanLinePointEnds();
         }
 
         public float viewScale
