@@ -109,7 +109,7 @@ static GLXFBConfig choose_config(DC *dc, int format)
 		GLX_RED_SIZE, 8, GLX_GREEN_SIZE, 8, GLX_BLUE_SIZE, 8, GLX_DEPTH_SIZE, formats[format - 1].depth,
 		GLX_STENCIL_SIZE, 8, GLX_ACCUM_RED_SIZE, accum, GLX_ACCUM_GREEN_SIZE, accum, GLX_ACCUM_BLUE_SIZE, accum,
 		GLX_ACCUM_ALPHA_SIZE, accum, None };
-	GLXFBConfig *list = glXChooseFBConfig(display(), DefaultScreen(dpy), attribs, &n), config;
+	GLXFBConfig *list = glXChooseFBConfig(display(), DefaultScreen(display()), attribs, &n), config;
 	XWindowAttributes wa;
 	if (!list)
 		return NULL;
