@@ -165,8 +165,9 @@ internal class CDib
 			bITMAPFILEHEADER.bfSize = Strings.Len((object)bITMAPFILEHEADER) + Strings.Len((object)bi) + bi.bmiHeader.biSizeImage;
 			// Pixel data starts directly after the two header blocks.
 			bITMAPFILEHEADER.bfOffBits = Strings.Len((object)bITMAPFILEHEADER) + Strings.Len((object)bi);
-			// Counts 3 bytes per pixel; for example, 100 by 50 gives 15000 bytes.
-			int num = bi.bmiHeader.biWidth * bi.bmiHeader.biHeight * 3;
+			// Counts 3 bytes per pixel, each row padded to a multiple of 4 bytes; for example, 100 by
+			// 50 gives 15000 bytes and 101 by 50 gives 304 * 50 = 15200.
+			int num = (bi.bmiHeader.biWidth * 3 + 3) / 4 * 4 * bi.bmiHeader.biHeight;
 			byte[] array = new byte[num - 1 + 1];
 			CopyMemory(ref array[0], ptr, num);
 			// Any existing file is deleted first, so a longer old file cannot leave trailing bytes

@@ -37,7 +37,8 @@ namespace LORDETRA.Tests
                 Assert.Equal(Color.Red.ToArgb(), ScreenPixel(pb).ToArgb());
 
                 var dib = new CDib();
-                IntPtr mdc = dib.CreateDIB(40, 20);
+                // 41 pixels make a row of 123 bytes, which the bitmap pads to 124.
+                IntPtr mdc = dib.CreateDIB(41, 20);
                 var brc = (IntPtr)setupRC.Invoke(gl, new object[] { mdc, true });
                 Assert.True(Wgl.wglMakeCurrent(mdc, brc));
                 Gl.glClearColor(0f, 0f, 1f, 1f);
@@ -49,6 +50,11 @@ namespace LORDETRA.Tests
                 Wgl.wglMakeCurrent(hdc, rc);
                 Wgl.wglDeleteContext(brc);
                 dib.PaintDIB(ref hdc, 200, 100);
+                string file = System.IO.Path.GetTempFileName();
+                dib.SaveBitmap(file);
+                // The file and info headers, then every padded row.
+                Assert.Equal(14 + 44 + 124 * 20, new System.IO.FileInfo(file).Length);
+                System.IO.File.Delete(file);
                 dib.CleanUp();
                 Assert.Equal(Color.Blue.ToArgb(), ScreenPixel(pb).ToArgb());
             }
