@@ -799,13 +799,12 @@ namespace LORDETRA
                 // retrieve stored view position
                 try
                 {
-                    string stored = Interaction.GetSetting(MyProject.Application.Info.Title, "Settings", "CameraPos", "");
+                    string stored = Interaction.GetSetting(MyProject.Application.Info.Title, "Settings", "CameraPosCentre", "");
                     if (Operators.CompareString(stored, "", false) != 0)
                     {
-                        var serializer = new XmlSerializer(typeof(CViewInfo));
+                        var serializer = new XmlSerializer(typeof(CViewInfoCenteredCamera));
                         var reader = new System.IO.StringReader(stored);
-                        // Any failure here, including the cast, silently keeps the default centred
-                        // view.
+                        // Any failure here silently keeps the default centred view.
                         view = ((CViewInfoCenteredCamera)serializer.Deserialize(reader));
                     }
                 }

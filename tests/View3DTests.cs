@@ -217,6 +217,47 @@ namespace LORDETRA.Tests
             WithDesign(() => ProgramRun.Run<WalkRun>("/nosplash"));
         }
 
+        private class StoredViewRun : View3DRun
+        {
+            protected override bool Step(int count)
+            {
+                if (count == 0)
+                {
+                    var saved = new CViewInfoCenteredCamera { AngleH = 30f, AngleV = 20f };
+                    var xml = new StringWriter();
+                    new System.Xml.Serialization.XmlSerializer(typeof(CViewInfoCenteredCamera)).Serialize(xml, saved);
+                    Interaction.SaveSetting(My.MyProject.Application.Info.Title, "Settings", "CameraPosCentre", xml.ToString());
+                    modMain.Def.InitialView = CDefaults.InitialViewType.Stored;
+                }
+                return base.Step(count);
+            }
+
+            protected override void InView(frm_Display3D view)
+            {
+                try
+                {
+                    CViewInfo camera = GL(view).GetViewPosition();
+                    Assert.Equal(30f, camera.AngleH);
+                    Assert.Equal(20f, camera.AngleV);
+                }
+                finally
+                {
+                    Interaction.DeleteSetting(My.MyProject.Application.Info.Title, "Settings", "CameraPosCentre");
+                    modMain.Def.InitialView = CDefaults.InitialViewType.EyeLevel;
+                }
+            }
+        }
+
+        /// <summary>
+        /// With the starting view set to Stored, the 3D window opens at the angles of the centred
+        /// camera position that S saved.
+        /// </summary>
+        [Fact]
+        public void StoredStartingViewOpensAtTheSavedCameraAngles()
+        {
+            WithDesign(() => ProgramRun.Run<StoredViewRun>("/nosplash"));
+        }
+
         private class EnhanceRun : View3DRun
         {
             protected override void InView(frm_Display3D view)
