@@ -1104,8 +1104,6 @@ namespace LORDETRA
             modMain.LogMessage("Upload");
             GL.graphicsWidth = originalW;
             GL.graphicsHeight = originalH;
-            // GL is cleaned up here, so it must be initialised again before any further rendering.
-            GL.CleanUp();
         }
 
         public void CreateCubemaps(ref frmCloudExport form, string fileName, string planFile)
@@ -1128,6 +1126,8 @@ namespace LORDETRA
                     form.SetProgress(10, 10);
                 }
             }
+            // GL is cleaned up once every marker is rendered.
+            GL.CleanUp();
         }
         #region "Camera Controls"
 
