@@ -249,8 +249,8 @@ namespace LORDETRA.Tests
         }
 
         /// <summary>
-        /// With the starting view set to Stored, the 3D window opens at the angles of the centred
-        /// camera position that S saved.
+        /// With the starting view set to Stored, the 3D window opens at the angles of a centred
+        /// camera position stored under the key and in the form that S saves it.
         /// </summary>
         [Fact]
         public void StoredStartingViewOpensAtTheSavedCameraAngles()
